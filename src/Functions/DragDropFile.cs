@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace CalvaFen.Functions
+{
+    class DragDropFile
+    {
+        public static void DragEnterPDF(ref DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+            {
+                string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
+                string ext = Path.GetExtension(formats.GetValue(0).ToString());
+                if (ext == ".pdf")
+                {
+                    e.Effect = DragDropEffects.Copy;
+                }
+                else
+                {
+                    e.Effect = DragDropEffects.None;
+                }
+            }
+        }
+
+        public static void DragDropPDF(ref DragEventArgs e)
+        {
+            try
+            {
+                string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
+                string ext = Path.GetExtension(formats.GetValue(0).ToString());
+                if (ext == ".pdf")
+                {
+                    string filename = formats.GetValue(0).ToString();
+                    SaveLoadFile.OpenFileWithChecks(filename, true, false, false);
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.LogError(ex, 1002, EventLogEntryType.Error);
+            }
+        }
+    }
+}

@@ -1,0 +1,455 @@
+/*
+ * Turns the user's highlight-button choice and the viewer's text selection into highlight
+ * annotations on the current PDF page, and recolours or removes existing ones. SetHighlightStatus
+ * keeps the three colour buttons acting as radio buttons, sets the matching cursor and
+ * Globals.HighlightSelected, and calls GenerateHighlight when text is already selected.
+ * GenerateHighlight and ChangeHighlightColour both build one annotation per text line, grouping
+ * later lines under the first and tagging the last with an EndTag. ChangeHighlightColour relies on
+ * DeleteHighlight, which reads the selection state in Globals.functions (selectedHighlightIndex,
+ * selectedHighlightPage, selectedHighlightRects) and resets it to -1.
+ */
+namespace CalvaFen.Utilities
+{
+    using CalvaFen.Properties;
+    using Patagames.Pdf;
+    using Patagames.Pdf.Net.Annotations;
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+    using static TalsatecColours;
+
+    /// <summary>
+    /// Class for the highlighting process
+    /// </summary>
+    internal class Highlighting
+    {
+        /// <summary>
+        /// Setup the dependent controls for Highlighting to work
+        /// </summary>
+        /// <param name="selectedHighlightButton">selected button</param>
+        public static void SetHighlightStatus(ToolStripButton selectedHighlightButton)
+        {
+
+            // Check for hand, uncheck it for highlighting
+            if (Globals.MainWindow.ToolStripMouseHand.CheckState == CheckState.Checked)
+            {
+                // Clicking the select-tool button takes the viewer out of hand mode, so text can
+                // be selected for highlighting.
+                Globals.MainWindow.ToolStripMouseSelect.PerformClick();
+            }
+
+            // Handle the highlight buttons
+            if (selectedHighlightButton == Globals.MainWindow.ToolStripHighYellow)
+            {
+                // The button's state before this call decides the toggle. Unchecked means switch
+                // it on with this colour's cursor and uncheck the other two. Checked means switch
+                // it off and restore the default cursor. Globals.HighlightSelected tracks whether
+                // any colour is active.
+                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
+                {
+                    // Create cursor
+                    Cursor yellowHighlightCursor = new Cursor(Properties.Resources.yellowHighlightCursor.Handle);
+                    Globals.PdfViewer.Cursor = yellowHighlightCursor;
+
+                    // Turn the other highlights off (since they are radio buttons)
+                    Globals.MainWindow.ToolStripHighGreen.CheckState = CheckState.Unchecked;
+                    Globals.MainWindow.ToolStripHighBlue.CheckState = CheckState.Unchecked;
+
+                    // Turn this one on
+                    selectedHighlightButton.CheckState = CheckState.Checked;
+                    Globals.HighlightSelected = true;
+                }
+                else
+                {
+                    Globals.PdfViewer.Cursor = Cursors.Default;
+                    selectedHighlightButton.CheckState = CheckState.Unchecked;
+                    Globals.HighlightSelected = false;
+                }
+            }
+            else if (selectedHighlightButton == Globals.MainWindow.ToolStripHighGreen)
+            {
+                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
+                {
+                    // Create cursor
+                    Cursor greenHighlightCursor = new Cursor(Properties.Resources.greenHighlightCursor.Handle);
+                    Globals.PdfViewer.Cursor = greenHighlightCursor;
+
+                    // Turn the other highlights off (since they are radio buttons)
+                    Globals.MainWindow.ToolStripHighYellow.CheckState = CheckState.Unchecked;
+                    Globals.MainWindow.ToolStripHighBlue.CheckState = CheckState.Unchecked;
+
+                    // Turn this one on
+                    selectedHighlightButton.CheckState = CheckState.Checked;
+                    Globals.HighlightSelected = true;
+                }
+                else
+                {
+                    Globals.PdfViewer.Cursor = Cursors.Default;
+                    selectedHighlightButton.CheckState = CheckState.Unchecked;
+                    Globals.HighlightSelected = false;
+                }
+            }
+            else if (selectedHighlightButton == Globals.MainWindow.ToolStripHighBlue)
+            {
+                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
+                {
+                    // Create cursor
+                    Cursor blueHighlightCursor = new Cursor(Properties.Resources.blueHighlightCursor.Handle);
+                    Globals.PdfViewer.Cursor = blueHighlightCursor;
+
+                    // Turn the other highlights off (since they are radio buttons)
+                    Globals.MainWindow.ToolStripHighYellow.CheckState = CheckState.Unchecked;
+                    Globals.MainWindow.ToolStripHighGreen.CheckState = CheckState.Unchecked;
+
+                    // Turn this one on
+                    selectedHighlightButton.CheckState = CheckState.Checked;
+                    Globals.HighlightSelected = true;
+                }
+                else
+                {
+                    Globals.PdfViewer.Cursor = Cursors.Default;
+                    selectedHighlightButton.CheckState = CheckState.Unchecked;
+                    Globals.HighlightSelected = false;
+                }
+            }
+
+            // Generate the highlight if text has already been selected
+            if (Globals.HighlightSelected && !string.IsNullOrEmpty(Globals.PdfViewer.SelectedText) && Globals.PdfViewer.SelectedText.Length > 0)
+            {
+                // Choosing a colour while text is already selected applies the highlight at once,
+                // in the colour that was just checked.
+                GenerateHighlight();
+            }
+        }
+
+        /// <summary>
+        /// Get the selected highlight colour
+        /// </summary>
+        /// <returns>the highlight colour</returns>
+        public static Colours SetHighlightColour()
+        {
+            // Yellow is the fallback when no button is checked. The checks run in yellow, green,
+            // blue order, so only the first checked button counts.
+            Colours highlightColour = Colours.Yellow;
+            if (Globals.MainWindow.ToolStripHighYellow.CheckState == CheckState.Checked)
+            {
+                highlightColour = Colours.Yellow;
+            }
+            else if (Globals.MainWindow.ToolStripHighGreen.CheckState == CheckState.Checked)
+            {
+                highlightColour = Colours.Green;
+            }
+            else if (Globals.MainWindow.ToolStripHighBlue.CheckState == CheckState.Checked)
+            {
+                highlightColour = Colours.Blue;
+            }
+
+            return highlightColour;
+        }
+
+        /// <summary>        
+        /// Converts a decimal colour to an int colour
+        /// </summary>
+        /// <param name="decimalColour">highlight colour</param>
+        /// <returns>an int array of the colour</returns>
+        public static int[] ConvertDecimalColourToInt(Colours decimalColour)
+        {
+            // Each component is multiplied by 255 and truncated rather than rounded. For example,
+            // 0.5 becomes 127.5 and is stored as 127.
+            float[] rgb = getTalsatecColourRGB(decimalColour);
+
+            float red = rgb[0] * 255;
+            float green = rgb[1] * 255;
+            float blue = rgb[2] * 255;
+
+            int redInt = (int)red;
+            int greenInt = (int)green;
+            int blueInt = (int)blue;
+
+            return new int[] { redInt, greenInt, blueInt };
+        }
+
+        /// <summary>        
+        /// Generates a highlight annotation for highlighted text
+        /// </summary>
+        public static void GenerateHighlight()
+        {
+            // Create the location to store annotation if it doesn't exist
+            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            {
+                // A page with no annotations has a null Annots list, so it is created here first.
+                // If it is still null, the method returns without drawing anything.
+                Globals.PdfViewer.CurrentPage.CreateAnnotations();
+            }
+
+            // Something is still wrong, don't continue
+            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            {
+                return;
+            }
+
+            // Get the highlight colour
+            int[] highlightColour = ConvertDecimalColourToInt(SetHighlightColour());
+
+            // Get the start index of the selected text on the page
+            int startChar = Globals.PdfViewer.SelectInfo.StartIndex;
+
+            // highlights[0] holds the first line's annotation for the whole call. highlights[1] is
+            // overwritten by each later line and grouped to highlights[0], so a multi-line
+            // selection becomes one parent with grouped children.
+            PdfHighlightAnnotation[] highlights = new PdfHighlightAnnotation[2];
+            FS_POINTF[] quadpoint = new FS_POINTF[4];
+            Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
+            Patagames.Pdf.Net.PdfPage thePage = Globals.PdfViewer.CurrentPage;
+
+            Patagames.Pdf.Net.PdfTextInfo rects = null;
+
+            float height = 0F;
+            // Per line, rectangles[0] is the first character's rect, rectangles[1] is the rect
+            // with the highest top, and rectangles[2] is the last character's rect.
+            FS_RECTF[] rectangles = new FS_RECTF[3];
+
+            // Replace carriage returns and line feeds with white spaces
+            string highlightedText = string.Empty;
+
+            // The selection is trimmed so it never runs past the page's characters. For example,
+            // with CountChars 100, startChar 90 and 15 selected characters, 105 > 100, so only the
+            // first 10 characters are used.
+            if (startChar + Globals.PdfViewer.SelectedText.Length > Globals.PdfViewer.CurrentPage.Text.CountChars)
+            {
+                int corrSubStrLen = Globals.PdfViewer.CurrentPage.Text.CountChars - startChar;
+                highlightedText = Globals.PdfViewer.SelectedText.Substring(0, corrSubStrLen);
+            }
+            else
+            {
+                highlightedText = Globals.PdfViewer.SelectedText;
+            }
+
+            // Splitting on both '\r' and '\n' leaves an empty entry between each "\r\n" pair. The
+            // empty-entry check below skips these, so only real text lines produce annotations.
+            string[] highlightedLines = highlightedText.Split('\r', '\n');
+
+            // Loop each line and get its rectangle data
+            for (int j = 0; j < highlightedLines.Length; j++)
+            {
+                if (!string.IsNullOrEmpty(highlightedLines[j]))
+                {
+                    // This reads the character rects for this line only, starting at startChar and
+                    // spanning the line's length.
+                    rects = thePage.Text.GetTextInfo(startChar, highlightedLines[j].Length);
+                    rectangles[0] = rects.Rects[0];
+                    rectangles[2] = rects.Rects[rects.Rects.Count - 1];
+
+                    // Get the maximum height
+                    rectangles[1] = rects.Rects[0];
+                    // The highest top is used so the quad covers the tallest glyph on the line,
+                    // not just the first one.
+                    for (int i = 0; i <= rects.Rects.Count - 1; i++)
+                    {
+                        if (rects.Rects[i].top > rectangles[1].top)
+                        {
+                            rectangles[1] = rects.Rects[i];
+                        }
+                    }
+                    height = (rectangles[1].top) - (rectangles[1].bottom);
+
+                    // The quad runs top-left, top-right, bottom-right, bottom-left, from the first
+                    // character's left edge to the last character's right edge. For example, with
+                    // top 700 and bottom 688, height is 12 and the quad spans y 700 down to 688.
+                    quadpoint[0] = new FS_POINTF(rectangles[0].left, rectangles[1].top);
+                    quadpoint[1] = new FS_POINTF(rectangles[2].right, rectangles[1].top);
+                    quadpoint[2] = new FS_POINTF(rectangles[2].right, rectangles[1].top - height);
+                    quadpoint[3] = new FS_POINTF(rectangles[0].left, rectangles[1].top - height);
+
+                    // Increment number of chars to the start of the next line
+                    startChar += highlightedLines[j].Length + 2;
+
+                    // By now startChar has moved past this line plus two more characters, the
+                    // "\r\n" break, so the next line's GetTextInfo starts at its first character.
+                    if (highlights[0] == null)
+                    {
+                        highlights[0] = new PdfHighlightAnnotation(thePage, quadpoint[0], quadpoint[1], quadpoint[2], quadpoint[3], colHighlight);
+
+                        // Optional: Set the content of the annotation
+                        highlights[0].Contents = highlightedLines[j];
+
+                        // Optional: Add parameters to indicate the end of an annotation for ROPR
+                        if (j == highlightedLines.Length - 1)
+                        {
+                            // EndTag marks the annotation of the last line as EndAnnotation and
+                            // every earlier line as NotEndAnnotation.
+                            highlights[0].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("EndAnnotation");
+                        }
+                        else
+                        {
+                            highlights[0].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("NotEndAnnotation");
+                        }
+                    }
+                    else
+                    {
+                        highlights[1] = new PdfHighlightAnnotation(thePage, quadpoint[0], quadpoint[1], quadpoint[2], quadpoint[3], colHighlight);
+                        highlights[1].Relationship = Patagames.Pdf.Enums.RelationTypes.Group;
+                        highlights[1].RelationshipAnnotation = highlights[0];
+
+                        // Optional: Set the content of the annotation
+                        highlights[1].Contents = highlightedLines[j];
+
+                        // Optional: Add parameters to indicate the end of an annotation for ROPR
+                        if (j == highlightedLines.Length - 1)
+                        {
+                            highlights[1].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("EndAnnotation");
+                        }
+                        else
+                        {
+                            highlights[1].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("NotEndAnnotation");
+                        }
+                    }
+
+                    // The first line adds highlights[0], and each later line adds its new
+                    // highlights[1], so every line's annotation is added exactly once.
+                    Globals.PdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
+                }
+            }
+
+            // Refresh the UI
+            Globals.functions.UpdatePageUI(true);
+        }
+
+        /// <summary>
+        /// Changes the colour of a highlight
+        /// </summary>
+        /// <param name="newHighlightColour">the new colour</param>
+        /// <param name="rectData">the location of the rectangle</param>
+        public static void ChangeHighlightColour(Colours newHighlightColour, List<FS_RECTF> rectData)
+        {
+            // Create the location to store annotation if it doesn't exist
+            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            {
+                // Same guard as in GenerateHighlight: the new annotations are added to the current
+                // page's list, so that list must exist.
+                Globals.PdfViewer.CurrentPage.CreateAnnotations();
+            }
+
+            // Something is still wrong, don't continue
+            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            {
+                return;
+            }
+
+            // Get the text of the current highlight and then delete it
+            List<string> highlightText = DeleteHighlight();
+
+            // Get the highlight colour
+            int[] highlightColour = ConvertDecimalColourToInt(newHighlightColour);
+
+            // DeleteHighlight has already removed the old annotations and returned their Contents
+            // in their original order. highlightText[i] is paired with rectData[i], so the two
+            // lists must match in length and order.
+            PdfHighlightAnnotation[] highlights = new PdfHighlightAnnotation[2];
+            FS_POINTF[] quadPoint = new FS_POINTF[4];
+            Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
+            Patagames.Pdf.Net.PdfPage thePage = Globals.PdfViewer.CurrentPage;
+
+            // The rects are in the order of TL, TR, BR, and BL
+            for (int i = 0; i < rectData.Count; i++)
+            {
+                // Each side is inset by a third of the rect's height. For example, top 110 and
+                // bottom 98 give a height of 12, so 4 is trimmed from the left and right edges.
+                float xTrimWidth = (rectData[i].top - rectData[i].bottom) / 3;
+
+                quadPoint[0] = new FS_POINTF(rectData[i].left + xTrimWidth, rectData[i].top);
+                quadPoint[1] = new FS_POINTF(rectData[i].right - xTrimWidth, rectData[i].top);
+                quadPoint[2] = new FS_POINTF(rectData[i].right - xTrimWidth, rectData[i].bottom);
+                quadPoint[3] = new FS_POINTF(rectData[i].left + xTrimWidth, rectData[i].bottom);
+
+                if (highlights[0] == null)
+                {
+                    highlights[0] = new PdfHighlightAnnotation(thePage, quadPoint[0], quadPoint[1], quadPoint[2], quadPoint[3], colHighlight);
+
+                    // Optional: Set the content of the annotation
+                    highlights[0].Contents = highlightText[i];
+
+                    // Optional: Add parameters to indicate the end of an annotation for ROPR
+                    if (i == rectData.Count - 1)
+                    {
+                        highlights[0].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("EndAnnotation");
+                    }
+                    else
+                    {
+                        highlights[0].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("NotEndAnnotation");
+                    }
+                }
+                else
+                {
+                    highlights[1] = new PdfHighlightAnnotation(thePage, quadPoint[0], quadPoint[1], quadPoint[2], quadPoint[3], colHighlight);
+                    highlights[1].Relationship = Patagames.Pdf.Enums.RelationTypes.Group;
+                    highlights[1].RelationshipAnnotation = highlights[0];
+
+                    // Optional: Set the content of the annotation
+                    highlights[1].Contents = highlightText[i];
+
+                    // Optional: Add parameters to indicate the end of an annotation for ROPR
+                    if (i == rectData.Count - 1)
+                    {
+                        highlights[1].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("EndAnnotation");
+                    }
+                    else
+                    {
+                        highlights[1].Dictionary["EndTag"] = Patagames.Pdf.Net.BasicTypes.PdfTypeName.Create("NotEndAnnotation");
+                    }
+                }
+
+                // As in GenerateHighlight, each rect's annotation is added once, with later ones
+                // grouped under the first.
+                Globals.PdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
+            }
+
+            // Refresh the UI
+            Globals.functions.UpdatePageUI(true);
+
+            // Reset the cursor
+            Globals.functions.selectedHighlightIndex = -1;
+            // Resetting the selection to -1 means a later DeleteHighlight will not try to remove
+            // the annotations just created, and the viewer returns to text selection.
+            Globals.functions.selectedHighlightPage = -1;
+            Globals.PdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
+        }
+
+        /// <summary>
+        /// Deletes a highlight by highlight index
+        /// </summary>
+        /// <returns>a list of associated text</returns>
+        public static List<string> DeleteHighlight()
+        {
+            List<string> highlightText = new List<string>();
+
+            // An index of -1 means no highlight is selected, and the method then returns an empty
+            // list.
+            if (Globals.functions.selectedHighlightIndex > -1)
+            {
+                // The loop removes from the highest index down, so RemoveAt never shifts
+                // annotations still to be removed. Inserting at 0 keeps the texts in their
+                // original order. For example, index 3 with 2 rects removes 4, then 3. The
+                // selected highlight's annotations are assumed to sit next to each other.
+                for (int i = Globals.functions.selectedHighlightIndex + Globals.functions.selectedHighlightRects.Count - 1; i >= Globals.functions.selectedHighlightIndex; i--)
+                {
+                    highlightText.Insert(0, Globals.PdfViewer.Document.Pages[Globals.functions.selectedHighlightPage].Annots[i].Contents);
+                    Globals.PdfViewer.Document.Pages[Globals.functions.selectedHighlightPage].Annots.RemoveAt(i);
+                }
+
+                Globals.functions.selectedHighlightIndex = -1;
+                Globals.functions.selectedHighlightPage = -1;
+                // The delete button is disabled because no highlight is selected any more.
+                Globals.MainWindow.BtnDeleteHighlight.Enabled = false;
+
+                Globals.functions.RemoveAnnotationSelection();
+                Globals.functions.RemoveOptionsWindow();
+                Globals.functions.UpdatePageUI(true);
+
+                Globals.PdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
+            }
+
+            return highlightText;
+        }
+    }
+}
