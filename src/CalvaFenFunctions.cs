@@ -210,7 +210,7 @@ namespace CalvaFen
                 if (e.Shift && e.KeyCode == Keys.F13) // Shift + F13
                 {
                     // Shift+F13 calls XMLWriter.GetAndSortHighlightsByPage.
-                    XMLWriter.GetAndSortHighlightsByPage();
+                    Functions.XMLWriter.GetAndSortHighlightsByPage();
                 }
 
                 // CTRL + CMD + key
@@ -351,7 +351,7 @@ namespace CalvaFen
                 {
                     // Only reached while a highlight group is selected (selectedHighlightIndex >
                     // -1), so Delete does nothing otherwise.
-                    Highlighting.DeleteHighlight();
+                    Functions.Highlighting.DeleteHighlight();
                 }
 
                 // Find text
@@ -499,7 +499,7 @@ namespace CalvaFen
                 // empty selection.
                 if (!string.IsNullOrEmpty(PdfViewer.SelectedText) && PdfViewer.SelectedText.Length > 0)
                 {
-                    Highlighting.GenerateHighlight();
+                    Functions.Highlighting.GenerateHighlight();
                 }
             }
 
@@ -1623,7 +1623,7 @@ namespace CalvaFen
                 {
                     // GoTo.Create gets the page count and the 1-based current page and returns a
                     // 1-based page, or -1 when nothing was chosen. Subtracting 1 gives the index.
-                    int i = GoTo.Create(this.PdfViewer.Document.Pages.Count, this.GetCurrentPageIndex());
+                    int i = Functions.GoTo.Create(this.PdfViewer.Document.Pages.Count, this.GetCurrentPageIndex());
 
                     if (i > -1)
                     {

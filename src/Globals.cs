@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Speech.Synthesis;
 using System.Windows.Forms;
 
-namespace CalvaFen
+namespace CalvaFen.Utilities
 {
     class Globals
     {

@@ -1048,6 +1048,7 @@ namespace CalvaFen
             this.Load += new System.EventHandler(this.CalvaFen_Load);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.OnDragDrop);
             this.DragEnter += new System.Windows.Forms.DragEventHandler(this.OnDragEnter);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.CalvaFen_KeyDown);
             this.ToolStrip.ResumeLayout(false);
             this.ToolStrip.PerformLayout();
             this.ToolMenu.ResumeLayout(false);

@@ -13,7 +13,6 @@ using Patagames.Pdf.Net.Wrappers;
 using Patagames.Pdf.Net.Annotations;
 using System.Globalization;
 using CalvaFen.Functions.Pdf;
-using CalvaFen.Functions.Message;
 using System.Reflection;
 using Talsatec.GA4Helper;
 using Jalnetro.Components.GoogleAnalytics4;

@@ -78,7 +78,7 @@ namespace CalvaFen.Utilities
                     Globals.typewriterWidth = maxWidth;
 
                     Globals.typewriterFontSize = zoom;
-                    Typewriter tw = new Typewriter();
+                    Functions.Typewriter tw = new Functions.Typewriter();
                     tw.Create(mousePosition, maxWidth, zoom);
                 }
             }
@@ -113,7 +113,7 @@ namespace CalvaFen.Utilities
                     Globals.typewriterWidth = maxWidth;
 
                     Globals.typewriterFontSize = zoom;
-                    Typewriter tw = new Typewriter();
+                    Functions.Typewriter tw = new Functions.Typewriter();
                     tw.Create(mousePosition, maxWidth, zoom, textData);
                 }
             }
