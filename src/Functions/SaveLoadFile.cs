@@ -40,7 +40,7 @@ namespace CalvaFen.Functions
         }
 
         //save file
-        public static bool SaveFile(bool userSaveCheck, bool saveAsDialog)
+        public static bool SaveFile(bool userSaveCheck = false, bool saveAsDialog = false)
         {
             string saveName;
             bool returnVal;
@@ -103,6 +103,7 @@ namespace CalvaFen.Functions
                     if (!String.IsNullOrEmpty(saveName))
                     {
                         //first save temp file
+                        Highlighting.RemoveAnnotationSelection();
                         tempOutputFilePath = Path.Combine(Path.GetTempPath(), Path.GetFileName(saveName));
                         Globals.MainPdfViewer.Document.Save(tempOutputFilePath, Patagames.Pdf.Enums.SaveFlags.NoIncremental);
 

@@ -1,14 +1,15 @@
 /*
- * Turns the user's highlight-button choice and the viewer's text selection into highlight
- * annotations on the current PDF page, and recolours or removes existing ones. SetHighlightStatus
- * keeps the three colour buttons acting as radio buttons, sets the matching cursor and
- * Globals.HighlightSelected, and calls GenerateHighlight when text is already selected.
- * GenerateHighlight and ChangeHighlightColour both build one annotation per text line, grouping
- * later lines under the first and tagging the last with an EndTag. ChangeHighlightColour relies on
- * DeleteHighlight, which reads the selection state in Globals.functions (selectedHighlightIndex,
- * selectedHighlightPage, selectedHighlightRects) and resets it to -1.
+ * Turns the user's highlight choice and the viewer's text selection into highlight annotations on
+ * the current PDF page, and recolours or removes existing ones. SetHighlightStatus switches the
+ * highlight tool on or off for the split button and on for the 15 colour buttons, sets the
+ * matching cursor and Globals.HighlightSelected, and calls GenerateHighlight when text is already
+ * selected. GenerateHighlight and ChangeHighlightColour both build one annotation per text line,
+ * in Globals.HighlightColor, grouping later lines under the first and tagging the last with an
+ * EndTag. DeleteHighlight reads the selection state in Globals (selectedHighlightIndex,
+ * selectedHighlightPage, selectedHighlightRects) and resets it to -1; RemoveAnnotationSelection
+ * takes the teal selection frames off every page.
  */
-namespace CalvaFen.Utilities
+namespace CalvaFen.Functions
 {
     using CalvaFen.Properties;
     using Patagames.Pdf;
@@ -26,8 +27,8 @@ namespace CalvaFen.Utilities
         /// <summary>
         /// Setup the dependent controls for Highlighting to work
         /// </summary>
-        /// <param name="selectedHighlightButton">selected button</param>
-        public static void SetHighlightStatus(ToolStripButton selectedHighlightButton)
+        /// <param name="sender">the highlight split button, or the colour button that was chosen</param>
+        public static void SetHighlightStatus(object sender)
         {
 
             // Check for hand, uncheck it for highlighting
@@ -38,113 +39,34 @@ namespace CalvaFen.Utilities
                 Globals.MainWindow.ToolStripMouseSelect.PerformClick();
             }
 
-            // Handle the highlight buttons
-            if (selectedHighlightButton == Globals.MainWindow.ToolStripHighYellow)
+            // A colour button always switches highlighting on in its colour; the split button
+            // switches it on, or off when it is already on.
+            if (sender is Button || !Globals.HighlightSelected)
             {
-                // The button's state before this call decides the toggle. Unchecked means switch
-                // it on with this colour's cursor and uncheck the other two. Checked means switch
-                // it off and restore the default cursor. Globals.HighlightSelected tracks whether
-                // any colour is active.
-                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
+                // Create cursor
+                System.Drawing.Icon highlightCursor = Globals.HighlightColor == Colours.Green ? Properties.Resources.greenHighlightCursor
+                    : Globals.HighlightColor == Colours.Blue ? Properties.Resources.blueHighlightCursor : Properties.Resources.yellowHighlightCursor;
+                using (System.IO.MemoryStream cursorStream = new System.IO.MemoryStream())
                 {
-                    // Create cursor
-                    Cursor yellowHighlightCursor = new Cursor(Properties.Resources.yellowHighlightCursor.Handle);
-                    Globals.PdfViewer.Cursor = yellowHighlightCursor;
-
-                    // Turn the other highlights off (since they are radio buttons)
-                    Globals.MainWindow.ToolStripHighGreen.CheckState = CheckState.Unchecked;
-                    Globals.MainWindow.ToolStripHighBlue.CheckState = CheckState.Unchecked;
-
-                    // Turn this one on
-                    selectedHighlightButton.CheckState = CheckState.Checked;
-                    Globals.HighlightSelected = true;
+                    highlightCursor.Save(cursorStream);
+                    cursorStream.Position = 0;
+                    Globals.MainPdfViewer.Cursor = new Cursor(cursorStream);
                 }
-                else
-                {
-                    Globals.PdfViewer.Cursor = Cursors.Default;
-                    selectedHighlightButton.CheckState = CheckState.Unchecked;
-                    Globals.HighlightSelected = false;
-                }
+                Globals.HighlightSelected = true;
             }
-            else if (selectedHighlightButton == Globals.MainWindow.ToolStripHighGreen)
+            else
             {
-                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
-                {
-                    // Create cursor
-                    Cursor greenHighlightCursor = new Cursor(Properties.Resources.greenHighlightCursor.Handle);
-                    Globals.PdfViewer.Cursor = greenHighlightCursor;
-
-                    // Turn the other highlights off (since they are radio buttons)
-                    Globals.MainWindow.ToolStripHighYellow.CheckState = CheckState.Unchecked;
-                    Globals.MainWindow.ToolStripHighBlue.CheckState = CheckState.Unchecked;
-
-                    // Turn this one on
-                    selectedHighlightButton.CheckState = CheckState.Checked;
-                    Globals.HighlightSelected = true;
-                }
-                else
-                {
-                    Globals.PdfViewer.Cursor = Cursors.Default;
-                    selectedHighlightButton.CheckState = CheckState.Unchecked;
-                    Globals.HighlightSelected = false;
-                }
-            }
-            else if (selectedHighlightButton == Globals.MainWindow.ToolStripHighBlue)
-            {
-                if (selectedHighlightButton.CheckState == CheckState.Unchecked)
-                {
-                    // Create cursor
-                    Cursor blueHighlightCursor = new Cursor(Properties.Resources.blueHighlightCursor.Handle);
-                    Globals.PdfViewer.Cursor = blueHighlightCursor;
-
-                    // Turn the other highlights off (since they are radio buttons)
-                    Globals.MainWindow.ToolStripHighYellow.CheckState = CheckState.Unchecked;
-                    Globals.MainWindow.ToolStripHighGreen.CheckState = CheckState.Unchecked;
-
-                    // Turn this one on
-                    selectedHighlightButton.CheckState = CheckState.Checked;
-                    Globals.HighlightSelected = true;
-                }
-                else
-                {
-                    Globals.PdfViewer.Cursor = Cursors.Default;
-                    selectedHighlightButton.CheckState = CheckState.Unchecked;
-                    Globals.HighlightSelected = false;
-                }
+                Globals.MainPdfViewer.Cursor = Cursors.Default;
+                Globals.HighlightSelected = false;
             }
 
             // Generate the highlight if text has already been selected
-            if (Globals.HighlightSelected && !string.IsNullOrEmpty(Globals.PdfViewer.SelectedText) && Globals.PdfViewer.SelectedText.Length > 0)
+            if (Globals.HighlightSelected && !string.IsNullOrEmpty(Globals.MainPdfViewer.SelectedText) && Globals.MainPdfViewer.SelectedText.Length > 0)
             {
                 // Choosing a colour while text is already selected applies the highlight at once,
                 // in the colour that was just checked.
                 GenerateHighlight();
             }
-        }
-
-        /// <summary>
-        /// Get the selected highlight colour
-        /// </summary>
-        /// <returns>the highlight colour</returns>
-        public static Colours SetHighlightColour()
-        {
-            // Yellow is the fallback when no button is checked. The checks run in yellow, green,
-            // blue order, so only the first checked button counts.
-            Colours highlightColour = Colours.Yellow;
-            if (Globals.MainWindow.ToolStripHighYellow.CheckState == CheckState.Checked)
-            {
-                highlightColour = Colours.Yellow;
-            }
-            else if (Globals.MainWindow.ToolStripHighGreen.CheckState == CheckState.Checked)
-            {
-                highlightColour = Colours.Green;
-            }
-            else if (Globals.MainWindow.ToolStripHighBlue.CheckState == CheckState.Checked)
-            {
-                highlightColour = Colours.Blue;
-            }
-
-            return highlightColour;
         }
 
         /// <summary>        
@@ -156,7 +78,7 @@ namespace CalvaFen.Utilities
         {
             // Each component is multiplied by 255 and truncated rather than rounded. For example,
             // 0.5 becomes 127.5 and is stored as 127.
-            float[] rgb = getTalsatecColourRGB(decimalColour);
+            float[] rgb = GetTalsatecColourRGB(decimalColour);
 
             float red = rgb[0] * 255;
             float green = rgb[1] * 255;
@@ -175,24 +97,24 @@ namespace CalvaFen.Utilities
         public static void GenerateHighlight()
         {
             // Create the location to store annotation if it doesn't exist
-            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
             {
                 // A page with no annotations has a null Annots list, so it is created here first.
                 // If it is still null, the method returns without drawing anything.
-                Globals.PdfViewer.CurrentPage.CreateAnnotations();
+                Globals.MainPdfViewer.CurrentPage.CreateAnnotations();
             }
 
             // Something is still wrong, don't continue
-            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
             {
                 return;
             }
 
             // Get the highlight colour
-            int[] highlightColour = ConvertDecimalColourToInt(SetHighlightColour());
+            int[] highlightColour = ConvertDecimalColourToInt(Globals.HighlightColor);
 
             // Get the start index of the selected text on the page
-            int startChar = Globals.PdfViewer.SelectInfo.StartIndex;
+            int startChar = Globals.MainPdfViewer.SelectInfo.StartIndex;
 
             // highlights[0] holds the first line's annotation for the whole call. highlights[1] is
             // overwritten by each later line and grouped to highlights[0], so a multi-line
@@ -200,7 +122,7 @@ namespace CalvaFen.Utilities
             PdfHighlightAnnotation[] highlights = new PdfHighlightAnnotation[2];
             FS_POINTF[] quadpoint = new FS_POINTF[4];
             Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
-            Patagames.Pdf.Net.PdfPage thePage = Globals.PdfViewer.CurrentPage;
+            Patagames.Pdf.Net.PdfPage thePage = Globals.MainPdfViewer.CurrentPage;
 
             Patagames.Pdf.Net.PdfTextInfo rects = null;
 
@@ -215,14 +137,14 @@ namespace CalvaFen.Utilities
             // The selection is trimmed so it never runs past the page's characters. For example,
             // with CountChars 100, startChar 90 and 15 selected characters, 105 > 100, so only the
             // first 10 characters are used.
-            if (startChar + Globals.PdfViewer.SelectedText.Length > Globals.PdfViewer.CurrentPage.Text.CountChars)
+            if (startChar + Globals.MainPdfViewer.SelectedText.Length > Globals.MainPdfViewer.CurrentPage.Text.CountChars)
             {
-                int corrSubStrLen = Globals.PdfViewer.CurrentPage.Text.CountChars - startChar;
-                highlightedText = Globals.PdfViewer.SelectedText.Substring(0, corrSubStrLen);
+                int corrSubStrLen = Globals.MainPdfViewer.CurrentPage.Text.CountChars - startChar;
+                highlightedText = Globals.MainPdfViewer.SelectedText.Substring(0, corrSubStrLen);
             }
             else
             {
-                highlightedText = Globals.PdfViewer.SelectedText;
+                highlightedText = Globals.MainPdfViewer.SelectedText;
             }
 
             // Splitting on both '\r' and '\n' leaves an empty entry between each "\r\n" pair. The
@@ -307,12 +229,12 @@ namespace CalvaFen.Utilities
 
                     // The first line adds highlights[0], and each later line adds its new
                     // highlights[1], so every line's annotation is added exactly once.
-                    Globals.PdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
+                    Globals.MainPdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
                 }
             }
 
             // Refresh the UI
-            Globals.functions.UpdatePageUI(true);
+            SaveLoadFile.UpdatePageUI(true);
         }
 
         /// <summary>
@@ -323,15 +245,15 @@ namespace CalvaFen.Utilities
         public static void ChangeHighlightColour(Colours newHighlightColour, List<FS_RECTF> rectData)
         {
             // Create the location to store annotation if it doesn't exist
-            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
             {
                 // Same guard as in GenerateHighlight: the new annotations are added to the current
                 // page's list, so that list must exist.
-                Globals.PdfViewer.CurrentPage.CreateAnnotations();
+                Globals.MainPdfViewer.CurrentPage.CreateAnnotations();
             }
 
             // Something is still wrong, don't continue
-            if (Globals.PdfViewer.CurrentPage.Annots == null)
+            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
             {
                 return;
             }
@@ -348,7 +270,7 @@ namespace CalvaFen.Utilities
             PdfHighlightAnnotation[] highlights = new PdfHighlightAnnotation[2];
             FS_POINTF[] quadPoint = new FS_POINTF[4];
             Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
-            Patagames.Pdf.Net.PdfPage thePage = Globals.PdfViewer.CurrentPage;
+            Patagames.Pdf.Net.PdfPage thePage = Globals.MainPdfViewer.CurrentPage;
 
             // The rects are in the order of TL, TR, BR, and BL
             for (int i = 0; i < rectData.Count; i++)
@@ -401,18 +323,18 @@ namespace CalvaFen.Utilities
 
                 // As in GenerateHighlight, each rect's annotation is added once, with later ones
                 // grouped under the first.
-                Globals.PdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
+                Globals.MainPdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
             }
 
             // Refresh the UI
-            Globals.functions.UpdatePageUI(true);
+            SaveLoadFile.UpdatePageUI(true);
 
             // Reset the cursor
-            Globals.functions.selectedHighlightIndex = -1;
+            Globals.selectedHighlightIndex = -1;
             // Resetting the selection to -1 means a later DeleteHighlight will not try to remove
             // the annotations just created, and the viewer returns to text selection.
-            Globals.functions.selectedHighlightPage = -1;
-            Globals.PdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
+            Globals.selectedHighlightPage = -1;
+            Globals.MainPdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
         }
 
         /// <summary>
@@ -425,31 +347,53 @@ namespace CalvaFen.Utilities
 
             // An index of -1 means no highlight is selected, and the method then returns an empty
             // list.
-            if (Globals.functions.selectedHighlightIndex > -1)
+            if (Globals.selectedHighlightIndex > -1)
             {
                 // The loop removes from the highest index down, so RemoveAt never shifts
                 // annotations still to be removed. Inserting at 0 keeps the texts in their
                 // original order. For example, index 3 with 2 rects removes 4, then 3. The
                 // selected highlight's annotations are assumed to sit next to each other.
-                for (int i = Globals.functions.selectedHighlightIndex + Globals.functions.selectedHighlightRects.Count - 1; i >= Globals.functions.selectedHighlightIndex; i--)
+                for (int i = Globals.selectedHighlightIndex + Globals.selectedHighlightRects.Count - 1; i >= Globals.selectedHighlightIndex; i--)
                 {
-                    highlightText.Insert(0, Globals.PdfViewer.Document.Pages[Globals.functions.selectedHighlightPage].Annots[i].Contents);
-                    Globals.PdfViewer.Document.Pages[Globals.functions.selectedHighlightPage].Annots.RemoveAt(i);
+                    highlightText.Insert(0, Globals.MainPdfViewer.Document.Pages[Globals.selectedHighlightPage].Annots[i].Contents);
+                    Globals.MainPdfViewer.Document.Pages[Globals.selectedHighlightPage].Annots.RemoveAt(i);
                 }
 
-                Globals.functions.selectedHighlightIndex = -1;
-                Globals.functions.selectedHighlightPage = -1;
+                Globals.selectedHighlightIndex = -1;
+                Globals.selectedHighlightPage = -1;
                 // The delete button is disabled because no highlight is selected any more.
                 Globals.MainWindow.BtnDeleteHighlight.Enabled = false;
 
-                Globals.functions.RemoveAnnotationSelection();
+                RemoveAnnotationSelection();
                 Globals.functions.RemoveOptionsWindow();
-                Globals.functions.UpdatePageUI(true);
+                SaveLoadFile.UpdatePageUI(true);
 
-                Globals.PdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
+                Globals.MainPdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.SelectTextTool;
             }
 
             return highlightText;
+        }
+
+        /// <summary>
+        /// Removes the teal selection frames that AnnotationSelection puts round a selected
+        /// highlight, from every page, so that they are never saved.
+        /// </summary>
+        public static void RemoveAnnotationSelection()
+        {
+            for (int page = 0; page < Globals.MainPdfViewer.Document.Pages.Count; page++)
+            {
+                if (Globals.MainPdfViewer.Document.Pages[page].Annots != null)
+                {
+                    for (int i = Globals.MainPdfViewer.Document.Pages[page].Annots.Count - 1; i >= 0; i--)
+                    {
+                        if (Globals.MainPdfViewer.Document.Pages[page].Annots[i].Dictionary.GetStringBy("Selection") == "AnnotationSelection")
+                        {
+                            Globals.MainPdfViewer.Document.Pages[page].Annots.RemoveAt(i);
+                            SaveLoadFile.UpdatePageUI(false);
+                        }
+                    }
+                }
+            }
         }
     }
 }
