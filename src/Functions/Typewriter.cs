@@ -1,0 +1,85 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace CalvaFen.Functions
+{
+    /// <summary>
+    /// The text box in which a typewriter note is typed, laid over the page where the user
+    /// clicked. When it loses the focus, or Escape is pressed, the note is done: the box goes and
+    /// TypewriterCreator.ApplyTypewriter turns its text into a free text annotation.
+    /// </summary>
+    class Typewriter
+    {
+        /// <summary>
+        /// Opens an empty typewriter text box.
+        /// </summary>
+        /// <param name="mousePosition">the screen point the user clicked</param>
+        /// <param name="width">the width of the box, in pixels</param>
+        /// <param name="fontSize">the font size, the note's 12 points at the viewer's zoom</param>
+        public void Create(Point mousePosition, int width, float fontSize)
+        {
+            Create(mousePosition, width, fontSize, string.Empty);
+        }
+
+        /// <summary>
+        /// Opens a typewriter text box filled with the text of an earlier note.
+        /// </summary>
+        /// <param name="mousePosition">the screen point the user clicked</param>
+        /// <param name="width">the width of the box, in pixels</param>
+        /// <param name="fontSize">the font size, the note's 12 points at the viewer's zoom</param>
+        /// <param name="text">the text to edit</param>
+        public void Create(Point mousePosition, int width, float fontSize, string text)
+        {
+            TextBox textBox = new TextBox
+            {
+                Multiline = true,
+                WordWrap = true,
+                BorderStyle = BorderStyle.FixedSingle,
+                Font = new Font(new FontFamily("Arial"), fontSize),
+                Location = Globals.MainWindow.PointToClient(mousePosition),
+                Width = Math.Max(width, 20),
+                Text = text
+            };
+            textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
+            textBox.TextChanged += (sender, e) => textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
+            textBox.KeyDown += (sender, e) =>
+            {
+                if (e.KeyCode == Keys.Escape)
+                {
+                    Globals.MainPdfViewer.Focus();
+                }
+            };
+            textBox.Leave += (sender, e) => Complete(textBox);
+
+            Globals.typewriterTextbox = textBox;
+            Globals.typewriterApply = false;
+            Globals.typewriterComplete = false;
+            Globals.CreatingTypewriter = true;
+
+            Globals.MainWindow.Controls.Add(textBox);
+            textBox.BringToFront();
+            textBox.Focus();
+            textBox.SelectionStart = textBox.TextLength;
+        }
+
+        /// <summary>
+        /// Applies the typed note to the page and removes the text box.
+        /// </summary>
+        private static void Complete(TextBox textBox)
+        {
+            if (Globals.typewriterComplete)
+            {
+                return;
+            }
+
+            Globals.typewriterComplete = true;
+            Globals.typewriterApply = true;
+            Globals.CreatingTypewriter = false;
+            TypewriterCreator.ApplyTypewriter(true);
+
+            Globals.MainWindow.Controls.Remove(textBox);
+            textBox.Dispose();
+        }
+    }
+}
