@@ -2,9 +2,8 @@
  * Lets the user pick a SAPI voice and speed, switch speaking on select on or off, and hear a
  * sample. The constructor loads the saved settings into the controls, then fills the voice list
  * from PreviewVoice. Each control change writes to Functions.SpeechSettings or SaveLoadSettings
- * and calls SaveAndNotifySettingsChange at once, so nothing waits for OK. PreviewVoice is a COM
- * object owned by this form and released when it closes, so the form must not be reused after
- * that.
+ * and calls SaveAndNotifySettingsChange at once, so nothing waits for OK. PreviewVoice is owned
+ * by this form and silenced when it closes.
  */
 using SpeechLib;
 using System;
@@ -132,7 +131,7 @@ namespace CalvaFen.Forms
 
         private void SpeechControls_FormClosing(object sender, FormClosingEventArgs e)
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(PreviewVoice);
+            PreviewVoice.Speak(string.Empty, SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak);
         }
     }
 }

@@ -676,21 +676,21 @@ namespace CalvaFen.Functions
             if (SpVoiceReader != null)
             {
                 // Breaks SpVoice while speaking
-                Marshal.ReleaseComObject(SpVoiceReader);
+                SpVoiceReader.Speak(string.Empty, SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak);
 
                 SpVoiceReader = null;
             }
             if (SpVoiceSelection != null)
             {
                 // Breaks SpVoice while speaking
-                Marshal.ReleaseComObject(SpVoiceSelection);
+                SpVoiceSelection.Speak(string.Empty, SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak);
 
                 SpVoiceSelection = null;
             }
             if (SpVoiceNone != null)
             {
                 // Breaks SpVoice while speaking
-                Marshal.ReleaseComObject(SpVoiceNone);
+                SpVoiceNone.Speak(string.Empty, SpeechVoiceSpeakFlags.SVSFPurgeBeforeSpeak);
 
                 SpVoiceNone = null;
             }                
