@@ -54,6 +54,7 @@ namespace CalvaFen.Functions
         {
             try
             {
+                SourcePath(Globals.sPath);
                 string fileDestination = Path.Combine(Path.GetTempPath(), "br-highlights.xml");
 
                 XmlWriterSettings settings = new XmlWriterSettings();
