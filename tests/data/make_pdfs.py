@@ -17,7 +17,8 @@ PAGES = [
 def build():
     objs = {}
     # 1 catalog, 2 pages, 3 font, 4 outlines, 5 struct tree root, 6 figure element, 7 image,
-    # 8 form field, 9 parent tree; pages from 10, contents from 20, outline items from 30
+    # 8 form field, 9 parent tree; pages from 10, contents from 20, outline items from 30, 40 the
+    # figure element under the document element 6
     page_ids = [10 + i for i in range(len(PAGES))]
     content_ids = [20 + i for i in range(len(PAGES))]
     outline_ids = [30 + i for i in range(len(PAGES))]
@@ -30,9 +31,10 @@ def build():
     objs[4] = "<< /Type /Outlines /First %d 0 R /Last %d 0 R /Count %d >>" % (
         outline_ids[0], outline_ids[-1], len(PAGES))
     objs[5] = "<< /Type /StructTreeRoot /K [6 0 R] /ParentTree 9 0 R /ParentTreeNextKey 1 >>"
-    objs[6] = ("<< /Type /StructElem /S /Figure /P 5 0 R /Pg %d 0 R /K 0 /Alt (A red square) >>"
-               % page_ids[0])
-    objs[9] = "<< /Nums [0 [6 0 R]] >>"
+    objs[6] = "<< /Type /StructElem /S /Document /P 5 0 R /K [40 0 R] >>"
+    objs[40] = ("<< /Type /StructElem /S /Figure /P 6 0 R /Pg %d 0 R /K [0] /Alt (A red square) >>"
+                % page_ids[0])
+    objs[9] = "<< /Nums [0 [40 0 R]] >>"
     pixels = "ff0000" * 4
     objs[7] = ("<< /Type /XObject /Subtype /Image /Width 2 /Height 2 /ColorSpace /DeviceRGB "
                "/BitsPerComponent 8 /Filter /ASCIIHexDecode /Length %d >>\nstream\n%s>\nendstream"
