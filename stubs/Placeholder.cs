@@ -1,1 +1,0 @@
-namespace Patagames.Pdf.Net { }
