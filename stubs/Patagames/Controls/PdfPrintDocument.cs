@@ -87,8 +87,7 @@ namespace Patagames.Pdf.Net.Controls.WinForms
 
         private static SizeF PageSize(PdfPage page)
         {
-            SizeF size = new SizeF(page.Width, page.Height);
-            return (int)page.Rotation % 2 == 1 ? new SizeF(size.Height, size.Width) : size;
+            return new SizeF(page.Width, page.Height);
         }
     }
 }
