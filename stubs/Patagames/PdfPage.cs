@@ -54,11 +54,11 @@ namespace Patagames.Pdf.Net
             }
         }
 
-        /// <summary>Page width in points, without the page's /Rotate.</summary>
-        public float Width => Document.GetPageSizeByIndex(PageIndex).Width;
+        /// <summary>Page width in points, as displayed with the page's /Rotate (FPDF_GetPageWidthF).</summary>
+        public float Width => QuarterTurns % 2 == 1 ? Document.GetPageSizeByIndex(PageIndex).Height : Document.GetPageSizeByIndex(PageIndex).Width;
 
-        /// <summary>Page height in points, without the page's /Rotate.</summary>
-        public float Height => Document.GetPageSizeByIndex(PageIndex).Height;
+        /// <summary>Page height in points, as displayed with the page's /Rotate (FPDF_GetPageHeightF).</summary>
+        public float Height => QuarterTurns % 2 == 1 ? Document.GetPageSizeByIndex(PageIndex).Width : Document.GetPageSizeByIndex(PageIndex).Height;
 
         /// <summary>The page's /Rotate in quarter turns; the setter is for the viewer's RotatePage.</summary>
         public PageRotate Rotation
@@ -92,14 +92,27 @@ namespace Patagames.Pdf.Net
             get { lock (Pdfium.Sync) return text ?? (text = new PdfText(this)); }
         }
 
-        /// <summary>The annotations of the page (never null).</summary>
+        /// <summary>
+        /// The annotations of the page, or null while the page has none and CreateAnnotations has not
+        /// been called (pdfium cannot tell a missing /Annots from an empty one).
+        /// </summary>
         public PdfAnnotationCollection Annots
         {
-            get { lock (Pdfium.Sync) return annots ?? (annots = new PdfAnnotationCollection(this)); }
+            get
+            {
+                lock (Pdfium.Sync)
+                {
+                    if (annots == null && Pdfium.FPDFPage_GetAnnotCount(Handle) == 0) return null;
+                    return annots ?? (annots = new PdfAnnotationCollection(this));
+                }
+            }
         }
 
-        /// <summary>Does nothing: pdfium creates /Annots when the first annotation is added.</summary>
-        public void CreateAnnotations() { }
+        /// <summary>Makes Annots available on a page with none; pdfium creates /Annots with the first annotation.</summary>
+        public void CreateAnnotations()
+        {
+            lock (Pdfium.Sync) annots = annots ?? new PdfAnnotationCollection(this);
+        }
 
         /// <summary>The objects of the page content, read now.</summary>
         public PdfPageObjectsCollection PageObjects
