@@ -105,6 +105,8 @@ namespace CalvaFen.Functions
                 else if (e.KeyCode == Keys.F3 && Globals.MainWindow.FindFeaturePanel.Visible) // F3
                 {
                     Globals.MainWindow.NextFindBtn.PerformClick();
+                    // Handled here, so that the find box does not move on a second time.
+                    e.Handled = true;
                 }
                 else if (e.Control && e.KeyCode == Keys.F) // Ctrl + F
                 {
