@@ -31,7 +31,7 @@ namespace CalvaFen.Functions
         /// <param name="text">the text to edit</param>
         public void Create(Point mousePosition, int width, float fontSize, string text)
         {
-            TextBox textBox = new TextBox
+            TextBox textBox = new NoteTextBox
             {
                 Multiline = true,
                 WordWrap = true,
@@ -61,6 +61,20 @@ namespace CalvaFen.Functions
             textBox.BringToFront();
             textBox.Focus();
             textBox.SelectionStart = textBox.TextLength;
+        }
+
+        /// <summary>
+        /// The note's text box. GetLineFromCharIndex counts lines from 0, as GetFirstCharIndexFromLine
+        /// does; Mono's counts them from 1, so there it is corrected.
+        /// </summary>
+        private class NoteTextBox : TextBox
+        {
+            private static readonly int lineBase = Type.GetType("Mono.Runtime") != null ? 1 : 0;
+
+            public override int GetLineFromCharIndex(int index)
+            {
+                return base.GetLineFromCharIndex(index) - lineBase;
+            }
         }
 
         /// <summary>
