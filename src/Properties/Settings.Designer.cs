@@ -33,7 +33,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public string FilePath
         {
             get
@@ -52,7 +51,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("Yellow")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public Color TextColour
         {
             get
@@ -71,7 +69,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("100")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public int FileVolume
         {
             get
@@ -90,7 +87,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("1")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public int FilePage
         {
             get
@@ -110,7 +106,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("0, 0")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public Point FormLocation
         {
             get
@@ -129,7 +124,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("700, 600")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public Size FormSize
         {
             get
@@ -148,7 +142,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("True")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public bool UpgradeRequired
         {
             get
@@ -167,7 +160,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("0")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public int ZoomIndex
         {
             get
@@ -186,7 +178,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("0")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public int VerticalScrollIndex
         {
             get
@@ -205,7 +196,6 @@ namespace CalvaFen.Properties
         [UserScopedSetting]
         [DebuggerNonUserCode]
         [DefaultSettingValue("0")]
-        [SettingsManageability(SettingsManageability.Roaming)]
         public int HorizontalScrollIndex
         {
             get
