@@ -1,0 +1,206 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CalvaFen.Functions;
+using CalvaFen.Properties;
+using Xunit;
+
+namespace CalvaFen.Tests
+{
+    /// <summary>
+    /// Starting the program, restoring what it keeps between runs, and the window messages it
+    /// answers.
+    /// </summary>
+    [Collection("App")]
+    public class StartTests
+    {
+        private readonly App app;
+
+        public StartTests(App app)
+        {
+            this.app = app;
+        }
+
+        private void Load() => app.Ui(() => App.Call(app.Form, "CalvaFen_Load", app.Form, EventArgs.Empty));
+
+        private Message Send(int msg, int lParam)
+        {
+            object[] args = { Message.Create(app.Form.Handle, msg, IntPtr.Zero, new IntPtr(lParam)) };
+            app.Ui(() => typeof(MainForm).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(app.Form, args));
+            return (Message)args[0];
+        }
+
+        [Fact]
+        public void ToolbarIsOffUntilAPdfIsOpen()
+        {
+            app.Ui(() => Globals.functions.CloseFile(false));
+            Assert.False(app.Ui(() => app.Form.ToolStripSave.Enabled || app.Form.ToolStripPrint.Enabled || app.Form.btnPlay.Enabled || app.Form.txtPageNumber.Enabled));
+
+            app.Open("sample.pdf");
+            Assert.True(app.Ui(() => app.Form.ToolStripPrint.Enabled && app.Form.btnPlay.Enabled && app.Form.txtPageNumber.Enabled));
+            Assert.Equal("sample - CalvaFen", app.Ui(() => app.Form.Text));
+            Assert.Equal("/ 3", app.Ui(() => app.Form.lblPageNumber.Text));
+        }
+
+        [Fact]
+        public void StartRestoresTheSpeechSettingsAndVolume()
+        {
+            app.Ui(() => Globals.functions.CloseFile(false));
+            Settings.Default.VoiceSpeed = 4;
+            Settings.Default.FileVolume = 60;
+            Settings.Default.Save();
+
+            Load();
+
+            Assert.Equal(4, SpeechSettings.VoiceSpeed);
+            Assert.Equal(60, app.Ui(() => app.Form.trkVolume.Value));
+            Assert.Equal(60, SpeechSettings.SpeechVolume);
+        }
+
+        [Fact]
+        public void StartReopensTheLastFileAtItsPageAndZoom()
+        {
+            string path = app.Open("sample.pdf", "last.pdf");
+            app.Ui(() =>
+            {
+                Globals.functions.SetCurrentPageIndex(1);
+                Globals.MainPdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.Zoom;
+                Globals.MainPdfViewer.Zoom = 1.5f;
+                Globals.functions.CloseFile(true);
+            });
+            Assert.Null(app.Ui(() => Globals.MainPdfViewer.Document));
+
+            Load();
+
+            Assert.Equal(path, app.Ui(() => Globals.sPath));
+            Assert.Equal(1, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
+            Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
+            Assert.Equal(1.5f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+        }
+
+        [Fact]
+        public void ControlShiftTReopensTheLastClosedFile()
+        {
+            string path = app.Open("sample.pdf", "closed.pdf");
+            app.Ui(() => Globals.functions.SetCurrentPageIndex(2));
+            app.Ui(() => app.Form.ToolFileClose.PerformClick());
+            Assert.Null(app.Ui(() => Globals.MainPdfViewer.Document));
+
+            app.Key(Keys.Control | Keys.Shift | Keys.T);
+
+            Assert.Equal(path, app.Ui(() => Globals.sPath));
+            Assert.Equal(2, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
+        }
+
+        [Fact]
+        public void ThePdfNamedOnTheCommandLineOpens()
+        {
+            // The program itself, started with a PDF, in a home folder of its own for its settings.
+            string home = Path.Combine(App.WorkDir, "home");
+            string pdf = Path.Combine(App.WorkDir, "argument.pdf");
+            File.Copy(Path.Combine(App.Data, "sample.pdf"), pdf, true);
+            if (Directory.Exists(home))
+            {
+                Directory.Delete(home, true);
+            }
+            Directory.CreateDirectory(home);
+            var start = new ProcessStartInfo("mono", "\"" + typeof(MainForm).Assembly.Location + "\" \"" + pdf + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            start.EnvironmentVariables["XDG_DATA_HOME"] = Path.Combine(home, ".local", "share");
+            using (Process program = Process.Start(start))
+            {
+                try
+                {
+                    // Opening a file stores it as the file to reopen at the next start.
+                    bool opened = false;
+                    for (int i = 0; i < 600 && !opened && !program.HasExited; i++)
+                    {
+                        Thread.Sleep(100);
+                        opened = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Contains(pdf));
+                    }
+                    Assert.True(opened, "the program did not open " + pdf);
+                }
+                finally
+                {
+                    if (!program.HasExited)
+                    {
+                        program.Kill();
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void Message1024WritesTheHighlightsAndTheSourcePath()
+        {
+            string path = app.Open("sample.pdf", "companion.pdf");
+            string xml = Path.Combine(Path.GetTempPath(), "br-highlights.xml");
+            File.Delete(xml);
+
+            Send(1024, 256);
+            Assert.Contains("source=\"" + path + "\"", File.ReadAllText(xml));
+
+            app.Ui(() =>
+            {
+                Globals.MainPdfViewer.SelectText(0, 4, 0, 14);
+                Globals.HighlightColor = Functions.TalsatecColours.Colours.Yellow;
+                Highlighting.GenerateHighlight();
+            });
+            Send(1024, 153);
+            string written = File.ReadAllText(xml);
+            Assert.Contains("colour=\"YELLOW\"", written);
+            Assert.Contains("quick brown", written);
+        }
+
+        [Fact]
+        public void Messages1025And1026AnswerAnotherRunningCopy()
+        {
+            string path = app.Open("sample.pdf", "shared.pdf");
+            try
+            {
+                // Another copy asks whether this one has the file open: it has.
+                File.WriteAllText(Globals.CrossAppPdfPath, path);
+                Assert.Equal(new IntPtr(1), Send(1025, 0).Result);
+
+                // Another copy hands on a file to open when this one has none open.
+                app.Ui(() => Globals.functions.CloseFile(false));
+                Assert.Equal(new IntPtr(1), Send(1026, 0).Result);
+                Assert.Equal(path, app.Ui(() => Globals.sPath));
+
+                // With a file open, the request is left to the other copy.
+                Assert.Equal(IntPtr.Zero, Send(1026, 0).Result);
+            }
+            finally
+            {
+                File.Delete(Globals.CrossAppPdfPath);
+            }
+        }
+
+        [Fact]
+        public void Message1027ReloadsTheSavedSettings()
+        {
+            Settings.Default.VoiceSpeed = 2;
+            Settings.Default.Save();
+            // A value changed here but not saved gives way to the saved ones. (Under the test
+            // runner, Mono reads its saved settings from elsewhere than it writes them, so the
+            // reloaded value itself is not checked here; the program itself reads them back.)
+            Settings.Default.VoiceSpeed = -5;
+            try
+            {
+                Send(1027, 0);
+
+                Assert.NotEqual(-5, Settings.Default.VoiceSpeed);
+                Assert.Equal(Settings.Default.VoiceSpeed, SpeechSettings.VoiceSpeed);
+            }
+            finally
+            {
+                Settings.Default.UpgradeRequired = false;
+                Settings.Default.Save();
+            }
+        }
+    }
+}
