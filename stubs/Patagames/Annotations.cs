@@ -120,7 +120,8 @@ namespace Patagames.Pdf.Net.Annotations
             Page = page;
             lock (Pdfium.Sync)
             {
-                List<PdfAnnotation> list = page.Annots.List;
+                List<PdfAnnotation> list = page.AnnotList.List;
+                page.CreateAnnotations();
                 handle = Pdfium.FPDFPage_CreateAnnot(page.Handle, subtype);
                 if (handle == IntPtr.Zero) throw new InvalidOperationException("pdfium cannot create this annotation.");
                 Pdfium.FPDFAnnot_SetFlags(handle, 4);
@@ -140,7 +141,7 @@ namespace Patagames.Pdf.Net.Annotations
                 {
                     if (handle == IntPtr.Zero)
                     {
-                        int index = Page.Annots.IndexOf(this);
+                        int index = Page.AnnotList.IndexOf(this);
                         if (index >= 0) handle = Pdfium.FPDFPage_GetAnnot(Page.Handle, index);
                     }
                     return handle;

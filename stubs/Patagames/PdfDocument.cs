@@ -135,7 +135,12 @@ namespace Patagames.Pdf.Net
                 };
                 var fileWrite = new Pdfium.FPDF_FILEWRITE { version = 1, WriteBlock = Marshal.GetFunctionPointerForDelegate(write) };
                 bool saved;
-                lock (Pdfium.Sync) saved = Pdfium.FPDF_SaveAsCopy(Handle, ref fileWrite, (uint)flags) != 0;
+                lock (Pdfium.Sync)
+                {
+                    // A form field being typed in gives its text to the field's value first.
+                    if (FormHandle != IntPtr.Zero) Pdfium.FORM_ForceToKillFocus(FormHandle);
+                    saved = Pdfium.FPDF_SaveAsCopy(Handle, ref fileWrite, (uint)flags) != 0;
+                }
                 GC.KeepAlive(write);
                 if (!saved) throw new IOException("pdfium could not save '" + filename + "'.");
             }
@@ -399,7 +404,7 @@ namespace Patagames.Pdf.Net
                     foreach (PdfPage page in doc.Pages)
                     {
                         bool wasLoaded = page.IsLoaded;
-                        foreach (Annotations.PdfAnnotation annot in page.Annots)
+                        foreach (Annotations.PdfAnnotation annot in page.AnnotList)
                             if (annot.Subtype == 20) widgets++;
                         if (!wasLoaded) page.Dispose();
                     }

@@ -20,6 +20,7 @@ namespace Patagames.Pdf.Net
         private int rotation = -1;
         private PdfText text;
         private PdfAnnotationCollection annots;
+        private bool annotsCreated;
 
         internal PdfPage(PdfDocument document, int pageIndex)
         {
@@ -102,16 +103,21 @@ namespace Patagames.Pdf.Net
             {
                 lock (Pdfium.Sync)
                 {
-                    if (annots == null && Pdfium.FPDFPage_GetAnnotCount(Handle) == 0) return null;
-                    return annots ?? (annots = new PdfAnnotationCollection(this));
+                    return !annotsCreated && Pdfium.FPDFPage_GetAnnotCount(Handle) == 0 ? null : AnnotList;
                 }
             }
+        }
+
+        /// <summary>The annotations of the page, also while it has none.</summary>
+        internal PdfAnnotationCollection AnnotList
+        {
+            get { lock (Pdfium.Sync) return annots ?? (annots = new PdfAnnotationCollection(this)); }
         }
 
         /// <summary>Makes Annots available on a page with none; pdfium creates /Annots with the first annotation.</summary>
         public void CreateAnnotations()
         {
-            lock (Pdfium.Sync) annots = annots ?? new PdfAnnotationCollection(this);
+            annotsCreated = true;
         }
 
         /// <summary>The objects of the page content, read now.</summary>

@@ -124,6 +124,7 @@ namespace Patagames.Pdf
         [DllImport(Lib)] internal static extern void FPDFDOC_ExitFormFillEnvironment(IntPtr form);
         [DllImport(Lib)] internal static extern void FORM_OnAfterLoadPage(IntPtr page, IntPtr form);
         [DllImport(Lib)] internal static extern void FORM_OnBeforeClosePage(IntPtr page, IntPtr form);
+        [DllImport(Lib)] internal static extern int FORM_ForceToKillFocus(IntPtr form);
 
         #endregion
 
