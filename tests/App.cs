@@ -161,6 +161,10 @@ namespace CalvaFen.Tests
             throw new MissingMethodException(target.GetType().Name, method);
         }
 
+        /// <summary>Reads a field that the program keeps private, such as a designer's control.</summary>
+        public static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
+
         /// <summary>Clicks the button with the given text on a dialog.</summary>
         public static void Click(Form dialog, string buttonText) =>
             AllControls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == buttonText).PerformClick();

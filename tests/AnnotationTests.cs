@@ -1,0 +1,197 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalvaFen.Functions;
+using Patagames.Pdf;
+using Patagames.Pdf.Net.Annotations;
+using Patagames.Pdf.Net.Controls.WinForms;
+using Xunit;
+
+namespace CalvaFen.Tests
+{
+    /// <summary>
+    /// Highlights, typewriter notes and form fields, and that they are saved into the PDF.
+    /// </summary>
+    [Collection("App")]
+    public class AnnotationTests
+    {
+        private readonly App app;
+        private readonly string path;
+
+        public AnnotationTests(App app)
+        {
+            this.app = app;
+            path = app.Open("sample.pdf", "annotated.pdf");
+            app.Ui(() => app.Form.ToolStripMouseSelect.PerformClick());
+        }
+
+        private PdfAnnotationCollection Annots => Globals.MainPdfViewer.CurrentPage.Annots;
+
+        /// <summary>Selects text and chooses a colour from the highlight button's drop-down.</summary>
+        private void Highlight(int start, int end, string colourButton) => app.Ui(() =>
+        {
+            Globals.MainPdfViewer.SelectText(0, start, 0, end);
+            app.Form.toolStripHigh.ShowDropDown();
+            var host = (ToolStripControlHost)app.Form.toolStripHigh.DropDown.Items[0];
+            ((Button)host.Control.Controls[colourButton]).PerformClick();
+        });
+
+        private void LeaveNote() => app.Ui(() =>
+        {
+            Globals.MainPdfViewer.Focus();
+            if (Globals.CreatingTypewriter)
+            {
+                App.Call(Globals.typewriterTextbox, "OnLeave", EventArgs.Empty);
+            }
+        });
+
+        private string[] SavedNotes()
+        {
+            app.Ui(() => app.Form.ToolStripSave.PerformClick());
+            var viewer = new PdfViewer();
+            viewer.LoadDocument(path, (string)null);
+            try
+            {
+                return viewer.Document.Pages[0].Annots.Cast<PdfAnnotation>().Where(a => a.Dictionary.GetStringBy("Subtype") == "FreeText").Select(a => a.Contents).ToArray();
+            }
+            finally
+            {
+                viewer.CloseDocument();
+            }
+        }
+
+        [Fact]
+        public void SelectedTextIsHighlightedInTheColourChosen()
+        {
+            Highlight(4, 14, "pinkHighlightButton");
+            Highlight(20, 24, "darkBlueHighlightButton");
+
+            Assert.Equal(2, app.Ui(() => Annots.Count));
+            Assert.Equal(new[] { "quick brown", "jumps" }, app.Ui(() => Annots.Cast<PdfAnnotation>().Select(a => a.Contents).ToArray()));
+            FS_COLOR pink = app.Ui(() => Annots[0].Color), darkBlue = app.Ui(() => Annots[1].Color);
+            Assert.Equal(new[] { 255, 0, 255 }, new[] { pink.R, pink.G, pink.B });
+            Assert.Equal(new[] { 0, 0, 138 }, new[] { darkBlue.R, darkBlue.G, darkBlue.B });
+            Assert.True(app.Ui(() => Globals.HighlightSelected && Globals.bSave));
+        }
+
+        [Fact]
+        public void EachOfTheFifteenColoursIsWrittenUnderItsOwnName()
+        {
+            string[] buttons = { "yellow", "brightGreen", "turquoise", "pink", "blue", "red", "darkBlue", "teal", "green", "violet", "darkRed", "darkYellow", "grey50", "grey25", "black" };
+            // One word each, from "The quick brown fox jumps over the lazy dog." and the next lines.
+            string text = app.Ui(() => Globals.MainPdfViewer.CurrentPage.Text.GetText(0, 200));
+            var words = System.Text.RegularExpressions.Regex.Matches(text, "[A-Za-z]+").Cast<System.Text.RegularExpressions.Match>().Take(buttons.Length).ToArray();
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                Highlight(words[i].Index, words[i].Index + words[i].Length - 1, buttons[i] + "HighlightButton");
+            }
+
+            app.Ui(XMLWriter.GetAndSortHighlightsByPage);
+
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
+            var sections = xml.Root.Elements("Section").ToDictionary(s => (string)s.Attribute("colour"), s => string.Concat(s.Elements("p").Select(p => p.Value)));
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                string name = buttons[i].ToUpperInvariant();
+                Assert.True(sections.ContainsKey(name), name + " missing from " + string.Join(", ", sections.Keys));
+                Assert.Contains(words[i].Value, sections[name]);
+            }
+        }
+
+        [Fact]
+        public void AClickOnAHighlightSelectsItAndDeleteRemovesIt()
+        {
+            Highlight(4, 14, "yellowHighlightButton");
+
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            Assert.Equal(0, app.Ui(() => Globals.selectedHighlightIndex));
+            Assert.Equal(new[] { "Highlight", "Square" }, app.Ui(() => FileTests.Subtypes(Annots)));
+            Assert.True(app.Ui(() => app.Form.BtnDeleteHighlight.Enabled));
+
+            app.Ui(() => app.Form.BtnDeleteHighlight.PerformClick());
+            Assert.Empty(app.Ui(() => FileTests.Subtypes(Annots)));
+            Assert.False(app.Ui(() => app.Form.BtnDeleteHighlight.Enabled));
+        }
+
+        [Fact]
+        public void AHighlightOverTwoLinesIsSelectedAndDeletedWhole()
+        {
+            // From "lazy dog." on the first line to "Reading" on the second.
+            string text = app.Ui(() => Globals.MainPdfViewer.CurrentPage.Text.GetText(0, 200));
+            Highlight(text.IndexOf("lazy", StringComparison.Ordinal), text.IndexOf("aloud", StringComparison.Ordinal) - 2, "greenHighlightButton");
+            Assert.Equal(2, app.Ui(() => Annots.Count));
+            Assert.True(app.Ui(() => Annots[1].Dictionary.ContainsKey("IRT")));
+
+            // A click on the second line selects both.
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[1].Rectangle)));
+            Assert.Equal(2, app.Ui(() => Globals.selectedHighlightRects.Count));
+
+            app.Key(Keys.Delete);
+            Assert.Empty(app.Ui(() => FileTests.Subtypes(Annots)));
+
+            // Delete with nothing selected removes nothing.
+            Highlight(4, 14, "yellowHighlightButton");
+            app.Key(Keys.Delete);
+            Assert.Single(app.Ui(() => FileTests.Subtypes(Annots)));
+        }
+
+        [Fact]
+        public void ATypedNoteIsPutOnThePageAndSaved()
+        {
+            app.Ui(() => app.Form.ToolStripType.PerformClick());
+            app.ClickPage(0, new PointF(300, 400));
+            Assert.True(app.Ui(() => Globals.CreatingTypewriter && Globals.typewriterTextbox.Visible));
+
+            app.Ui(() => Globals.typewriterTextbox.Text = "Hello note");
+            LeaveNote();
+
+            Assert.False(app.Ui(() => Globals.CreatingTypewriter));
+            Assert.Equal(new[] { "FreeText" }, app.Ui(() => FileTests.Subtypes(Annots)));
+            Assert.Equal(new[] { "Hello note" }, SavedNotes());
+        }
+
+        [Fact]
+        public void ANoteClickedOpensForEditingAndKeepsTheNewText()
+        {
+            app.Ui(() => app.Form.ToolStripType.PerformClick());
+            app.ClickPage(0, new PointF(300, 400));
+            app.Ui(() => Globals.typewriterTextbox.Text = "First text");
+            LeaveNote();
+
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            Assert.Equal("First text", app.Ui(() => Globals.typewriterTextbox.Text));
+            app.Ui(() => Globals.typewriterTextbox.Text = "Second text");
+            LeaveNote();
+
+            Assert.Equal(new[] { "Second text" }, SavedNotes());
+        }
+
+        [Fact]
+        public void AFormFieldIsFilledInAndSaved()
+        {
+            app.Ui(() => Globals.functions.SetCurrentPageIndex(2));
+            Assert.True(app.Ui(() => Globals.CurrentDocumentIsAForm));
+
+            app.Ui(() =>
+            {
+                var viewer = Globals.MainPdfViewer;
+                Point field = viewer.PageToClient(2, new PointF(150, 572));
+                Cursor.Position = viewer.PointToScreen(field);
+                var e = new MouseEventArgs(MouseButtons.Left, 1, field.X, field.Y, 0);
+                App.Call(viewer, "OnMouseDown", e);
+                App.Call(viewer, "OnMouseUp", e);
+                App.Call(viewer, "OnMouseClick", e);
+                foreach (char c in "Ada")
+                {
+                    App.Call(viewer, "OnKeyPress", new KeyPressEventArgs(c));
+                }
+            });
+            Assert.True(app.Ui(() => Globals.bSave));
+
+            app.Ui(() => app.Form.ToolStripSave.PerformClick());
+            Assert.Contains("/V(Ada)", File.ReadAllText(path));
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.Windows.Forms;
+using CalvaFen.Functions;
+using Xunit;
+
+namespace CalvaFen.Tests
+{
+    /// <summary>
+    /// Finding text: the find panel, its count of matches and its moves between them.
+    /// </summary>
+    [Collection("App")]
+    public class FindTests
+    {
+        private readonly App app;
+
+        public FindTests(App app)
+        {
+            this.app = app;
+            app.Open("sample.pdf");
+        }
+
+        private string Count => app.Ui(() => app.Form.MatchedTextCountLbl.Text);
+
+        /// <summary>Types into the find box, as the user does, and waits for the search to end.</summary>
+        private void Find(string text, string expectedCount)
+        {
+            app.Ui(() =>
+            {
+                app.Form.FindTextBox.Text = text;
+                App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(Keys.E));
+            });
+            Assert.True(app.WaitFor(() => app.Form.MatchedTextCountLbl.Text == expectedCount), "found " + Count);
+        }
+
+        /// <summary>A key pressed in the find box, which the main window previews first.</summary>
+        private void FindBoxKey(Keys key) => app.Ui(() =>
+        {
+            if ((key & Keys.Shift) != 0)
+            {
+                App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(key));
+                return;
+            }
+            object[] message = { Message.Create(app.Form.FindTextBox.Handle, 0x100, new System.IntPtr((int)key), System.IntPtr.Zero) };
+            App.Call(app.Form.FindTextBox, "ProcessKeyMessage", message);
+        });
+
+        [Fact]
+        public void FindCountsTheMatchesAndMovesBetweenThem()
+        {
+            app.Key(Keys.Control | Keys.F);
+            Assert.True(app.Ui(() => app.Form.FindFeaturePanel.Visible));
+
+            Find("apple", "1/2");
+            Assert.Equal(1, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
+
+            app.Ui(() => app.Form.NextFindBtn.PerformClick());
+            Assert.Equal("2/2", Count);
+            app.Ui(() => app.Form.NextFindBtn.PerformClick());
+            Assert.Equal("1/2", Count);
+            app.Ui(() => app.Form.PreviousFindBtn.PerformClick());
+            Assert.Equal("2/2", Count);
+
+            // F3 goes on to the next match once, from the find box as from the page.
+            app.Key(Keys.F3);
+            Assert.Equal("1/2", Count);
+            FindBoxKey(Keys.F3);
+            Assert.Equal("2/2", Count);
+            FindBoxKey(Keys.Shift | Keys.F3);
+            Assert.Equal("1/2", Count);
+
+            FindBoxKey(Keys.Escape);
+            Assert.False(app.Ui(() => app.Form.FindFeaturePanel.Visible));
+            Assert.Equal(string.Empty, app.Ui(() => app.Form.FindTextBox.Text));
+        }
+
+        [Fact]
+        public void TextThatIsNotThereOrAnEmptyBoxFindsNothing()
+        {
+            app.Key(Keys.Control | Keys.F);
+            Find("apple", "1/2");
+
+            Find("banana", "0/0");
+            Assert.False(app.Ui(() => app.Form.NextFindBtn.Enabled || app.Form.PreviousFindBtn.Enabled));
+
+            Find("apple", "1/2");
+            Find(string.Empty, "0/0");
+            Assert.False(app.Ui(() => app.Form.NextFindBtn.Enabled));
+
+            app.Key(Keys.Escape);
+            Assert.False(app.Ui(() => app.Form.FindFeaturePanel.Visible));
+        }
+    }
+}

@@ -1,0 +1,278 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using CalvaFen.Functions;
+using Patagames.Pdf.Net.Controls.WinForms;
+using Xunit;
+
+namespace CalvaFen.Tests
+{
+    /// <summary>
+    /// Copying and selecting text, moving through the pages, and how they are shown.
+    /// </summary>
+    [Collection("App")]
+    public class ViewTests
+    {
+        private readonly App app;
+
+        public ViewTests(App app)
+        {
+            this.app = app;
+            app.Open("sample.pdf");
+        }
+
+        private int Page => app.Ui(() => Globals.MainPdfViewer.CurrentIndex);
+
+        [Fact]
+        public void CopyPutsTheSelectedTextOnTheClipboardAsHtmlAndPlainText()
+        {
+            app.Ui(() => Globals.MainPdfViewer.SelectText(0, 4, 0, 14));
+
+            app.Ui(() => app.Form.ToolStripCopy.PerformClick());
+
+            Assert.Equal("quick brown", app.Ui(() => Clipboard.GetText(TextDataFormat.UnicodeText)));
+            string html = app.Ui(() => Clipboard.GetData(DataFormats.Html) as string);
+            Assert.Contains("StartFragment", html);
+            Assert.Contains("quick brown", html);
+        }
+
+        [Fact]
+        public void SelectAllSelectsTheTextOfEveryPage()
+        {
+            app.Ui(() => app.Form.ToolEditSelectAll.PerformClick());
+
+            string selected = app.Ui(() => Globals.MainPdfViewer.SelectedText);
+            Assert.StartsWith("The quick brown fox", selected);
+            Assert.Contains("Find the word apple here.", selected);
+            Assert.EndsWith("The end.", selected.TrimEnd());
+        }
+
+        [Fact]
+        public void ButtonsMenuAndKeysMoveThroughThePages()
+        {
+            app.Ui(() => app.Form.btnNextPage.PerformClick());
+            Assert.Equal(1, Page);
+            Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
+
+            app.Ui(() => app.Form.ToolPageNavLast.PerformClick());
+            Assert.Equal(2, Page);
+            Assert.False(app.Ui(() => app.Form.btnNextPage.Enabled));
+
+            app.Ui(() => app.Form.btnPreviousPage.PerformClick());
+            Assert.Equal(1, Page);
+
+            app.Key(Keys.Home);
+            Assert.Equal(0, Page);
+            Assert.False(app.Ui(() => app.Form.btnPreviousPage.Enabled));
+            app.Key(Keys.Right);
+            Assert.Equal(1, Page);
+            app.Key(Keys.End);
+            Assert.Equal(2, Page);
+            app.Key(Keys.Left);
+            Assert.Equal(1, Page);
+        }
+
+        [Fact]
+        public void GoToPageGoesToThePageTypedAndRefusesOneOutOfRange()
+        {
+            Task answers = Task.Run(() =>
+            {
+                app.OnDialog("Go To Page", d =>
+                {
+                    var goTo = (GoTo)d;
+                    goTo.PageNumberTextBox.Text = "4";
+                    goTo.OkButton_Click(null, EventArgs.Empty);
+                });
+                app.OnDialog("Go To Page", d =>
+                {
+                    var goTo = (GoTo)d;
+                    // Still open after the refusal.
+                    goTo.PageNumberTextBox.Text = "3";
+                    goTo.OkButton_Click(null, EventArgs.Empty);
+                });
+            });
+            app.Ui(() => app.Form.ToolPageNavGoTo.PerformClick());
+            answers.Wait();
+            Assert.Equal(2, Page);
+
+            Task cancel = Task.Run(() => app.OnDialog("Go To Page", d => App.Click(d, "Cancel")));
+            app.Key(Keys.Control | Keys.G);
+            cancel.Wait();
+            Assert.Equal(2, Page);
+        }
+
+        [Fact]
+        public void ATypedPageNumberGoesToThatPageAndABadOneIsReset()
+        {
+            void Type(string number) => app.Ui(() =>
+            {
+                app.Form.txtPageNumber.Text = number;
+                App.Call(app.Form.txtPageNumber, "OnKeyPress", new KeyPressEventArgs('\r'));
+            });
+
+            Type("3");
+            Assert.Equal(2, Page);
+
+            Type("9");
+            Assert.Equal(2, Page);
+            Assert.Equal("3", app.Ui(() => app.Form.txtPageNumber.Text));
+
+            var letter = new KeyPressEventArgs('x');
+            app.Ui(() => App.Call(app.Form.txtPageNumber, "OnKeyPress", letter));
+            Assert.True(letter.Handled);
+        }
+
+        [Fact]
+        public void PageDownAndUpScrollThePages()
+        {
+            app.Ui(() => Globals.MainPdfViewer.ScrollToPage(0));
+            int top = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
+
+            app.Key(Keys.PageDown);
+            app.Key(Keys.Down);
+            int down = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
+            Assert.True(down > top, down + " > " + top);
+
+            app.Key(Keys.Up);
+            app.Key(Keys.PageUp);
+            Assert.True(app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value) < down);
+        }
+
+        [Fact]
+        public void RotateTurnsEveryPageClockwiseAndBack()
+        {
+            app.Ui(() => app.Form.ToolViewC.PerformClick());
+            Assert.All(app.Ui(() => Globals.MainPdfViewer.Document.Pages.Cast<Patagames.Pdf.Net.PdfPage>().Select(p => (int)p.Rotation).ToArray()), r => Assert.Equal(1, r));
+            Rectangle turned = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+            Assert.True(turned.Width > turned.Height);
+
+            app.Ui(() => app.Form.ToolViewCC.PerformClick());
+            app.Ui(() => app.Form.ToolViewCC.PerformClick());
+            Assert.Equal(3, app.Ui(() => (int)Globals.MainPdfViewer.CurrentPage.Rotation));
+            app.Ui(() => app.Form.ToolViewC.PerformClick());
+            Assert.Equal(0, app.Ui(() => (int)Globals.MainPdfViewer.CurrentPage.Rotation));
+        }
+
+        [Fact]
+        public void TwoPageViewPutsPagesSideBySide()
+        {
+            app.Ui(() => app.Form.ToolViewPageDisTwo.PerformClick());
+            Rectangle first = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+            Rectangle second = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(1));
+            Assert.Equal(first.Top, second.Top);
+            Assert.True(second.Left > first.Right);
+
+            app.Ui(() => app.Form.ToolViewPageDisSingle.PerformClick());
+            Assert.True(app.Ui(() => Globals.MainPdfViewer.CalcActualRect(1).Top) > app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0).Bottom));
+        }
+
+        [Fact]
+        public void FitWidthHeightAndSizeFitThePageToTheViewer()
+        {
+            Size view = app.Ui(() => Globals.MainPdfViewer.ClientSize);
+
+            app.Ui(() => app.Form.ToolViewZoomHeight.PerformClick());
+            Rectangle height = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+            app.Ui(() => app.Form.ToolViewZoomWidth.PerformClick());
+            Rectangle width = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+            app.Ui(() => app.Form.ToolViewZoomSize.PerformClick());
+            Rectangle size = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+
+            Assert.True(height.Height <= view.Height && height.Height > view.Height * 0.8, height + " in " + view);
+            Assert.True(width.Width <= view.Width && width.Width > view.Width * 0.8, width + " in " + view);
+            Assert.True(size.Width <= view.Width && size.Height <= view.Height);
+            Assert.Equal(SizeModes.FitToSize, app.Ui(() => Globals.MainPdfViewer.SizeMode));
+        }
+
+        [Fact]
+        public void ZoomInAndOutStepThroughThePresets()
+        {
+            app.Ui(() =>
+            {
+                Globals.MainPdfViewer.SizeMode = SizeModes.Zoom;
+                Globals.MainPdfViewer.Zoom = 1f;
+            });
+
+            app.Ui(() => app.Form.ToolStripZoomIn.PerformClick());
+            Assert.Equal(1.25f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            app.Key(Keys.Control | Keys.Oemplus);
+            Assert.Equal(1.5f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            app.Ui(() => app.Form.ToolStripZoomOut.PerformClick());
+            app.Key(Keys.Control | Keys.OemMinus);
+            app.Key(Keys.Control | Keys.OemMinus);
+            Assert.Equal(0.75f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+
+            // From a fit mode the zoom goes on from the preset nearest the fitted one.
+            app.Ui(() => app.Form.ToolViewZoomWidth.PerformClick());
+            float fitted = app.Ui(() => Globals.MainPdfViewer.Zoom);
+            app.Ui(() => app.Form.ToolStripZoomIn.PerformClick());
+            Assert.True(app.Ui(() => Globals.MainPdfViewer.Zoom) > fitted);
+            Assert.Equal(SizeModes.Zoom, app.Ui(() => Globals.MainPdfViewer.SizeMode));
+        }
+
+        [Fact]
+        public void ZoomStopsAtTheLargestPresetAndItsButtonIsDisabled()
+        {
+            app.Ui(() =>
+            {
+                Globals.MainPdfViewer.SizeMode = SizeModes.Zoom;
+                Globals.MainPdfViewer.Zoom = 6f;
+            });
+
+            app.Ui(() => app.Form.ToolStripZoomIn.PerformClick());
+            Assert.Equal(8f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            Assert.False(app.Ui(() => app.Form.ToolStripZoomIn.Enabled));
+            app.Key(Keys.Control | Keys.Add);
+            Assert.Equal(8f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            app.Ui(() => app.Form.ToolStripZoomOut.PerformClick());
+            Assert.True(app.Ui(() => app.Form.ToolStripZoomIn.Enabled));
+        }
+
+        [Fact]
+        public void ThumbnailsShowAndAClickedThumbnailGoesToItsPage()
+        {
+            bool shown = app.Ui(() => Globals.ThumbnailPdfViewer.Visible);
+            app.Ui(() => app.Form.ToolViewShowThumbnail.PerformClick());
+            Assert.NotEqual(shown, app.Ui(() => Globals.ThumbnailPdfViewer.Visible));
+            Assert.Equal(!shown, app.Ui(() => app.Form.ToolViewShowThumbnail.Checked));
+            Assert.Equal(3, app.Ui(() => Globals.ThumbnailPdfViewer.Document.Pages.Count));
+
+            app.Ui(() =>
+            {
+                Globals.ThumbnailPdfViewer.CurrentIndex = 2;
+                App.Call(Globals.ThumbnailPdfViewer, "OnClick", EventArgs.Empty);
+            });
+            Assert.Equal(2, Page);
+        }
+
+        [Fact]
+        public void BookmarksShowAndAClickedBookmarkGoesToItsPage()
+        {
+            bool shown = app.Ui(() => app.Form.bookmarksViewer.Visible);
+            app.Ui(() => app.Form.ToolViewShowBookmarks.PerformClick());
+            Assert.NotEqual(shown, app.Ui(() => app.Form.bookmarksViewer.Visible));
+            Assert.Equal(new[] { "Page 1", "Page 2", "Page 3" }, app.Ui(() => app.Form.bookmarksViewer.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+
+            app.Ui(() =>
+            {
+                TreeNode node = app.Form.bookmarksViewer.Nodes[1];
+                App.Call(app.Form.bookmarksViewer, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+            });
+            Assert.Equal(1, Page);
+        }
+
+        [Fact]
+        public void TheSelectAndHandToolsSetHowTheMouseActs()
+        {
+            app.Ui(() => app.Form.ToolStripMouseHand.PerformClick());
+            Assert.Equal(MouseModes.PanTool, app.Ui(() => Globals.MainPdfViewer.MouseMode));
+            Assert.Equal(CheckState.Unchecked, app.Ui(() => app.Form.ToolStripMouseSelect.CheckState));
+
+            app.Ui(() => app.Form.ToolStripMouseSelect.PerformClick());
+            Assert.Equal(MouseModes.SelectTextTool, app.Ui(() => Globals.MainPdfViewer.MouseMode));
+            Assert.Equal(CheckState.Unchecked, app.Ui(() => app.Form.ToolStripMouseHand.CheckState));
+        }
+    }
+}
