@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using CalvaFen.Functions;
 using Patagames.Pdf.Net.Controls.WinForms;

@@ -39,9 +39,9 @@ namespace CalvaFen.Functions
                 Globals.MainWindow.ToolStripMouseSelect.PerformClick();
             }
 
-            // A colour button always switches highlighting on in its colour; the split button
-            // switches it on, or off when it is already on.
-            if (sender is Button || !Globals.HighlightSelected)
+            // The split button switches highlighting off when it is on; otherwise it, or a colour
+            // button, switches it on in Globals.HighlightColor.
+            if (sender != Globals.MainWindow.toolStripHigh || !Globals.HighlightSelected)
             {
                 // Create cursor
                 System.Drawing.Icon highlightCursor = Globals.HighlightColor == Colours.Green ? Properties.Resources.greenHighlightCursor
