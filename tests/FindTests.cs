@@ -28,7 +28,8 @@ namespace CalvaFen.Tests
                 app.Form.FindTextBox.Text = text;
                 App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(Keys.E));
             });
-            Assert.True(app.WaitFor(() => app.Form.MatchedTextCountLbl.Text == expectedCount), "found " + Count);
+            // The search's worker shows a busy picture until it has gone to the first match.
+            Assert.True(app.WaitFor(() => app.Form.MatchedTextCountLbl.Text == expectedCount && !app.Form.LoadingStatusPictureBox.Visible), "found " + Count);
         }
 
         /// <summary>A key pressed in the find box, which the main window previews first.</summary>
@@ -78,12 +79,13 @@ namespace CalvaFen.Tests
             app.Key(Keys.Control | Keys.F);
             Find("apple", "1/2");
 
+            // The search shows its count, then turns the buttons off.
             Find("banana", "0/0");
-            Assert.False(app.Ui(() => app.Form.NextFindBtn.Enabled || app.Form.PreviousFindBtn.Enabled));
+            Assert.True(app.WaitFor(() => !app.Form.NextFindBtn.Enabled && !app.Form.PreviousFindBtn.Enabled));
 
             Find("apple", "1/2");
             Find(string.Empty, "0/0");
-            Assert.False(app.Ui(() => app.Form.NextFindBtn.Enabled));
+            Assert.True(app.WaitFor(() => !app.Form.NextFindBtn.Enabled));
 
             app.Key(Keys.Escape);
             Assert.False(app.Ui(() => app.Form.FindFeaturePanel.Visible));
