@@ -41,8 +41,10 @@ namespace CalvaFen.Functions
                 Width = Math.Max(width, 20),
                 Text = text
             };
-            textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
-            textBox.TextChanged += (sender, e) => textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
+            // The box is one line taller than its text, and grows with it.
+            void FitHeight() => textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
+            FitHeight();
+            textBox.TextChanged += (sender, e) => FitHeight();
             textBox.KeyDown += (sender, e) =>
             {
                 if (e.KeyCode == Keys.Escape)
