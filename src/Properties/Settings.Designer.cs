@@ -28,6 +28,19 @@ namespace CalvaFen.Properties
         }
 
         /// <summary>
+        /// Marks every setting as set before it is saved, so that Mono writes a setting still at
+        /// its default as its value rather than empty
+        /// </summary>
+        protected override void OnSettingsSaving(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.OnSettingsSaving(sender, e);
+        }
+
+        /// <summary>
         /// Gets or sets the last opened file path
         /// </summary>
         [UserScopedSetting]
