@@ -52,6 +52,7 @@ namespace CalvaFen.Tests
             Settings.Default.VoiceSpeed = 4;
             Settings.Default.FileVolume = 60;
             Settings.Default.Save();
+            Settings.Default.Reload();
 
             Load();
 
@@ -98,11 +99,33 @@ namespace CalvaFen.Tests
         [Fact]
         public void ThePdfNamedOnTheCommandLineOpens()
         {
-            // The program itself, started with a PDF, in a home folder of its own for its settings.
+            Start("argument.pdf");
+        }
+
+        [Fact]
+        public void AFirstStartKeepsTheDefaultsAndTheNextStartReadsThemBack()
+        {
+            string config = Start("first.pdf");
+            // The volume, as a session would save it.
+            File.WriteAllText(config, File.ReadAllText(config).Replace("<value>100</value>", "<value>40</value>"));
+
+            // Opening a PDF saves the settings as the second start read them.
+            string saved = File.ReadAllText(Start("second.pdf", false));
+            Assert.Contains("<value>Yellow</value>", saved);
+            Assert.Contains("<value>40</value>", saved);
+        }
+
+        /// <summary>
+        /// Starts the program itself with a PDF, in a home folder of its own for its settings (a
+        /// fresh one unless told otherwise), waits until it stores that PDF as the file to reopen at
+        /// the next start, stops it, and returns its settings file.
+        /// </summary>
+        private static string Start(string pdfName, bool freshHome = true)
+        {
             string home = Path.Combine(App.WorkDir, "home");
-            string pdf = Path.Combine(App.WorkDir, "argument.pdf");
+            string pdf = Path.Combine(App.WorkDir, pdfName);
             File.Copy(Path.Combine(App.Data, "sample.pdf"), pdf, true);
-            if (Directory.Exists(home))
+            if (freshHome && Directory.Exists(home))
             {
                 Directory.Delete(home, true);
             }
@@ -115,14 +138,14 @@ namespace CalvaFen.Tests
             {
                 try
                 {
-                    // Opening a file stores it as the file to reopen at the next start.
-                    bool opened = false;
-                    for (int i = 0; i < 600 && !opened && !program.HasExited; i++)
+                    string config = null;
+                    for (int i = 0; i < 600 && config == null && !program.HasExited; i++)
                     {
                         Thread.Sleep(100);
-                        opened = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Contains(pdf));
+                        config = Directory.GetFiles(home, "user.config", SearchOption.AllDirectories).FirstOrDefault(f => File.ReadAllText(f).Contains(pdf));
                     }
-                    Assert.True(opened, "the program did not open " + pdf);
+                    Assert.True(config != null, "the program did not open " + pdf);
+                    return config;
                 }
                 finally
                 {
@@ -185,16 +208,14 @@ namespace CalvaFen.Tests
         {
             Settings.Default.VoiceSpeed = 2;
             Settings.Default.Save();
-            // A value changed here but not saved gives way to the saved ones. (Under the test
-            // runner, Mono reads its saved settings from elsewhere than it writes them, so the
-            // reloaded value itself is not checked here; the program itself reads them back.)
+            // A value changed here but not saved gives way to the saved one.
             Settings.Default.VoiceSpeed = -5;
             try
             {
                 Send(1027, 0);
 
-                Assert.NotEqual(-5, Settings.Default.VoiceSpeed);
-                Assert.Equal(Settings.Default.VoiceSpeed, SpeechSettings.VoiceSpeed);
+                Assert.Equal(2, Settings.Default.VoiceSpeed);
+                Assert.Equal(2, SpeechSettings.VoiceSpeed);
             }
             finally
             {
