@@ -3,9 +3,9 @@
  * the current PDF page, and recolours or removes existing ones. SetHighlightStatus switches the
  * highlight tool on or off for the split button and on for the 15 colour buttons, sets the
  * matching cursor and Globals.HighlightSelected, and calls GenerateHighlight when text is already
- * selected. GenerateHighlight and ChangeHighlightColour both build one annotation per text line,
- * in Globals.HighlightColor, grouping later lines under the first and tagging the last with an
- * EndTag. DeleteHighlight reads the selection state in Globals (selectedHighlightIndex,
+ * selected. GenerateHighlight builds one annotation per text line in Globals.HighlightColor;
+ * ChangeHighlightColour, which nothing in the build calls, does the same in the colour it is given.
+ * Both group later lines under the first and tag the last with an EndTag. DeleteHighlight reads the selection state in Globals (selectedHighlightIndex,
  * selectedHighlightPage, selectedHighlightRects) and resets it to -1; RemoveAnnotationSelection
  * takes the teal selection frames off every page.
  */

@@ -55,10 +55,10 @@ namespace Patagames.Pdf.Net
             }
         }
 
-        /// <summary>Page width in points, as displayed with the page's /Rotate (FPDF_GetPageWidthF).</summary>
+        /// <summary>Page width in points, as displayed with the page's /Rotate (from FPDF_GetPageSizeByIndexF).</summary>
         public float Width => QuarterTurns % 2 == 1 ? Document.GetPageSizeByIndex(PageIndex).Height : Document.GetPageSizeByIndex(PageIndex).Width;
 
-        /// <summary>Page height in points, as displayed with the page's /Rotate (FPDF_GetPageHeightF).</summary>
+        /// <summary>Page height in points, as displayed with the page's /Rotate (from FPDF_GetPageSizeByIndexF).</summary>
         public float Height => QuarterTurns % 2 == 1 ? Document.GetPageSizeByIndex(PageIndex).Width : Document.GetPageSizeByIndex(PageIndex).Height;
 
         /// <summary>The page's /Rotate in quarter turns; the setter is for the viewer's RotatePage.</summary>
@@ -166,20 +166,6 @@ namespace Patagames.Pdf.Net
         }
 
         #region Rendering
-
-        /// <summary>
-        /// Draws the page into <paramref name="g"/> so that the whole page fills <paramref name="deviceRect"/>;
-        /// only the part inside the clip is rendered. <paramref name="rotate"/> is extra quarter turns on top of
-        /// the page's own /Rotate. Annotations and form fields are drawn too.
-        /// </summary>
-        internal void Render(Graphics g, Rectangle deviceRect, int rotate, RenderFlags flags)
-        {
-            Rectangle visible = Rectangle.Intersect(deviceRect, Rectangle.Ceiling(g.VisibleClipBounds));
-            if (visible.Width <= 0 || visible.Height <= 0) return;
-            using (Bitmap bitmap = RenderBitmap(visible.Width, visible.Height,
-                new Rectangle(deviceRect.X - visible.X, deviceRect.Y - visible.Y, deviceRect.Width, deviceRect.Height), rotate, flags))
-                g.DrawImageUnscaled(bitmap, visible.Location);
-        }
 
         /// <summary>
         /// Renders into a new white width x height bitmap, the whole page occupying <paramref name="pageRect"/>

@@ -75,8 +75,6 @@ namespace Patagames.Pdf
         [DllImport(Lib)] internal static extern int FPDF_GetPageSizeByIndexF(IntPtr doc, int index, out FS_SIZEF size);
         [DllImport(Lib)] internal static extern IntPtr FPDF_LoadPage(IntPtr doc, int index);
         [DllImport(Lib)] internal static extern void FPDF_ClosePage(IntPtr page);
-        [DllImport(Lib)] internal static extern float FPDF_GetPageWidthF(IntPtr page);
-        [DllImport(Lib)] internal static extern float FPDF_GetPageHeightF(IntPtr page);
         [DllImport(Lib)] internal static extern int FPDFPage_GetRotation(IntPtr page);
         [DllImport(Lib)] internal static extern void FPDFPage_SetRotation(IntPtr page, int rotate);
         [DllImport(Lib)] internal static extern int FPDFPage_Flatten(IntPtr page, int flag);

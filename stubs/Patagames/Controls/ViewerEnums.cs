@@ -32,12 +32,6 @@ namespace Patagames.Pdf.Net.Controls.WinForms
         FitToHeight,
         /// <summary>The pages fit both ways.</summary>
         FitToSize,
-        /// <summary>Older name of <see cref="FitToWidth"/>.</summary>
-        FitWidth = FitToWidth,
-        /// <summary>Older name of <see cref="FitToHeight"/>.</summary>
-        FitHeight = FitToHeight,
-        /// <summary>Older name of <see cref="FitToSize"/>.</summary>
-        FitSize = FitToSize,
     }
 
     /// <summary>
