@@ -20,6 +20,9 @@ namespace CalvaFen.Tests
 
         public MainForm Form { get; private set; }
 
+        /// <summary>Whether the buttons that need a document were on as the window first showed.</summary>
+        public bool ToolbarOnAtStart { get; private set; }
+
         public App()
         {
             Directory.CreateDirectory(SpeechDir);
@@ -33,7 +36,11 @@ namespace CalvaFen.Tests
             var thread = new Thread(() =>
             {
                 Form = new MainForm();
-                Form.Shown += (sender, e) => shown.Set();
+                Form.Shown += (sender, e) =>
+                {
+                    ToolbarOnAtStart = Form.ToolStripSave.Enabled || Form.ToolStripPrint.Enabled || Form.btnPlay.Enabled || Form.txtPageNumber.Enabled;
+                    shown.Set();
+                };
                 Application.Run(Form);
             });
             thread.SetApartmentState(ApartmentState.STA);

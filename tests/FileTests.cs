@@ -214,6 +214,33 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void ExitRemembersTheFileItsPageAndZoomForTheNextStart()
+        {
+            string path = app.Open("sample.pdf", "exit.pdf");
+            app.Ui(() =>
+            {
+                Globals.functions.SetCurrentPageIndex(1);
+                Globals.MainPdfViewer.SizeMode = SizeModes.Zoom;
+                Globals.MainPdfViewer.Zoom = 1.5f;
+            });
+            // The program handles the closing first; then the test keeps the window open.
+            FormClosingEventHandler keepOpen = (sender, e) => e.Cancel = true;
+            app.Ui(() => app.Form.FormClosing += keepOpen);
+            try
+            {
+                app.Ui(() => app.Form.ToolFileExit.PerformClick());
+            }
+            finally
+            {
+                app.Ui(() => app.Form.FormClosing -= keepOpen);
+            }
+
+            Assert.Equal(path, Properties.Settings.Default.FilePath);
+            Assert.Equal(1, SaveLoadSettings.GetDefaultFilePage());
+            Assert.Equal(1.5f, Properties.Settings.Default.Zoom);
+        }
+
+        [Fact]
         public void PrintShowsThePrintDialogAndReopensTheFileAfterIt()
         {
             string path = app.Open("sample.pdf", "print.pdf");

@@ -36,8 +36,7 @@ namespace CalvaFen.Tests
         [Fact]
         public void ToolbarIsOffUntilAPdfIsOpen()
         {
-            app.Ui(() => Globals.functions.CloseFile(false));
-            Assert.False(app.Ui(() => app.Form.ToolStripSave.Enabled || app.Form.ToolStripPrint.Enabled || app.Form.btnPlay.Enabled || app.Form.txtPageNumber.Enabled));
+            Assert.False(app.ToolbarOnAtStart);
 
             app.Open("sample.pdf");
             Assert.True(app.Ui(() => app.Form.ToolStripPrint.Enabled && app.Form.btnPlay.Enabled && app.Form.txtPageNumber.Enabled));

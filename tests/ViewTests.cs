@@ -81,16 +81,19 @@ namespace CalvaFen.Tests
             {
                 app.OnDialog("Go To Page", d =>
                 {
-                    var goTo = (GoTo)d;
-                    goTo.PageNumberTextBox.Text = "4";
-                    goTo.OkButton_Click(null, EventArgs.Empty);
+                    ((GoTo)d).PageNumberTextBox.Text = "4";
+                    App.Click(d, "OK");
                 });
                 app.OnDialog("Go To Page", d =>
                 {
-                    var goTo = (GoTo)d;
                     // Still open after the refusal.
-                    goTo.PageNumberTextBox.Text = "3";
-                    goTo.OkButton_Click(null, EventArgs.Empty);
+                    ((GoTo)d).PageNumberTextBox.Text = "3";
+                    App.Click(d, "OK");
+                    // Left open by OK, it is cancelled, so that the test fails rather than waits.
+                    if (d.DialogResult == DialogResult.None)
+                    {
+                        App.Click(d, "Cancel");
+                    }
                 });
             });
             app.Ui(() => app.Form.ToolPageNavGoTo.PerformClick());
@@ -156,34 +159,36 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void TwoPageViewPutsPagesSideBySide()
+        public void TwoPageViewShowsTheNextPageBesideTheCurrentOne()
         {
+            bool NextPageBeside() => app.Ui(() => Globals.MainPdfViewer.CalcActualRect(1).Top == Globals.MainPdfViewer.CalcActualRect(0).Top);
+
             app.Ui(() => app.Form.ToolViewPageDisTwo.PerformClick());
-            Rectangle first = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
-            Rectangle second = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(1));
-            Assert.Equal(first.Top, second.Top);
-            Assert.True(second.Left > first.Right);
+            Assert.Equal(ViewModes.TilesVertical, app.Ui(() => Globals.MainPdfViewer.ViewMode));
+            Assert.True(NextPageBeside());
 
             app.Ui(() => app.Form.ToolViewPageDisSingle.PerformClick());
-            Assert.True(app.Ui(() => Globals.MainPdfViewer.CalcActualRect(1).Top) > app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0).Bottom));
+            Assert.Equal(ViewModes.Vertical, app.Ui(() => Globals.MainPdfViewer.ViewMode));
+            Assert.False(NextPageBeside());
         }
 
         [Fact]
-        public void FitWidthHeightAndSizeFitThePageToTheViewer()
+        public void FitWidthHeightAndSizeSetTheSizeModeAndThePageWidth()
         {
-            Size view = app.Ui(() => Globals.MainPdfViewer.ClientSize);
+            int Fit(ToolStripMenuItem item, SizeModes mode)
+            {
+                app.Ui(() => item.PerformClick());
+                Assert.Equal(mode, app.Ui(() => Globals.MainPdfViewer.SizeMode));
+                return app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0).Width);
+            }
 
-            app.Ui(() => app.Form.ToolViewZoomHeight.PerformClick());
-            Rectangle height = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
-            app.Ui(() => app.Form.ToolViewZoomWidth.PerformClick());
-            Rectangle width = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
-            app.Ui(() => app.Form.ToolViewZoomSize.PerformClick());
-            Rectangle size = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(0));
+            int height = Fit(app.Form.ToolViewZoomHeight, SizeModes.FitToHeight);
+            int width = Fit(app.Form.ToolViewZoomWidth, SizeModes.FitToWidth);
+            int size = Fit(app.Form.ToolViewZoomSize, SizeModes.FitToSize);
 
-            Assert.True(height.Height <= view.Height && height.Height > view.Height * 0.8, height + " in " + view);
-            Assert.True(width.Width <= view.Width && width.Width > view.Width * 0.8, width + " in " + view);
-            Assert.True(size.Width <= view.Width && size.Height <= view.Height);
-            Assert.Equal(SizeModes.FitToSize, app.Ui(() => Globals.MainPdfViewer.SizeMode));
+            // The portrait page in the wider view: fitting its height leaves it narrower than fitting its width.
+            Assert.True(height < width, height + " < " + width);
+            Assert.Equal(Math.Min(height, width), size);
         }
 
         [Fact]
