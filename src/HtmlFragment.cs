@@ -45,7 +45,7 @@ namespace CalvaFen
             const string BeginHTMLTextContentMarker = "<<<<<<<3";
             const string EndHTMLTextContentMarker = "<<<<<<<4";
             const string BeginHTMLSelectionMarker = "<<<<<<<3";
-            const string EndHTMLSelectionMarker = "<<<<<<<3";
+            const string EndHTMLSelectionMarker = "<<<<<<<4";
             const string PlainTextOutlineTemplate =
               "Format:HTML Format\n" +
               "Version:1.0\n" +

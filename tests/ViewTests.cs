@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CalvaFen.Functions;
@@ -35,7 +36,10 @@ namespace CalvaFen.Tests
             Assert.Equal("quick brown", app.Ui(() => Clipboard.GetText(TextDataFormat.UnicodeText)));
             string html = app.Ui(() => Clipboard.GetData(DataFormats.Html) as string);
             Assert.Contains("StartFragment", html);
-            Assert.Contains("quick brown", html);
+            // The selection runs from its start offset to its end offset in the header.
+            int start = int.Parse(Regex.Match(html, "StartSelection:(\\d+)").Groups[1].Value);
+            int end = int.Parse(Regex.Match(html, "EndSelection:(\\d+)").Groups[1].Value);
+            Assert.Equal("quick brown", html.Substring(start, end - start));
         }
 
         [Fact]
