@@ -220,8 +220,8 @@ namespace CalvaFen.Tests
             HighlightQuickBrown();
 
             // The pages are flattened for printing, in memory only: the highlight is saved first
-            // and the file is opened again after the print dialog.
-            Task<string> answer = Task.Run(() => app.OnDialog("Print", d => App.Click(d, "Cancel")));
+            // and the file is opened again after the print, also when it fails, as with no printer here.
+            Task<string> answer = Task.Run(() => app.OnDialog("Print", d => App.Click(d, "OK")));
             app.Ui(() => app.Form.ToolStripPrint.PerformClick());
             Assert.Contains("Print range", answer.Result);
 

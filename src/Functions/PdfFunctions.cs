@@ -428,12 +428,15 @@ namespace CalvaFen.Functions
                 {
                     printDocument.Print();
                 }
-                CloseFile(true, null);
-                SaveLoadFile.LoadLastFile();
             }
             catch (Exception ex)
             {
                 Program.LogError(ex, 1002, EventLogEntryType.Error);
+            }
+            finally
+            {
+                CloseFile(true, null);
+                SaveLoadFile.LoadLastFile();
             }
         }
 
