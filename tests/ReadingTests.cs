@@ -75,6 +75,11 @@ namespace CalvaFen.Tests
             Assert.Equal(9, App.Spoken().Length);
             Assert.Equal(2, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
             Assert.True(app.Ui(() => app.Form.btnPlay.Enabled));
+
+            // "Another apple / appears." runs over two lines: spoken with a space at the break.
+            app.Ui(() => TextToSpeech.StartSpeech(TextToSpeech.TextSpeechTypes.None, "Another apple appears."));
+            Assert.True(app.WaitFor(() => Said(TextToSpeech.SpVoiceNone)));
+            Assert.Equal(File.ReadAllBytes(App.Spoken()[9]), File.ReadAllBytes(App.Spoken()[5]));
         }
 
         [Fact]

@@ -300,7 +300,7 @@ namespace CalvaFen.Functions
 
                         // Stop loop before reading begins
                         Globals.bReader = false;
-                        SpVoiceReader.Speak(textToRead.Replace("\r\n", string.Empty).Replace("\r", string.Empty).Replace("\n", string.Empty).Trim(), SpeechVoiceSpeakFlags.SVSFlagsAsync); //PurgeBeforeSpeak, Async
+                        SpVoiceReader.Speak(textToRead.Replace("\r\n", " ").Replace("\r", " ").Replace("\n", " ").Trim(), SpeechVoiceSpeakFlags.SVSFlagsAsync); //PurgeBeforeSpeak, Async
                     }
 
                     if (Globals.iSelected == Globals.iLastCharIndex)

@@ -1,6 +1,7 @@
 #!/usr/bin/env python3
-"""Writes the small PDFs the tests open: sample.pdf (three pages of text, bookmarks, a tagged image
-with alt text, a form field) and locked.pdf (the same, opened with the password 'secret').
+"""Writes the small PDFs the tests open: sample.pdf (three pages of text, one sentence over two
+lines, bookmarks, a tagged image with alt text, a form field) and locked.pdf (the same, opened
+with the password 'secret').
 Run from anywhere: python3 tests/data/make_pdfs.py"""
 import os, subprocess
 
@@ -9,7 +10,7 @@ HERE = os.path.dirname(os.path.abspath(__file__))
 PAGES = [
     ["The quick brown fox jumps over the lazy dog.", "Reading aloud helps many readers.",
      "This is the third sentence."],
-    ["Second page text.", "Find the word apple here.", "Another apple appears."],
+    ["Second page text.", "Find the word apple here.", "Another apple", "appears."],
     ["Third page.", "Fill in the form below.", "The end."],
 ]
 
