@@ -74,10 +74,13 @@ namespace CalvaFen.Tests
             string path = Path.Combine(App.WorkDir, "locked.pdf");
             File.Copy(Path.Combine(App.Data, "locked.pdf"), path, true);
 
+            bool buttonsInside = false;
             Task<string> answers = Task.Run(() =>
             {
                 app.OnDialog("Password", d =>
                 {
+                    // OK and Cancel lie inside the dialog, where the mouse can click them.
+                    buttonsInside = App.AllControls(d).OfType<Button>().All(b => d.ClientRectangle.Contains(d.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
                     ((PasswordForm)d).PasswordTextBox.Text = "wrong";
                     App.Click(d, "OK");
                 });
@@ -91,6 +94,7 @@ namespace CalvaFen.Tests
             });
             app.Ui(() => SaveLoadFile.OpenFileWithChecks(path, true, false));
             Assert.Contains("The password is incorrect", answers.Result);
+            Assert.True(buttonsInside);
 
             Assert.Equal(path, app.Ui(() => Globals.sPath));
             Assert.Contains("quick brown", app.Ui(() => Globals.MainPdfViewer.Document.Pages[0].Text.GetText(0, 60)));

@@ -73,6 +73,7 @@ namespace CalvaFen.Forms
             ContentsFlowPanel.Padding = new System.Windows.Forms.Padding(16, 0, 16, 16);
             ContentsFlowPanel.Size = new System.Drawing.Size(491, 113);
             ContentsFlowPanel.TabIndex = 5;
+            ContentsFlowPanel.WrapContents = false;
             // 
             // MessageLabel
             // 
