@@ -74,10 +74,13 @@ namespace CalvaFen.Tests
             string path = Path.Combine(App.WorkDir, "locked.pdf");
             File.Copy(Path.Combine(App.Data, "locked.pdf"), path, true);
 
+            bool buttonsInside = false;
             Task<string> answers = Task.Run(() =>
             {
                 app.OnDialog("Password", d =>
                 {
+                    // OK and Cancel lie inside the dialog, where the mouse can click them.
+                    buttonsInside = App.AllControls(d).OfType<Button>().All(b => d.ClientRectangle.Contains(d.RectangleToClient(b.RectangleToScreen(b.ClientRectangle))));
                     ((PasswordForm)d).PasswordTextBox.Text = "wrong";
                     App.Click(d, "OK");
                 });
@@ -91,6 +94,7 @@ namespace CalvaFen.Tests
             });
             app.Ui(() => SaveLoadFile.OpenFileWithChecks(path, true, false));
             Assert.Contains("The password is incorrect", answers.Result);
+            Assert.True(buttonsInside);
 
             Assert.Equal(path, app.Ui(() => Globals.sPath));
             Assert.Contains("quick brown", app.Ui(() => Globals.MainPdfViewer.Document.Pages[0].Text.GetText(0, 60)));
@@ -247,8 +251,8 @@ namespace CalvaFen.Tests
             HighlightQuickBrown();
 
             // The pages are flattened for printing, in memory only: the highlight is saved first
-            // and the file is opened again after the print dialog.
-            Task<string> answer = Task.Run(() => app.OnDialog("Print", d => App.Click(d, "Cancel")));
+            // and the file is opened again after the print, also when it fails, as with no printer here.
+            Task<string> answer = Task.Run(() => app.OnDialog("Print", d => App.Click(d, "OK")));
             app.Ui(() => app.Form.ToolStripPrint.PerformClick());
             Assert.Contains("Print range", answer.Result);
 
