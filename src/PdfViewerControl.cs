@@ -26,7 +26,7 @@ namespace CalvaFen
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
-            Globals.functions?.ClickPDF();
+            if (Document != null) Globals.functions?.ClickPDF();
         }
 
         /// <summary>

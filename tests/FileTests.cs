@@ -197,6 +197,10 @@ namespace CalvaFen.Tests
             Assert.Equal("CalvaFen", app.Ui(() => app.Form.Text));
             Assert.Equal(string.Empty, app.Ui(() => Globals.sPath));
             Assert.False(app.Ui(() => app.Form.ToolStripPrint.Enabled));
+
+            // A click on the empty viewer does nothing, and the program goes on running.
+            app.ClickPage(0, System.Drawing.PointF.Empty);
+            Assert.True(app.Ui(() => app.Form.Visible));
         }
 
         [Fact]
