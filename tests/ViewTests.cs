@@ -125,19 +125,29 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void PageDownAndUpScrollThePages()
+        public void UpDownAndPageKeysMakeThePageAtTheMiddleOfTheViewCurrent()
         {
             app.Ui(() => Globals.MainPdfViewer.ScrollToPage(0));
-            int top = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
 
-            app.Key(Keys.PageDown);
-            app.Key(Keys.Down);
-            int down = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
-            Assert.True(down > top, down + " > " + top);
+            PressUntil(Keys.Down, 1);
+            PressUntil(Keys.PageDown, 2);
+            PressUntil(Keys.Up, 1);
+            PressUntil(Keys.PageUp, 0);
+        }
 
-            app.Key(Keys.Up);
-            app.Key(Keys.PageUp);
-            Assert.True(app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value) < down);
+        /// <summary>
+        /// Presses a key until a page is current and named in the page box; after each press the
+        /// view's middle line lies on the current page or in a gap beside it.
+        /// </summary>
+        private void PressUntil(Keys key, int page)
+        {
+            for (int i = 0; i < 100 && Page != page; i++)
+            {
+                app.Key(key);
+                Rectangle current = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(Globals.MainPdfViewer.CurrentIndex));
+                Assert.InRange(app.Ui(() => Globals.MainPdfViewer.Height / 2), current.Top - 20, current.Bottom + 20);
+            }
+            Assert.Equal((page + 1).ToString(), app.Ui(() => app.Form.txtPageNumber.Text));
         }
 
         [Fact]

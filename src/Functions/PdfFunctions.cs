@@ -541,7 +541,7 @@ namespace CalvaFen.Functions
             int num = Globals.MainPdfViewer.AutoScrollMinSize.Height / Globals.MainPdfViewer.Document.Pages.Count / 30;
             Point autoScrollPosition = Globals.MainPdfViewer.AutoScrollPosition;
             float num2 = 0f;
-            float num3 = Globals.MainPdfViewer.Zoom;
+            float num3 = 15f / Globals.MainPdfViewer.Zoom;
             Keys keyCode = e.KeyCode;
             switch (keyCode)
             {
@@ -556,7 +556,7 @@ namespace CalvaFen.Functions
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[j].Height + num3;
                     }
-                    num2 /= Globals.MainPdfViewer.Zoom;
+                    num2 /= 0.75f;
                     num2 *= Globals.MainPdfViewer.Zoom;
                     if ((float)Globals.MainPdfViewer.VerticalScroll.Value < num2 - Globals.MainPdfViewer.Height / 2)
                     {
@@ -570,7 +570,7 @@ namespace CalvaFen.Functions
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[k].Height + num3;
                     }
-                    num2 /= Globals.MainPdfViewer.Zoom;
+                    num2 /= 0.75f;
                     num2 *= Globals.MainPdfViewer.Zoom;
                     if ((float)Globals.MainPdfViewer.VerticalScroll.Value > num2 - Globals.MainPdfViewer.Height / 2)
                     {
@@ -590,7 +590,7 @@ namespace CalvaFen.Functions
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[l].Height + num3;
                         float num4 = num2;
-                        num4 /= Globals.MainPdfViewer.Zoom;
+                        num4 /= 0.75f;
                         num4 *= Globals.MainPdfViewer.Zoom;
                         if ((float)Globals.MainPdfViewer.VerticalScroll.Value < num4 - Globals.MainPdfViewer.Height / 2)
                         {
@@ -607,10 +607,10 @@ namespace CalvaFen.Functions
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[i].Height + num3;
                         float num5 = num2;
-                        num5 /= Globals.MainPdfViewer.Zoom;
+                        num5 /= 0.75f;
                         num5 *= Globals.MainPdfViewer.Zoom;
                         float num6 = num2 + (float)Globals.MainPdfViewer.Document.Pages[i].Height + num3;
-                        num6 /= Globals.MainPdfViewer.Zoom;
+                        num6 /= 0.75f;
                         num6 *= Globals.MainPdfViewer.Zoom;
                         if (i >= Globals.MainPdfViewer.CurrentIndex && (float)Globals.MainPdfViewer.VerticalScroll.Value > (float)((int)num5 - Globals.MainPdfViewer.Height / 2) && (float)Globals.MainPdfViewer.VerticalScroll.Value < (float)((int)num6 - Globals.MainPdfViewer.Height / 2))
                         {
