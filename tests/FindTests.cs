@@ -20,6 +20,8 @@ namespace CalvaFen.Tests
 
         private string Count => app.Ui(() => app.Form.MatchedTextCountLbl.Text);
 
+        private int Page => app.Ui(() => Globals.MainPdfViewer.CurrentIndex);
+
         /// <summary>Types into the find box, as the user does, and waits for the search to end.</summary>
         private void Find(string text, string expectedCount)
         {
@@ -50,23 +52,26 @@ namespace CalvaFen.Tests
             app.Key(Keys.Control | Keys.F);
             Assert.True(app.Ui(() => app.Form.FindFeaturePanel.Visible));
 
-            Find("apple", "1/2");
-            Assert.Equal(1, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
+            Find("the", "1/7");
+            Assert.Equal(0, Page);
 
-            app.Ui(() => app.Form.NextFindBtn.PerformClick());
-            Assert.Equal("2/2", Count);
-            app.Ui(() => app.Form.NextFindBtn.PerformClick());
-            Assert.Equal("1/2", Count);
             app.Ui(() => app.Form.PreviousFindBtn.PerformClick());
-            Assert.Equal("2/2", Count);
+            Assert.Equal("7/7", Count);
+            app.Ui(() => app.Form.NextFindBtn.PerformClick());
+            Assert.Equal("1/7", Count);
+            // Next goes on to a match on another page, which becomes the current page.
+            for (int i = 0; i < 3; i++) app.Ui(() => app.Form.NextFindBtn.PerformClick());
+            Assert.Equal("4/7", Count);
+            Assert.Equal(1, Page);
+            Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
 
             // F3 goes on to the next match once, from the find box as from the page.
             app.Key(Keys.F3);
-            Assert.Equal("1/2", Count);
+            Assert.Equal("5/7", Count);
             FindBoxKey(Keys.F3);
-            Assert.Equal("2/2", Count);
+            Assert.Equal("6/7", Count);
             FindBoxKey(Keys.Shift | Keys.F3);
-            Assert.Equal("1/2", Count);
+            Assert.Equal("5/7", Count);
 
             FindBoxKey(Keys.Escape);
             Assert.False(app.Ui(() => app.Form.FindFeaturePanel.Visible));
