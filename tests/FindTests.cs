@@ -39,7 +39,10 @@ namespace CalvaFen.Tests
         {
             if ((key & Keys.Shift) != 0)
             {
-                App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(key));
+                // Shift is not down for a key message here, so the key goes as KeyPreview hands it on:
+                // to the main window first, then to the find box unless handled there.
+                KeyEventArgs e = app.Key(key);
+                if (!e.Handled) App.Call(app.Form.FindTextBox, "OnKeyDown", e);
                 return;
             }
             object[] message = { Message.Create(app.Form.FindTextBox.Handle, 0x100, new System.IntPtr((int)key), System.IntPtr.Zero) };
@@ -65,7 +68,7 @@ namespace CalvaFen.Tests
             Assert.Equal(1, Page);
             Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
 
-            // F3 goes on to the next match once, from the find box as from the page.
+            // F3 goes on to the next match once, from the find box as from the page; Shift+F3 goes back.
             app.Key(Keys.F3);
             Assert.Equal("5/7", Count);
             FindBoxKey(Keys.F3);

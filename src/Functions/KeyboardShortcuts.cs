@@ -104,7 +104,7 @@ namespace CalvaFen.Functions
                 // Find text
                 else if (e.KeyCode == Keys.F3 && Globals.MainWindow.FindFeaturePanel.Visible) // F3
                 {
-                    Globals.MainWindow.NextFindBtn.PerformClick();
+                    (e.Shift ? Globals.MainWindow.PreviousFindBtn : Globals.MainWindow.NextFindBtn).PerformClick();
                     // Handled here, so that the find box does not move on a second time.
                     e.Handled = true;
                 }
