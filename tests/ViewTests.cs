@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CalvaFen.Functions;
@@ -213,6 +214,8 @@ namespace CalvaFen.Tests
             app.Key(Keys.Control | Keys.OemMinus);
             app.Key(Keys.Control | Keys.OemMinus);
             Assert.Equal(0.75f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            ControlWheel(120);
+            Assert.Equal(1f, app.Ui(() => Globals.MainPdfViewer.Zoom));
 
             // From a fit mode the zoom goes on from the preset nearest the fitted one.
             app.Ui(() => app.Form.ToolViewZoomWidth.PerformClick());
@@ -221,6 +224,27 @@ namespace CalvaFen.Tests
             Assert.True(app.Ui(() => Globals.MainPdfViewer.Zoom) > fitted);
             Assert.Equal(SizeModes.Zoom, app.Ui(() => Globals.MainPdfViewer.SizeMode));
         }
+
+        /// <summary>
+        /// Turns the wheel one notch over the main viewer with Ctrl down, the Ctrl held in Mono's
+        /// keyboard state, which Control.ModifierKeys reads.
+        /// </summary>
+        private void ControlWheel(int delta) => app.Ui(() =>
+        {
+            object keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            keys[(int)Keys.ControlKey] = 0x80;
+            try
+            {
+                var viewer = Globals.MainPdfViewer;
+                Point at = viewer.PointToScreen(new Point(viewer.Width / 2, viewer.Height / 2));
+                App.Call(viewer, "WndProc", Message.Create(viewer.Handle, 0x020A, new IntPtr(delta << 16 | 8), new IntPtr(at.Y << 16 | at.X)));
+            }
+            finally
+            {
+                keys[(int)Keys.ControlKey] = 0;
+            }
+        });
 
         [Fact]
         public void ZoomStopsAtTheLargestPresetAndItsButtonIsDisabled()
