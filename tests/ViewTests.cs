@@ -289,12 +289,17 @@ namespace CalvaFen.Tests
             Assert.NotEqual(shown, app.Ui(() => app.Form.bookmarksViewer.Visible));
             Assert.Equal(new[] { "Page 1", "Page 2", "Page 3" }, app.Ui(() => app.Form.bookmarksViewer.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
 
+            // A click on the second bookmark: the tree selects it, and the program goes to its page.
             app.Ui(() =>
             {
-                TreeNode node = app.Form.bookmarksViewer.Nodes[1];
-                App.Call(app.Form.bookmarksViewer, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                BookmarksViewer tree = app.Form.bookmarksViewer;
+                Rectangle node = tree.Nodes[1].Bounds;
+                var at = new IntPtr((node.Top + node.Height / 2) << 16 | (node.Left + 5));
+                App.Call(tree, "WndProc", Message.Create(tree.Handle, 0x201, new IntPtr(1), at));
+                App.Call(tree, "WndProc", Message.Create(tree.Handle, 0x202, IntPtr.Zero, at));
             });
             Assert.Equal(1, Page);
+            Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
         }
 
         [Fact]

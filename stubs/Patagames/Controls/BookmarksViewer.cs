@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Patagames Pdfium.Net SDK: BookmarksViewer, a tree of the bookmarks of the document
  * that a PdfViewer shows, filled whenever that viewer loads or closes a document; clicking a bookmark
- * goes to its page.
+ * selects it and raises the tree's events, and the program goes to its page.
  */
 using System;
 using System.Collections.Generic;
@@ -70,18 +70,6 @@ namespace Patagames.Pdf.Net.Controls.WinForms
                 nodes.Add(node);
                 Add(node.Nodes, bookmark.Childs);
             }
-        }
-
-        /// <summary>Goes to the clicked bookmark's page, then raises NodeMouseClick.</summary>
-        protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
-        {
-            PdfDestination destination = (e.Node as BookmarksViewerNode)?.Bookmark.Destination;
-            if (viewer?.Document != null && destination != null && e.Button == MouseButtons.Left)
-            {
-                viewer.CurrentIndex = destination.PageIndex;
-                viewer.ScrollToPage(destination.PageIndex);
-            }
-            base.OnNodeMouseClick(e);
         }
     }
 
