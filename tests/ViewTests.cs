@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -132,19 +133,29 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void PageDownAndUpScrollThePages()
+        public void UpDownAndPageKeysMakeThePageAtTheMiddleOfTheViewCurrent()
         {
             app.Ui(() => Globals.MainPdfViewer.ScrollToPage(0));
-            int top = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
 
-            app.Key(Keys.PageDown);
-            app.Key(Keys.Down);
-            int down = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
-            Assert.True(down > top, down + " > " + top);
+            PressUntil(Keys.Down, 1);
+            PressUntil(Keys.PageDown, 2);
+            PressUntil(Keys.Up, 1);
+            PressUntil(Keys.PageUp, 0);
+        }
 
-            app.Key(Keys.Up);
-            app.Key(Keys.PageUp);
-            Assert.True(app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value) < down);
+        /// <summary>
+        /// Presses a key until a page is current and named in the page box; after each press the
+        /// view's middle line lies on the current page or in a gap beside it.
+        /// </summary>
+        private void PressUntil(Keys key, int page)
+        {
+            for (int i = 0; i < 100 && Page != page; i++)
+            {
+                app.Key(key);
+                Rectangle current = app.Ui(() => Globals.MainPdfViewer.CalcActualRect(Globals.MainPdfViewer.CurrentIndex));
+                Assert.InRange(app.Ui(() => Globals.MainPdfViewer.Height / 2), current.Top - 20, current.Bottom + 20);
+            }
+            Assert.Equal((page + 1).ToString(), app.Ui(() => app.Form.txtPageNumber.Text));
         }
 
         [Fact]
@@ -212,6 +223,8 @@ namespace CalvaFen.Tests
             app.Key(Keys.Control | Keys.OemMinus);
             app.Key(Keys.Control | Keys.OemMinus);
             Assert.Equal(0.75f, app.Ui(() => Globals.MainPdfViewer.Zoom));
+            ControlWheel(120);
+            Assert.Equal(1f, app.Ui(() => Globals.MainPdfViewer.Zoom));
 
             // From a fit mode the zoom goes on from the preset nearest the fitted one.
             app.Ui(() => app.Form.ToolViewZoomWidth.PerformClick());
@@ -220,6 +233,27 @@ namespace CalvaFen.Tests
             Assert.True(app.Ui(() => Globals.MainPdfViewer.Zoom) > fitted);
             Assert.Equal(SizeModes.Zoom, app.Ui(() => Globals.MainPdfViewer.SizeMode));
         }
+
+        /// <summary>
+        /// Turns the wheel one notch over the main viewer with Ctrl down, the Ctrl held in Mono's
+        /// keyboard state, which Control.ModifierKeys reads.
+        /// </summary>
+        private void ControlWheel(int delta) => app.Ui(() =>
+        {
+            object keyboard = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            keys[(int)Keys.ControlKey] = 0x80;
+            try
+            {
+                var viewer = Globals.MainPdfViewer;
+                Point at = viewer.PointToScreen(new Point(viewer.Width / 2, viewer.Height / 2));
+                App.Call(viewer, "WndProc", Message.Create(viewer.Handle, 0x020A, new IntPtr(delta << 16 | 8), new IntPtr(at.Y << 16 | at.X)));
+            }
+            finally
+            {
+                keys[(int)Keys.ControlKey] = 0;
+            }
+        });
 
         [Fact]
         public void ZoomStopsAtTheLargestPresetAndItsButtonIsDisabled()
@@ -264,12 +298,17 @@ namespace CalvaFen.Tests
             Assert.NotEqual(shown, app.Ui(() => app.Form.bookmarksViewer.Visible));
             Assert.Equal(new[] { "Page 1", "Page 2", "Page 3" }, app.Ui(() => app.Form.bookmarksViewer.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
 
+            // A click on the second bookmark: the tree selects it, and the program goes to its page.
             app.Ui(() =>
             {
-                TreeNode node = app.Form.bookmarksViewer.Nodes[1];
-                App.Call(app.Form.bookmarksViewer, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                BookmarksViewer tree = app.Form.bookmarksViewer;
+                Rectangle node = tree.Nodes[1].Bounds;
+                var at = new IntPtr((node.Top + node.Height / 2) << 16 | (node.Left + 5));
+                App.Call(tree, "WndProc", Message.Create(tree.Handle, 0x201, new IntPtr(1), at));
+                App.Call(tree, "WndProc", Message.Create(tree.Handle, 0x202, IntPtr.Zero, at));
             });
             Assert.Equal(1, Page);
+            Assert.Equal("2", app.Ui(() => app.Form.txtPageNumber.Text));
         }
 
         [Fact]
