@@ -1,3 +1,8 @@
+/*
+ * The main page viewer: the PDF viewer control joined to the program, which creates it in
+ * MainForm.Designer.cs and reaches it as Globals.MainPdfViewer.
+ */
+using System;
 using System.Windows.Forms;
 using CalvaFen.Functions;
 using Patagames.Pdf.Net.Controls.WinForms;
@@ -5,9 +10,9 @@ using Patagames.Pdf.Net.Controls.WinForms;
 namespace CalvaFen
 {
     /// <summary>
-    /// The main page viewer. It hands its clicks, mouse moves, finished text selections and page
-    /// changes to the program's PdfFunctions, and lets the arrow, page and Home/End keys reach the
-    /// main window's key handler.
+    /// The main page viewer. It hands its clicks (while a document is open), mouse moves, finished
+    /// text selections and page changes to the program's PdfFunctions, and lets the arrow, page and
+    /// Home/End keys reach the main window's key handler.
     /// </summary>
     public class PdfViewerControl : PdfViewer
     {
@@ -16,8 +21,24 @@ namespace CalvaFen
         /// </summary>
         public PdfViewerControl()
         {
-            SelectionChanged += (sender, e) => Globals.functions?.SelectionChanged();
-            CurrentPageChanged += (sender, e) => Globals.functions?.ChangePagePDF();
+            SelectionChanged += PdfViewerControl_SelectionChanged;
+            CurrentPageChanged += PdfViewerControl_CurrentPageChanged;
+        }
+
+        /// <summary>
+        /// Occurs when a text selection is finished.
+        /// </summary>
+        private void PdfViewerControl_SelectionChanged(object sender, EventArgs e)
+        {
+            Globals.functions?.SelectionChanged();
+        }
+
+        /// <summary>
+        /// Occurs when another page becomes the current one.
+        /// </summary>
+        private void PdfViewerControl_CurrentPageChanged(object sender, EventArgs e)
+        {
+            Globals.functions?.ChangePagePDF();
         }
 
         /// <summary>
