@@ -416,7 +416,7 @@ namespace CalvaFen
             tableLayout.ColumnCount = 5;
             tableLayout.RowCount = 3;
             tableLayout.Dock = DockStyle.Fill;
-            tableLayout.Size = new System.Drawing.Size(105, 30);
+            tableLayout.AutoSize = true;
             tableLayout.BackColor = System.Drawing.Color.White; // Set the background color of the panel to white
 
             // Create 15 buttons and add them to the table layout panel
