@@ -200,8 +200,9 @@ namespace Patagames.Pdf.Net
                     {
                         int pdfiumFlags = ((int)flags & 0xFFFF) | Pdfium.FPDF_ANNOT;
                         Pdfium.FPDF_RenderPageBitmap(fpdfBitmap, page, pageRect.X, pageRect.Y, pageRect.Width, pageRect.Height, rotate, pdfiumFlags);
+                        // Form fields only: with FPDF_ANNOT the form filler also draws the pop-up of an annotation under the mouse.
                         if (Document.FormHandle != IntPtr.Zero)
-                            Pdfium.FPDF_FFLDraw(Document.FormHandle, fpdfBitmap, page, pageRect.X, pageRect.Y, pageRect.Width, pageRect.Height, rotate, pdfiumFlags);
+                            Pdfium.FPDF_FFLDraw(Document.FormHandle, fpdfBitmap, page, pageRect.X, pageRect.Y, pageRect.Width, pageRect.Height, rotate, pdfiumFlags & ~Pdfium.FPDF_ANNOT);
                     }
                     Pdfium.FPDFBitmap_Destroy(fpdfBitmap);
                 }
