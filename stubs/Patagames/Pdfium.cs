@@ -135,6 +135,7 @@ namespace Patagames.Pdf
         [DllImport(Lib)] internal static extern int FPDFText_CountChars(IntPtr textPage);
         [DllImport(Lib, CharSet = CharSet.Unicode)] internal static extern int FPDFText_GetText(IntPtr textPage, int start, int count, [Out] char[] result);
         [DllImport(Lib)] internal static extern uint FPDFText_GetUnicode(IntPtr textPage, int index);
+        [DllImport(Lib)] internal static extern int FPDFText_GetLooseCharBox(IntPtr textPage, int index, out FS_RECTF rect);
         [DllImport(Lib)] internal static extern int FPDFText_GetCharIndexAtPos(IntPtr textPage, double x, double y, double xTolerance, double yTolerance);
         [DllImport(Lib)] internal static extern int FPDFText_CountRects(IntPtr textPage, int start, int count);
         [DllImport(Lib)] internal static extern int FPDFText_GetRect(IntPtr textPage, int index, out double left, out double top, out double right, out double bottom);
