@@ -29,7 +29,7 @@ namespace CalvaFen.Functions
                 }
 
                 // Page navs
-                else if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown)
+                else if (!Globals.CreatingTypewriter && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown))
                 {
                     Globals.functions.PageChangeArrowKeys(e);
                 }
@@ -88,11 +88,11 @@ namespace CalvaFen.Functions
                 }
 
                 // Other
-                else if (e.KeyCode == Keys.Home) // Home key
+                else if (e.KeyCode == Keys.Home && !Globals.CreatingTypewriter) // Home key
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.FirstPage);
                 }
-                else if (e.KeyCode == Keys.End) // End key
+                else if (e.KeyCode == Keys.End && !Globals.CreatingTypewriter) // End key
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.LastPage);
                 }
