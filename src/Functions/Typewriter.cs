@@ -6,8 +6,8 @@ namespace CalvaFen.Functions
 {
     /// <summary>
     /// The text box in which a typewriter note is typed, laid over the page where the user
-    /// clicked. When it loses the focus, or Escape is pressed, the note is done: the box goes and
-    /// TypewriterCreator.ApplyTypewriter turns its text into a free text annotation.
+    /// clicked. Leaving the box finishes the note: the box goes and TypewriterCreator.ApplyTypewriter
+    /// turns its text into a free text annotation.
     /// </summary>
     class Typewriter
     {
@@ -38,20 +38,12 @@ namespace CalvaFen.Functions
                 BorderStyle = BorderStyle.FixedSingle,
                 Font = new Font(new FontFamily("Arial"), fontSize),
                 Location = Globals.MainWindow.PointToClient(mousePosition),
-                Width = Math.Max(width, 20),
-                Text = text
+                Width = Math.Max(width, 20)
             };
             // The box is one line taller than its text, and grows with it.
             void FitHeight() => textBox.Height = (textBox.GetLineFromCharIndex(int.MaxValue) + 2) * textBox.Font.Height;
             FitHeight();
             textBox.TextChanged += (sender, e) => FitHeight();
-            textBox.KeyDown += (sender, e) =>
-            {
-                if (e.KeyCode == Keys.Escape)
-                {
-                    Globals.MainPdfViewer.Focus();
-                }
-            };
             textBox.Leave += (sender, e) => Complete(textBox);
 
             Globals.typewriterTextbox = textBox;
@@ -60,6 +52,8 @@ namespace CalvaFen.Functions
             Globals.CreatingTypewriter = true;
 
             Globals.MainWindow.Controls.Add(textBox);
+            // Set once the box is on the form: Mono wraps text set before at a tiny width.
+            textBox.Text = text;
             textBox.BringToFront();
             textBox.Focus();
             textBox.SelectionStart = textBox.TextLength;
