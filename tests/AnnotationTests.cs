@@ -29,13 +29,17 @@ namespace CalvaFen.Tests
 
         private PdfAnnotationCollection Annots => Globals.MainPdfViewer.CurrentPage.Annots;
 
-        /// <summary>Selects text and chooses a colour from the highlight button's drop-down.</summary>
+        /// <summary>Selects text and chooses a colour from the highlight button's drop-down, where it must show.</summary>
         private void Highlight(int start, int end, string colourButton) => app.Ui(() =>
         {
             Globals.MainPdfViewer.SelectText(0, start, 0, end);
             app.Form.toolStripHigh.ShowDropDown();
             var host = (ToolStripControlHost)app.Form.toolStripHigh.DropDown.Items[0];
-            ((Button)host.Control.Controls[colourButton]).PerformClick();
+            var button = (Button)host.Control.Controls[colourButton];
+            Rectangle shown = Rectangle.Intersect(host.Bounds, host.Control.Bounds), bounds = button.Bounds;
+            bounds.Offset(host.Control.Location);
+            Assert.True(shown.Contains(bounds), colourButton + " is cut off in the drop-down");
+            button.PerformClick();
         });
 
         private void LeaveNote() => app.Ui(() =>
@@ -145,7 +149,10 @@ namespace CalvaFen.Tests
             Assert.True(app.Ui(() => Globals.CreatingTypewriter && Globals.typewriterTextbox.Visible));
 
             app.Ui(() => Globals.typewriterTextbox.Text = "Hello note");
+            // End moves the caret in the box, not the view and the note to the last page.
+            app.Key(Keys.End);
             LeaveNote();
+            Assert.Equal(0, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
 
             Assert.False(app.Ui(() => Globals.CreatingTypewriter));
             Assert.Equal(new[] { "FreeText" }, app.Ui(() => FileTests.Subtypes(Annots)));
@@ -153,19 +160,21 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void ANoteClickedOpensForEditingAndKeepsTheNewText()
+        public void ANoteClickedOpensForEditingAndKeepsItsOneLine()
         {
             app.Ui(() => app.Form.ToolStripType.PerformClick());
             app.ClickPage(0, new PointF(300, 400));
-            app.Ui(() => Globals.typewriterTextbox.Text = "First text");
+            app.Ui(() => Globals.typewriterTextbox.Text = "First text on one line");
             LeaveNote();
+            float height = app.Ui(() => Annots[0].Rectangle.top - Annots[0].Rectangle.bottom);
 
+            // Opened and finished without retyping, the note stays one line high.
             app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
-            Assert.Equal("First text", app.Ui(() => Globals.typewriterTextbox.Text));
-            app.Ui(() => Globals.typewriterTextbox.Text = "Second text");
+            Assert.Equal("First text on one line", app.Ui(() => Globals.typewriterTextbox.Text));
             LeaveNote();
 
-            Assert.Equal(new[] { "Second text" }, SavedNotes());
+            Assert.Equal(height, app.Ui(() => Annots[0].Rectangle.top - Annots[0].Rectangle.bottom));
+            Assert.Equal(new[] { "First text on one line" }, SavedNotes());
         }
 
         [Fact]
@@ -183,15 +192,20 @@ namespace CalvaFen.Tests
                 App.Call(viewer, "OnMouseDown", e);
                 App.Call(viewer, "OnMouseUp", e);
                 App.Call(viewer, "OnMouseClick", e);
-                foreach (char c in "Ada")
+                foreach (char c in "Adelaide")
                 {
-                    App.Call(viewer, "OnKeyPress", new KeyPressEventArgs(c));
+                    // As the message loop does, a character goes to the mnemonics first (l is Help's) unless the viewer claims it.
+                    Message m = Message.Create(viewer.Handle, 0x0102, (IntPtr)c, IntPtr.Zero); // WM_CHAR
+                    if (!viewer.PreProcessMessage(ref m))
+                    {
+                        App.Call(viewer, "OnKeyPress", new KeyPressEventArgs(c));
+                    }
                 }
             });
             Assert.True(app.Ui(() => Globals.bSave));
 
             app.Ui(() => app.Form.ToolStripSave.PerformClick());
-            Assert.Contains("/V(Ada)", File.ReadAllText(path));
+            Assert.Contains("/V(Adelaide)", File.ReadAllText(path));
         }
     }
 }
