@@ -21,6 +21,8 @@ namespace CalvaFen.Tests
         public FileTests(App app)
         {
             this.app = app;
+            // Changes an earlier test left unsaved would hold up closing the file with a prompt.
+            app.Ui(() => Globals.bSave = false);
         }
 
         /// <summary>Types a path into Mono's file dialog and presses its button.</summary>

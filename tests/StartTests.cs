@@ -22,6 +22,8 @@ namespace CalvaFen.Tests
         public StartTests(App app)
         {
             this.app = app;
+            // Changes an earlier test left unsaved would hold up closing the file with a prompt.
+            app.Ui(() => Globals.bSave = false);
         }
 
         private void Load() => app.Ui(() => App.Call(app.Form, "CalvaFen_Load", app.Form, EventArgs.Empty));
