@@ -92,7 +92,8 @@ namespace CalvaFen.Tests
                 Highlight(words[i].Index, words[i].Index + words[i].Length - 1, buttons[i] + "HighlightButton");
             }
 
-            app.Ui(XMLWriter.GetAndSortHighlightsByPage);
+            // The companion program asks for the highlights by message 1024.
+            app.Send(1024, 153);
 
             var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
             var sections = xml.Root.Elements("Section").ToDictionary(s => (string)s.Attribute("colour"), s => string.Concat(s.Elements("p").Select(p => p.Value)));

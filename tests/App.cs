@@ -120,6 +120,14 @@ namespace CalvaFen.Tests
             return e;
         }
 
+        /// <summary>Sends a window message to the main window, as another program does, and returns it answered.</summary>
+        public Message Send(int msg, int lParam)
+        {
+            object[] args = { Message.Create(Form.Handle, msg, IntPtr.Zero, new IntPtr(lParam)) };
+            Ui(() => typeof(MainForm).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Form, args));
+            return (Message)args[0];
+        }
+
         /// <summary>Clicks a page point in the main viewer: the mouse goes there, then the viewer gets the click.</summary>
         public void ClickPage(int pageIndex, System.Drawing.PointF pagePoint)
         {

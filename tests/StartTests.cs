@@ -28,12 +28,6 @@ namespace CalvaFen.Tests
 
         private void Load() => app.Ui(() => App.Call(app.Form, "CalvaFen_Load", app.Form, EventArgs.Empty));
 
-        private Message Send(int msg, int lParam)
-        {
-            object[] args = { Message.Create(app.Form.Handle, msg, IntPtr.Zero, new IntPtr(lParam)) };
-            app.Ui(() => typeof(MainForm).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(app.Form, args));
-            return (Message)args[0];
-        }
 
         [Fact]
         public void ToolbarIsOffUntilAPdfIsOpen()
@@ -159,25 +153,15 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void Message1024WritesTheHighlightsAndTheSourcePath()
+        public void Message1024WritesTheSourcePath()
         {
+            // The highlights (lParam 153) are checked with the 15 colours in AnnotationTests.
             string path = app.Open("sample.pdf", "companion.pdf");
             string xml = Path.Combine(Path.GetTempPath(), "br-highlights.xml");
             File.Delete(xml);
 
-            Send(1024, 256);
+            app.Send(1024, 256);
             Assert.Contains("source=\"" + path + "\"", File.ReadAllText(xml));
-
-            app.Ui(() =>
-            {
-                Globals.MainPdfViewer.SelectText(0, 4, 0, 14);
-                Globals.HighlightColor = Functions.TalsatecColours.Colours.Yellow;
-                Highlighting.GenerateHighlight();
-            });
-            Send(1024, 153);
-            string written = File.ReadAllText(xml);
-            Assert.Contains("colour=\"YELLOW\"", written);
-            Assert.Contains("quick brown", written);
         }
 
         [Fact]
@@ -188,15 +172,15 @@ namespace CalvaFen.Tests
             {
                 // Another copy asks whether this one has the file open: it has.
                 File.WriteAllText(Globals.CrossAppPdfPath, path);
-                Assert.Equal(new IntPtr(1), Send(1025, 0).Result);
+                Assert.Equal(new IntPtr(1), app.Send(1025, 0).Result);
 
                 // Another copy hands on a file to open when this one has none open.
                 app.Ui(() => Globals.functions.CloseFile(false));
-                Assert.Equal(new IntPtr(1), Send(1026, 0).Result);
+                Assert.Equal(new IntPtr(1), app.Send(1026, 0).Result);
                 Assert.Equal(path, app.Ui(() => Globals.sPath));
 
                 // With a file open, the request is left to the other copy.
-                Assert.Equal(IntPtr.Zero, Send(1026, 0).Result);
+                Assert.Equal(IntPtr.Zero, app.Send(1026, 0).Result);
             }
             finally
             {
@@ -213,7 +197,7 @@ namespace CalvaFen.Tests
             Settings.Default.VoiceSpeed = -5;
             try
             {
-                Send(1027, 0);
+                app.Send(1027, 0);
 
                 Assert.Equal(2, Settings.Default.VoiceSpeed);
                 Assert.Equal(2, SpeechSettings.VoiceSpeed);
