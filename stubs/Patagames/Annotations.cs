@@ -76,6 +76,8 @@ namespace Patagames.Pdf.Net.Annotations
                 annotation.ReleaseHandle();
                 Pdfium.FPDFPage_RemoveAnnot(page.Handle, index);
                 list.RemoveAt(index);
+                // The page keeps its /Annots, empty once the last one goes.
+                page.CreateAnnotations();
             }
         }
 

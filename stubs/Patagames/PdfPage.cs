@@ -94,8 +94,8 @@ namespace Patagames.Pdf.Net
         }
 
         /// <summary>
-        /// The annotations of the page, or null while the page has none and CreateAnnotations has not
-        /// been called (pdfium cannot tell a missing /Annots from an empty one).
+        /// The annotations of the page, or null while the page has none and neither CreateAnnotations
+        /// nor a removal has been called (pdfium cannot tell a missing /Annots from an empty one).
         /// </summary>
         public PdfAnnotationCollection Annots
         {
