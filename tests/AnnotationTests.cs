@@ -150,8 +150,9 @@ namespace CalvaFen.Tests
             Assert.True(app.Ui(() => Globals.CreatingTypewriter && Globals.typewriterTextbox.Visible));
 
             app.Ui(() => Globals.typewriterTextbox.Text = "Hello note");
-            // End moves the caret in the box, not the view and the note to the last page.
+            // End and Right move the caret in the box, not the view and the note to another page.
             app.Key(Keys.End);
+            app.Key(Keys.Right);
             LeaveNote();
             Assert.Equal(0, app.Ui(() => Globals.MainPdfViewer.CurrentIndex));
 
@@ -167,6 +168,9 @@ namespace CalvaFen.Tests
             app.ClickPage(0, new PointF(300, 400));
             app.Ui(() => Globals.typewriterTextbox.Text = "First text on one line");
             LeaveNote();
+            // Saved and opened again, it is the page's only annotation.
+            app.Ui(() => app.Form.ToolStripSave.PerformClick());
+            app.Ui(() => SaveLoadFile.OpenFileWithChecks(path, true, false));
             float height = app.Ui(() => Annots[0].Rectangle.top - Annots[0].Rectangle.bottom);
 
             // Opened and finished without retyping, the note stays one line high.

@@ -33,11 +33,11 @@ namespace CalvaFen.Functions
                 {
                     Globals.functions.PageChangeArrowKeys(e);
                 }
-                else if (e.KeyCode == Keys.Left) //Key Left
+                else if (e.KeyCode == Keys.Left && !Globals.CreatingTypewriter) //Key Left
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.PreviousPage);
                 }
-                else if (e.KeyCode == Keys.Right) //Key Right
+                else if (e.KeyCode == Keys.Right && !Globals.CreatingTypewriter) //Key Right
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.NextPage);
                 }
