@@ -1,9 +1,10 @@
 /*
  * Out of the build (see CalvaFen.csproj and the README). The older generation's main window as the
  * first commit had it: its own layout (InitializeComponent), its handlers, which call
- * CalvaFenFunctions, and its start-up (FormInitalise, FormLoad). The program's main window is the
- * newer one in MainForm.Designer.cs and MainForm.2.cs; the declarations of this older layout that
- * older classes still read stand in MainForm.cs.
+ * CalvaFenFunctions, and its start-up (FormInitalise, FormLoad). Its control declarations and
+ * Dispose, which MainForm.Designer.cs holds, are gone. The program's main window is the newer one
+ * in MainForm.Designer.cs and MainForm.2.cs; the declarations of this older layout that older
+ * classes still read stand in MainForm.cs.
  */
 /*
  * Hosts the reader's main window: it builds the controls, then hands nearly every menu, toolbar,
@@ -33,127 +34,6 @@ namespace CalvaFen
     /// </summary>
 	public class MainForm : Form
 	{
-        internal System.Windows.Forms.ToolStrip ToolStrip;
-        internal System.Windows.Forms.ToolStripSeparator ToolStripSep1;
-        internal System.Windows.Forms.ToolStripButton ToolStripZoomIn;
-        internal System.Windows.Forms.ToolStripButton ToolStripZoomOut;
-        internal System.Windows.Forms.MenuStrip ToolMenu;
-        internal System.Windows.Forms.ToolStripMenuItem ToolMenuView;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewRotate;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewPageNav;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewPageDis;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewZoom;
-        internal System.Windows.Forms.ToolStripMenuItem ToolMenuOptions;
-        internal System.Windows.Forms.ToolStripMenuItem ToolMenuHelp;
-        internal System.Windows.Forms.ToolStripMenuItem ToolHelpManual;
-        internal System.Windows.Forms.ToolStripSeparator ToolViewSep1;
-        internal System.Windows.Forms.ToolStripMenuItem ToolHelpAbout;
-        internal System.Windows.Forms.ToolStripMenuItem ToolMenuFile;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFileOpen;
-        internal System.Windows.Forms.ToolStripSeparator ToolFileSep1;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFilePrint;
-        internal System.Windows.Forms.ToolStripSeparator ToolFileSep4;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFileExit;
-        internal System.Windows.Forms.ToolStripMenuItem ToolMenuEdit;
-        internal System.Windows.Forms.ToolStripMenuItem ToolEditCopy;
-        internal System.Windows.Forms.ToolStripSeparator ToolEditSep1;
-        internal System.Windows.Forms.ToolStripMenuItem ToolEditSelectAll;
-        internal System.Windows.Forms.ToolStripMenuItem ToolOptionsColour;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewC;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewCC;
-        internal System.Windows.Forms.ToolStripMenuItem ToolPageNavFirst;
-        internal System.Windows.Forms.ToolStripMenuItem ToolPageNavPrevious;
-        internal System.Windows.Forms.ToolStripMenuItem ToolPageNavNext;
-        internal System.Windows.Forms.ToolStripMenuItem ToolPageNavLast;
-        internal System.Windows.Forms.ToolStripMenuItem ToolPageNavGoTo;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewPageDisSingle;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewPageDisTwo;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewZoomWidth;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewZoomHeight;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewZoomSize;
-        /// <summary>
-        /// Bottom bar docked to the form's foot, holding the page box on the left, the play and
-        /// page buttons in the middle and the volume slider on the right.
-        /// </summary>
-        internal System.Windows.Forms.Panel panControls;
-        internal System.Windows.Forms.Label lblPage;
-        internal System.Windows.Forms.Panel panControlLeft;
-        internal System.Windows.Forms.Label lblPageNumber;
-        internal System.Windows.Forms.Panel panControlRight;
-        /// <summary>
-        /// Runs from 0 to 100 with steps of 20; its value is passed straight to SetReaderVolume on
-        /// every change.
-        /// </summary>
-        internal System.Windows.Forms.TrackBar trkVolume;
-        internal System.Windows.Forms.PictureBox picVolume;
-        internal System.Windows.Forms.Panel panControlMiddle;
-        internal System.Windows.Forms.Button btnPreviousPage;
-        internal System.Windows.Forms.Button btnNextPage;
-        internal System.Windows.Forms.Button btnStop;
-        internal System.Windows.Forms.Button btnPlay;
-        internal System.Windows.Forms.ToolStripButton ToolStripOpen;
-        internal System.Windows.Forms.ToolStripButton ToolStripPrint;
-        internal System.Windows.Forms.ToolStripButton ToolStripCopy;
-        internal System.Windows.Forms.ToolStripSeparator ToolStripSep3;
-        internal System.Windows.Forms.ToolStripButton ToolStripHelp;
-        internal System.Windows.Forms.ToolStripSeparator ToolStripSep2;
-        internal System.Windows.Forms.ToolStripSeparator ToolViewSep2;
-        /// <summary>
-        /// Second viewer, docked left and hidden at start, with PageAutoDispose off; its scroll and
-        /// key handlers keep its CurrentIndex tied to MainPdfViewer.
-        /// </summary>
-        internal PdfViewer pdfViewer1;
-        internal BookmarksViewer bookmarksViewer;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewShow;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewShowBookmarks;
-        internal System.Windows.Forms.ToolStripMenuItem ToolViewShowThumbnail;
-        internal System.Windows.Forms.ToolStripSeparator ToolFileSep3;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFileClose;
-        internal System.Windows.Forms.ToolStripButton ToolStripSave;
-        internal System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
-        internal System.Windows.Forms.ToolStripButton ToolStripMouseSelect;
-        internal System.Windows.Forms.ToolStripButton ToolStripMouseHand;
-        internal System.Windows.Forms.ToolStripButton ToolStripType;
-        internal System.Windows.Forms.ToolStripButton ToolStripHighYellow;
-        internal System.Windows.Forms.ToolStripButton ToolStripHighGreen;
-        internal System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
-        internal System.Windows.Forms.ToolStripButton ToolStripHighBlue;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFileSave;
-        internal System.Windows.Forms.ToolStripMenuItem ToolFileSaveAs;
-        internal System.Windows.Forms.ToolStripSeparator ToolFileSep2;
-        internal System.Windows.Forms.ToolStripButton BtnDeleteHighlight;
-        /// <summary>
-        /// Small pop-up with three recolour buttons and a delete button; it is not docked and is
-        /// hidden after any of its buttons is used.
-        /// </summary>
-        internal System.Windows.Forms.Panel optionsPanel;
-        private System.Windows.Forms.Button BlueColourButton;
-        private System.Windows.Forms.Button GreenColourButton;
-        private System.Windows.Forms.Button YellowColourButton;
-        private System.Windows.Forms.Button ButtonDelete;
-        internal System.Windows.Forms.TextBox txtPageNumber;
-        /// <summary>
-        /// Docked to the bottom and hidden until ToggleFindPanel shows it; the Next and Previous
-        /// buttons inside start disabled.
-        /// </summary>
-        internal System.Windows.Forms.Panel FindFeaturePanel;
-        internal System.Windows.Forms.TextBox FindTextBox;
-        private System.Windows.Forms.Button btnCloseFindPanel;
-        internal System.Windows.Forms.Button NextFindBtn;
-        internal System.Windows.Forms.Button PreviousFindBtn;
-        internal System.Windows.Forms.Label MatchedTextCountLbl;
-        private Label FindPanelLbl;
-        /// <summary>
-        /// Main viewer that fills the remaining space; bookmarksViewer is bound to it in
-        /// InitializeComponent.
-        /// </summary>
-        private PdfViewerControl MainPdfViewer;
-        /// <summary>
-        /// Container the designer registers components in, such as bookmarksViewer; it is disposed
-        /// in Dispose.
-        /// </summary>
-        private System.ComponentModel.IContainer components;
-
         #region Objects and Variables
         /// <summary>
         /// Created once with the form; FormInitalise hands this same object to Globals and
@@ -842,14 +722,6 @@ namespace CalvaFen
             // Whenever the side viewer scrolls, its index is reset to the main viewer's.
             pdfViewer1.CurrentIndex = MainPdfViewer.CurrentIndex;
         }
-        protected override void Dispose(bool disposing)
-        {
-            // Disposes the designer container and what it holds before the base Form cleanup.
-            if (disposing && components != null)
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
         /// <summary>
         /// Designer layout. FindFeaturePanel and optionsPanel are added before MainPdfViewer, so
         /// they sit in front of it. FindTextBox's handler is attached to KeyUp and txtPageNumber's
