@@ -29,15 +29,19 @@ namespace CalvaFen.Functions
                 }
 
                 // Page navs
-                else if (!Globals.CreatingTypewriter && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown))
+                else if (Globals.CreatingTypewriter && e.KeyCode >= Keys.PageUp && e.KeyCode <= Keys.Down)
+                {
+                    // PageUp, PageDown, End, Home and the arrows stay with an open typewriter note box.
+                }
+                else if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down || e.KeyCode == Keys.PageUp || e.KeyCode == Keys.PageDown)
                 {
                     Globals.functions.PageChangeArrowKeys(e);
                 }
-                else if (e.KeyCode == Keys.Left && !Globals.CreatingTypewriter) //Key Left
+                else if (e.KeyCode == Keys.Left) //Key Left
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.PreviousPage);
                 }
-                else if (e.KeyCode == Keys.Right && !Globals.CreatingTypewriter) //Key Right
+                else if (e.KeyCode == Keys.Right) //Key Right
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.NextPage);
                 }
@@ -88,11 +92,11 @@ namespace CalvaFen.Functions
                 }
 
                 // Other
-                else if (e.KeyCode == Keys.Home && !Globals.CreatingTypewriter) // Home key
+                else if (e.KeyCode == Keys.Home) // Home key
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.FirstPage);
                 }
-                else if (e.KeyCode == Keys.End && !Globals.CreatingTypewriter) // End key
+                else if (e.KeyCode == Keys.End) // End key
                 {
                     Globals.functions.PageChangePDF(PdfFunctions.PageNavigationEnum.LastPage);
                 }
