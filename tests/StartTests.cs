@@ -28,7 +28,6 @@ namespace CalvaFen.Tests
 
         private void Load() => app.Ui(() => App.Call(app.Form, "CalvaFen_Load", app.Form, EventArgs.Empty));
 
-
         [Fact]
         public void ToolbarIsOffUntilAPdfIsOpen()
         {
