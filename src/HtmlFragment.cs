@@ -57,8 +57,8 @@ namespace CalvaFen
               "EndSelection:" + EndHTMLSelectionMarker + "\n";
 
 
-            const string HTMLOutline = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\"><HTML><HEAD></HEAD><BODY><!–StartFragment–>";
-            const string HTMLTextContentEndTag = "<!–EndFragment–></BODY></HTML>";
+            const string HTMLOutline = "<!DOCTYPE HTML PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\"><HTML><HEAD></HEAD><BODY><!--StartFragment-->";
+            const string HTMLTextContentEndTag = "<!--EndFragment--></BODY></HTML>";
 
             // Build the CF_HTML header:
             clipboard.Append(PlainTextOutlineTemplate);

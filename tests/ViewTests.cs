@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -37,10 +38,14 @@ namespace CalvaFen.Tests
             Assert.Equal("quick brown", app.Ui(() => Clipboard.GetText(TextDataFormat.UnicodeText)));
             string html = app.Ui(() => Clipboard.GetData(DataFormats.Html) as string);
             Assert.Contains("StartFragment", html);
-            // The selection runs from its start offset to its end offset in the header.
-            int start = int.Parse(Regex.Match(html, "StartSelection:(\\d+)").Groups[1].Value);
-            int end = int.Parse(Regex.Match(html, "EndSelection:(\\d+)").Groups[1].Value);
-            Assert.Equal("quick brown", html.Substring(start, end - start));
+            // A pasting program cuts the UTF-8 bytes at the header's start and end offsets.
+            byte[] bytes = Encoding.UTF8.GetBytes(html);
+            foreach (string part in new[] { "Fragment", "Selection" })
+            {
+                int start = int.Parse(Regex.Match(html, "Start" + part + ":(\\d+)").Groups[1].Value);
+                int end = int.Parse(Regex.Match(html, "End" + part + ":(\\d+)").Groups[1].Value);
+                Assert.Equal("quick brown", Encoding.UTF8.GetString(bytes, start, end - start));
+            }
         }
 
         [Fact]
