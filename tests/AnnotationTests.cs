@@ -180,6 +180,15 @@ namespace CalvaFen.Tests
 
             Assert.Equal(height, app.Ui(() => Annots[0].Rectangle.top - Annots[0].Rectangle.bottom));
             Assert.Equal(new[] { "First text on one line" }, SavedNotes());
+
+            // With the Type tool on, a click on the note edits it, and leaving takes every box away.
+            app.Ui(() => app.Form.ToolStripType.PerformClick());
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            app.Ui(() => Globals.typewriterTextbox.Text = "Changed text");
+            LeaveNote();
+
+            Assert.Empty(app.Ui(() => app.Form.Controls.OfType<TextBox>().ToArray()));
+            Assert.Equal(new[] { "Changed text" }, SavedNotes());
         }
 
         [Fact]

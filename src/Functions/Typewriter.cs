@@ -74,19 +74,23 @@ namespace CalvaFen.Functions
         }
 
         /// <summary>
-        /// Applies the typed note to the page and removes the text box.
+        /// Applies the typed note to the page and removes the text box. A box that another note
+        /// box has since replaced is only removed.
         /// </summary>
         private static void Complete(TextBox textBox)
         {
-            if (Globals.typewriterComplete)
+            if (textBox == Globals.typewriterTextbox)
             {
-                return;
-            }
+                if (Globals.typewriterComplete)
+                {
+                    return;
+                }
 
-            Globals.typewriterComplete = true;
-            Globals.typewriterApply = true;
-            Globals.CreatingTypewriter = false;
-            TypewriterCreator.ApplyTypewriter(true);
+                Globals.typewriterComplete = true;
+                Globals.typewriterApply = true;
+                Globals.CreatingTypewriter = false;
+                TypewriterCreator.ApplyTypewriter(true);
+            }
 
             Globals.MainWindow.Controls.Remove(textBox);
             textBox.Dispose();
