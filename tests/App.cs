@@ -124,7 +124,8 @@ namespace CalvaFen.Tests
         public Message Send(int msg, int lParam)
         {
             object[] args = { Message.Create(Form.Handle, msg, IntPtr.Zero, new IntPtr(lParam)) };
-            Ui(() => typeof(MainForm).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Form, args));
+            // The array goes to Call as its own arguments, so the answered message comes back in it.
+            Ui(() => Call(Form, "WndProc", args));
             return (Message)args[0];
         }
 
