@@ -143,6 +143,47 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void ASaveThatFailsSaysSoAndLeavesTheFileShownWhereItWasInAWindowThatStillLaysOut()
+        {
+            string path = app.Open("sample.pdf", "held.pdf");
+            void SaveFails()
+            {
+                app.Ui(() => Globals.functions.SetCurrentPageIndex(1));
+                int scroll = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
+                Task<string> answer = Task.Run(() => app.OnDialog("CalvaFen", d => App.Click(d, "OK")));
+                app.Ui(() => SaveLoadFile.SaveFile());
+                Assert.Contains("could not be saved", answer.Result);
+
+                Assert.Equal(path, app.Ui(() => Globals.sPath));
+                Assert.Equal(new[] { 1, scroll }, app.Ui(() => new[] { Globals.MainPdfViewer.CurrentIndex, Globals.MainPdfViewer.VerticalScroll.Value }));
+                int width = app.Ui(() => Globals.MainPdfViewer.Width);
+                app.Ui(() => app.Form.Width += 40);
+                app.Settle();
+                Assert.Equal(width + 40, app.Ui(() => Globals.MainPdfViewer.Width));
+                app.Ui(() => app.Form.Width -= 40);
+            }
+
+            // The file is read-only, also for root, so the copy over it fails.
+            System.Diagnostics.Process.Start("chattr", "+i \"" + path + "\"").WaitForExit();
+            try
+            {
+                SaveFails();
+            }
+            finally
+            {
+                System.Diagnostics.Process.Start("chattr", "-i \"" + path + "\"").WaitForExit();
+            }
+
+            // Another program holds open a file of its name in the temp folder, so the temp copy fails.
+            string temp = Path.Combine(Path.GetTempPath(), "held.pdf");
+            using (new FileStream(temp, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read))
+            {
+                SaveFails();
+            }
+            File.Delete(temp);
+        }
+
+        [Fact]
         public void SaveAsWritesANewFileAndShowsIt()
         {
             app.Open("sample.pdf", "original.pdf");

@@ -110,6 +110,8 @@ namespace CalvaFen.Functions
 
                         //save page
                         currentPageIndex = Globals.MainPdfViewer.CurrentIndex;
+                        currentHorizontalScroll = Globals.MainPdfViewer.HorizontalScroll.Value;
+                        currentVerticalScroll = Globals.MainPdfViewer.VerticalScroll.Value;
                         float currentZoom = Globals.MainPdfViewer.Zoom;
                         PointF savedScrollCoords = Globals.MainPdfViewer.ClientToPage(currentPageIndex, new Point(0, 0));
 
@@ -140,11 +142,14 @@ namespace CalvaFen.Functions
                 }
                 catch (Exception ex)
                 {
-                    Globals.MainPdfViewer.LoadDocument(tempOutputFilePath);
-                    Globals.ThumbnailPdfViewer.LoadDocument(tempOutputFilePath);
+                    Globals.MainWindow.ResumeLayout();
 
-                    if (Globals.MainPdfViewer.Document != null)
+                    //the document was closed for the copy, so open the original again
+                    if (Globals.MainPdfViewer.Document == null)
                     {
+                        Globals.MainPdfViewer.LoadDocument(Globals.sPath);
+                        Globals.ThumbnailPdfViewer.LoadDocument(Globals.sPath);
+
                         Globals.ThumbnailPdfViewer.CurrentIndex = currentPageIndex;
                         Globals.MainPdfViewer.CurrentIndex = currentPageIndex;
 
