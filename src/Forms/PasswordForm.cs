@@ -32,7 +32,11 @@ namespace CalvaFen.Forms
                 // The form is hidden while the file loads and is shown again only when the catch
                 // block handles a rejected password.
                 this.Hide();
-                new PdfViewer().LoadDocument(PasswordProtectedFilePath, PasswordTextBox.Text); //If Password is empty string - will be opened without password        
+                using (PdfViewer passwordViewer = new PdfViewer())
+                {
+                    passwordViewer.LoadDocument(PasswordProtectedFilePath, PasswordTextBox.Text); //If Password is empty string - will be opened without password        
+                    passwordViewer.CloseDocument();
+                }
                 // Reached only when LoadDocument did not throw; a fresh SecureString replaces any
                 // earlier one and is filled one character at a time.
                 Functions.Globals.PdfPassword = new System.Security.SecureString();
