@@ -74,20 +74,21 @@ namespace CalvaFen.Functions
 
                 if (saveAsDialog)
                 {
-                    System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
-
-                    saveFileDialog.Filter = "PDF Files (*.pdf)|*.pdf|All (*.*)|*.*";
-                    saveFileDialog.Title = "Save PDF File";
-                    saveFileDialog.FileName = Path.GetFileNameWithoutExtension(saveName);
-
-                    if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK && saveFileDialog.FileName != "")
+                    using (System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog())
                     {
-                        saveName = saveFileDialog.FileName;
-                    }
-                    else
-                    {
-                        //save cancelled so get out!
-                        return false;
+                        saveFileDialog.Filter = "PDF Files (*.pdf)|*.pdf|All (*.*)|*.*";
+                        saveFileDialog.Title = "Save PDF File";
+                        saveFileDialog.FileName = Path.GetFileNameWithoutExtension(saveName);
+
+                        if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK && saveFileDialog.FileName != "")
+                        {
+                            saveName = saveFileDialog.FileName;
+                        }
+                        else
+                        {
+                            //save cancelled so get out!
+                            return false;
+                        }
                     }
                 }
 
