@@ -226,8 +226,9 @@ namespace CalvaFen.Functions
 
                 return OpenFile(pathToOpen, updateSave, isStartup);
             }
-            catch
+            catch (Exception ex)
             {
+                Program.LogError(ex, 1002, System.Diagnostics.EventLogEntryType.Error);
                 return false;
             }
         }
