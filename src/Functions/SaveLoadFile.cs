@@ -327,10 +327,14 @@ namespace CalvaFen.Functions
                     }
                     catch (Patagames.Pdf.Net.Exceptions.InvalidPasswordException)
                     {
-                        PasswordForm pwForm = new PasswordForm(pathToOpen);
-                        pwForm.MessageLabel.Text = "'" + Path.GetFileName(pathToOpen) + "' is password protected.  Please enter a password to access the document.";
+                        DialogResult pwResult;
+                        using (PasswordForm pwForm = new PasswordForm(pathToOpen))
+                        {
+                            pwForm.MessageLabel.Text = "'" + Path.GetFileName(pathToOpen) + "' is password protected.  Please enter a password to access the document.";
+                            pwResult = pwForm.ShowDialog();
+                        }
 
-                        switch (pwForm.ShowDialog())
+                        switch (pwResult)
                         {
                             case DialogResult.OK:
                                 System.IntPtr ssPointer = System.IntPtr.Zero;
