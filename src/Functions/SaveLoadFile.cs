@@ -425,16 +425,17 @@ namespace CalvaFen.Functions
                     if (System.IO.File.Exists(filePath))
                     {
                         //no save check or save on startup... false false please!
-                        OpenFileWithChecks(filePath, false, false);
-
-                        //now reload the page
-                        Globals.functions.SetCurrentPageIndex(SaveLoadSettings.GetDefaultFilePage());
-                        Globals.MainPdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.Zoom;
-                        Globals.MainPdfViewer.Zoom = SaveLoadSettings.GetDefaultZoom();
-                        Globals.MainPdfViewer.VerticalScroll.Value = SaveLoadSettings.GetDefaultVerticalScrollIndex();
-                        Globals.MainPdfViewer.HorizontalScroll.Value = SaveLoadSettings.GetDefaultHorizontalScrollIndex();
-                        fileLoaded = true;
-                        SaveFlagToggle(false);
+                        if (OpenFileWithChecks(filePath, false, false))
+                        {
+                            //now reload the page
+                            Globals.functions.SetCurrentPageIndex(SaveLoadSettings.GetDefaultFilePage());
+                            Globals.MainPdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.Zoom;
+                            Globals.MainPdfViewer.Zoom = SaveLoadSettings.GetDefaultZoom();
+                            Globals.MainPdfViewer.VerticalScroll.Value = SaveLoadSettings.GetDefaultVerticalScrollIndex();
+                            Globals.MainPdfViewer.HorizontalScroll.Value = SaveLoadSettings.GetDefaultHorizontalScrollIndex();
+                            fileLoaded = true;
+                            SaveFlagToggle(false);
+                        }
                     }
                 }
 
