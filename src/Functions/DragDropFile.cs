@@ -13,7 +13,7 @@ namespace CalvaFen.Functions
             {
                 string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
                 string ext = Path.GetExtension(formats.GetValue(0).ToString());
-                if (ext == ".pdf")
+                if (ext.ToUpper() == ".PDF")
                 {
                     e.Effect = DragDropEffects.Copy;
                 }
@@ -30,7 +30,7 @@ namespace CalvaFen.Functions
             {
                 string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
                 string ext = Path.GetExtension(formats.GetValue(0).ToString());
-                if (ext == ".pdf")
+                if (ext.ToUpper() == ".PDF")
                 {
                     string filename = formats.GetValue(0).ToString();
                     SaveLoadFile.OpenFileWithChecks(filename, true, false, false);
