@@ -38,8 +38,8 @@ namespace CalvaFen.Utilities
                     string reportingTime = DateTime.Now.ToString("dd MMM yyyy hh:mm:ss");
                     objStreamWriter.WriteLine(executingProcess + "\t" + reportingTime + "\t" + text);
 
-                    objStreamWriter.Close();
                     objStreamWriter.Flush();
+                    objStreamWriter.Close();
                 }
             }
             catch
