@@ -35,7 +35,7 @@ namespace CalvaFen.Utilities
                 using (StreamWriter objStreamWriter = new StreamWriter(GetLogfilePath(), true))
                 {
                     string executingProcess = AppDomain.CurrentDomain.FriendlyName;
-                    string reportingTime = DateTime.Now.ToString("dd MMM yyyy hh:mm:ss");
+                    string reportingTime = DateTime.Now.ToString("dd MMM yyyy HH:mm:ss");
                     objStreamWriter.WriteLine(executingProcess + "\t" + reportingTime + "\t" + text);
 
                     objStreamWriter.Flush();
