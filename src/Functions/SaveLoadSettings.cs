@@ -331,7 +331,7 @@ namespace CalvaFen.Functions
                 {
                     foreach (System.Diagnostics.Process process in processes)
                     {
-                        if (process.Handle != System.Diagnostics.Process.GetCurrentProcess().Handle)
+                        if (process.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
                         {
                             IntPtr response = SendMessage(process.MainWindowHandle, 1027, IntPtr.Zero, IntPtr.Zero);
                         }
