@@ -20,6 +20,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.FilePath = string.Empty;
@@ -56,6 +57,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.FileVolume = 100;
@@ -91,6 +93,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.FilePage = 1;
@@ -127,6 +130,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.TextColour = Color.Yellow;
@@ -162,6 +166,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
 
@@ -198,6 +203,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.VerticalScrollIndex = 0;
@@ -233,6 +239,7 @@ namespace CalvaFen.Functions
             }
             catch (Exception ex1)
             {
+                Program.LogError(ex1, 1002, System.Diagnostics.EventLogEntryType.Error);
                 try
                 {
                     Properties.Settings.Default.HorizontalScrollIndex = 0;
