@@ -143,11 +143,12 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
-        public void ASaveThatFailsSaysSoAndLeavesTheFileShownWhereItWasInAWindowThatStillLaysOut()
+        public void ASaveThatFailsSaysSoAndKeepsTheChangesShownWhereTheyWereInAWindowThatStillLaysOut()
         {
             string path = app.Open("sample.pdf", "held.pdf");
             void SaveFails()
             {
+                HighlightQuickBrown();
                 app.Ui(() => Globals.functions.SetCurrentPageIndex(1));
                 int scroll = app.Ui(() => Globals.MainPdfViewer.VerticalScroll.Value);
                 Task<string> answer = Task.Run(() => app.OnDialog("CalvaFen", d => App.Click(d, "OK")));
@@ -155,6 +156,7 @@ namespace CalvaFen.Tests
                 Assert.Contains("could not be saved", answer.Result);
 
                 Assert.Equal(path, app.Ui(() => Globals.sPath));
+                Assert.Contains("Highlight", app.Ui(() => Subtypes(Globals.MainPdfViewer.Document.Pages[0].Annots)));
                 Assert.Equal(new[] { 1, scroll }, app.Ui(() => new[] { Globals.MainPdfViewer.CurrentIndex, Globals.MainPdfViewer.VerticalScroll.Value }));
                 int width = app.Ui(() => Globals.MainPdfViewer.Width);
                 app.Ui(() => app.Form.Width += 40);

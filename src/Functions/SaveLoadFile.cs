@@ -145,11 +145,11 @@ namespace CalvaFen.Functions
                 {
                     Globals.MainWindow.ResumeLayout();
 
-                    //the document was closed for the copy, so open the original again
+                    //the document was closed for the copy, so open the temp copy again, which holds the changes
                     if (Globals.MainPdfViewer.Document == null)
                     {
-                        Globals.MainPdfViewer.LoadDocument(Globals.sPath);
-                        Globals.ThumbnailPdfViewer.LoadDocument(Globals.sPath);
+                        Globals.MainPdfViewer.LoadDocument(tempOutputFilePath);
+                        Globals.ThumbnailPdfViewer.LoadDocument(tempOutputFilePath);
 
                         Globals.ThumbnailPdfViewer.CurrentIndex = currentPageIndex;
                         Globals.MainPdfViewer.CurrentIndex = currentPageIndex;
