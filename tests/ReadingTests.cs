@@ -256,5 +256,21 @@ namespace CalvaFen.Tests
             Assert.True(app.WaitFor(() => TextToSpeech.SpVoiceNone != null && Said(TextToSpeech.SpVoiceNone)));
             Assert.Single(App.Spoken());
         }
+
+        [Fact]
+        public void AltTextIsFoundAndSetByTheImagesMarkedContentId()
+        {
+            app.Open("figures.pdf");
+            app.Ui(() => app.Form.ToolStripMouseSelect.PerformClick());
+            // The second image's id follows a marked content that has none.
+            app.ClickPage(0, new PointF(302, 590));
+            Assert.True(app.WaitFor(() => TextToSpeech.SpVoiceNone != null && Said(TextToSpeech.SpVoiceNone)));
+            Assert.Single(App.Spoken());
+
+            // The first image has id 1, and its element is the first in the tree.
+            var images = app.Ui(() => Globals.MainPdfViewer.Document.Pages[0].PageObjects.OfType<Patagames.Pdf.Net.PdfImageObject>().ToArray());
+            Assert.True(app.Ui(() => Functions.Pdf.ImageAltText.SetAltText("A new square", images[0])));
+            Assert.Equal(new[] { "A new square", "A blue square" }, app.Ui(() => images.Select(Functions.Pdf.ImageAltText.GetAltText).ToArray()));
+        }
     }
 }

@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
 """Writes the small PDFs the tests open: sample.pdf (three pages of text, one sentence over two
-lines, bookmarks, a tagged image with alt text, a form field) and locked.pdf (the same, opened
-with the password 'secret').
+lines, bookmarks, a tagged image with alt text, a form field), locked.pdf (the same, opened
+with the password 'secret') and figures.pdf (two tagged images).
 Run from anywhere: python3 tests/data/make_pdfs.py"""
 import os, subprocess
 
@@ -13,6 +13,10 @@ PAGES = [
     ["Second page text.", "Find the word apple here.", "Another apple", "appears."],
     ["Third page.", "Fill in the form below.", "The end."],
 ]
+PIXELS = "ff0000" * 4
+IMAGE = ("<< /Type /XObject /Subtype /Image /Width 2 /Height 2 /ColorSpace /DeviceRGB "
+         "/BitsPerComponent 8 /Filter /ASCIIHexDecode /Length %d >>\nstream\n%s>\nendstream"
+         % (len(PIXELS) + 1, PIXELS))
 
 
 def build():
@@ -36,10 +40,7 @@ def build():
     objs[40] = ("<< /Type /StructElem /S /Figure /P 6 0 R /Pg %d 0 R /K [0] /Alt (A red square) >>"
                 % page_ids[0])
     objs[9] = "<< /Nums [0 [40 0 R]] >>"
-    pixels = "ff0000" * 4
-    objs[7] = ("<< /Type /XObject /Subtype /Image /Width 2 /Height 2 /ColorSpace /DeviceRGB "
-               "/BitsPerComponent 8 /Filter /ASCIIHexDecode /Length %d >>\nstream\n%s>\nendstream"
-               % (len(pixels) + 1, pixels))
+    objs[7] = IMAGE
     objs[8] = ("<< /FT /Tx /T (Name) /V () /DA (/Helv 12 Tf 0 g) /Type /Annot /Subtype /Widget "
                "/Rect [72 560 300 584] /P %d 0 R /F 4 /MK << /BG [1 1 0.8] /BC [0 0 0] >> >>"
                % page_ids[2])
@@ -62,6 +63,29 @@ def build():
         nxt = " /Next %d 0 R" % outline_ids[i + 1] if i < len(PAGES) - 1 else ""
         objs[outline_ids[i]] = ("<< /Title (Page %d) /Parent 4 0 R /Dest [%d 0 R /Fit]%s%s >>"
                                 % (i + 1, page_ids[i], prev, nxt))
+    return write(objs)
+
+
+def figures():
+    """One page with two tagged images whose marked-content ids are not their places in the
+    structure tree; the second image's first marked content has no id."""
+    objs = {1: "<< /Type /Catalog /Pages 2 0 R /StructTreeRoot 5 0 R /MarkInfo << /Marked true >> >>",
+            2: "<< /Type /Pages /Kids [10 0 R] /Count 1 >>",
+            5: "<< /Type /StructTreeRoot /K [6 0 R] /ParentTree 9 0 R /ParentTreeNextKey 1 >>",
+            6: "<< /Type /StructElem /S /Document /P 5 0 R /K [41 0 R 40 0 R] >>",
+            40: "<< /Type /StructElem /S /Figure /P 6 0 R /Pg 10 0 R /K [0] /Alt (A blue square) >>",
+            41: "<< /Type /StructElem /S /Figure /P 6 0 R /Pg 10 0 R /K [1] /Alt (A red square) >>",
+            9: "<< /Nums [0 [40 0 R 41 0 R]] >>"}
+    objs[7] = IMAGE
+    stream = ("/Figure << /MCID 1 >> BDC q 60 0 0 60 72 560 cm /Im1 Do Q EMC\n"
+              "/Span BMC /Figure << /MCID 0 >> BDC q 60 0 0 60 272 560 cm /Im1 Do Q EMC EMC")
+    objs[20] = "<< /Length %d >>\nstream\n%s\nendstream" % (len(stream), stream)
+    objs[10] = ("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 20 0 R "
+                "/Resources << /XObject << /Im1 7 0 R >> >> /StructParents 0 >>")
+    return write(objs)
+
+
+def write(objs):
     out = bytearray(b"%PDF-1.7\n")
     offsets = {}
     for num in sorted(objs):
@@ -83,5 +107,7 @@ if __name__ == "__main__":
     sample = os.path.join(HERE, "sample.pdf")
     with open(sample, "wb") as f:
         f.write(build())
+    with open(os.path.join(HERE, "figures.pdf"), "wb") as f:
+        f.write(figures())
     subprocess.run(["qpdf", "--encrypt", "secret", "owner", "256", "--", sample,
                     os.path.join(HERE, "locked.pdf")], check=True)

@@ -56,7 +56,7 @@ namespace CalvaFen.Functions.Pdf
                 }
                 else
                 {
-                    return string.Empty;
+                    continue;
                 }
 
             }
@@ -76,7 +76,7 @@ namespace CalvaFen.Functions.Pdf
 
             int mcid = 0;
             PdfMarkedContentCollection pageObjectMarkedContentCollection = pdfImage.MarkedContent;
-            if (pageObjectMarkedContentCollection.Count == 0) return true;
+            if (pageObjectMarkedContentCollection.Count == 0) return false;
             //Loop Through all MarkedContent for a PageObject and get the StructureTree Elements with a Reference to the MCID Arrays
             foreach (PdfMarkedContent pdfMarkedContent in pageObjectMarkedContentCollection)
             {
@@ -87,7 +87,9 @@ namespace CalvaFen.Functions.Pdf
                     mcid = (int)((PdfTypeNumber)pdfMarkedContent.Parameters["MCID"]).IntValue;
                     PdfTypeArray StuctureTreeRootKidsArray = (PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)((PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)Globals.MainPdfViewer.Document.Root["StructTreeRoot"]).Direct)["K"])[0]).Direct)["K"];
                     //"K" can have more than one of the dictionaries / MCIDs we need to find the K array where the first element has same MCID.
-                    PdfTypeDictionary structTreeRootDictionaryKidsK = (PdfTypeDictionary)((PdfTypeIndirect)StuctureTreeRootKidsArray[mcid]).Direct;
+                    PdfTypeDictionary structTreeRootDictionaryKidsK = StuctureTreeRootKidsArray.Select(kid => (PdfTypeDictionary)((PdfTypeIndirect)kid).Direct)
+                        .FirstOrDefault(kid => ((PdfTypeNumber)((PdfTypeArray)kid["K"])[0]).IntValue == mcid);
+                    if (structTreeRootDictionaryKidsK == null) return false;
                     //Create the new alt text string
                     PdfTypeString newAltText = PdfTypeString.Create(altText, true, false);
                     if (structTreeRootDictionaryKidsK.ContainsKey("Alt") == true)
@@ -102,10 +104,10 @@ namespace CalvaFen.Functions.Pdf
                 }
                 else
                 {
-                    return false;
+                    continue;
                 }
             }
-            return true;
+            return false;
         }
 
         /// <summary>
