@@ -121,6 +121,20 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void ASelectedHighlightIsRecolouredOnItsOwnPage()
+        {
+            Highlight(4, 14, "yellowHighlightButton");
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            // The view has gone on to the next page since.
+            app.Ui(() => Globals.functions.SetCurrentPageIndex(1));
+
+            app.Ui(() => Highlighting.ChangeHighlightColour(Functions.TalsatecColours.Colours.Green, Globals.selectedHighlightRects));
+            Assert.Empty(app.Ui(() => FileTests.Subtypes(Globals.MainPdfViewer.Document.Pages[1].Annots)));
+            Assert.Equal(new[] { "Highlight" }, app.Ui(() => FileTests.Subtypes(Globals.MainPdfViewer.Document.Pages[0].Annots)));
+            Assert.Equal(0, app.Ui(() => Globals.MainPdfViewer.Document.Pages[0].Annots[0].Color.R));
+        }
+
+        [Fact]
         public void AHighlightOverTwoLinesIsSelectedAndDeletedWhole()
         {
             // From "lazy dog." on the first line to "Reading" on the second.

@@ -244,16 +244,19 @@ namespace CalvaFen.Functions
         /// <param name="rectData">the location of the rectangle</param>
         public static void ChangeHighlightColour(Colours newHighlightColour, List<FS_RECTF> rectData)
         {
+            // The selected highlight's page, which after scrolling need not be the current page
+            Patagames.Pdf.Net.PdfPage thePage = Globals.MainPdfViewer.Document.Pages[Globals.selectedHighlightPage];
+
             // Create the location to store annotation if it doesn't exist
-            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
+            if (thePage.Annots == null)
             {
-                // Same guard as in GenerateHighlight: the new annotations are added to the current
-                // page's list, so that list must exist.
-                Globals.MainPdfViewer.CurrentPage.CreateAnnotations();
+                // Same guard as in GenerateHighlight: the new annotations are added to the
+                // selected highlight's page's list, so that list must exist.
+                thePage.CreateAnnotations();
             }
 
             // Something is still wrong, don't continue
-            if (Globals.MainPdfViewer.CurrentPage.Annots == null)
+            if (thePage.Annots == null)
             {
                 return;
             }
@@ -270,7 +273,6 @@ namespace CalvaFen.Functions
             PdfHighlightAnnotation[] highlights = new PdfHighlightAnnotation[2];
             FS_POINTF[] quadPoint = new FS_POINTF[4];
             Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
-            Patagames.Pdf.Net.PdfPage thePage = Globals.MainPdfViewer.CurrentPage;
 
             // The rects are in the order of TL, TR, BR, and BL
             for (int i = 0; i < rectData.Count; i++)
@@ -323,7 +325,7 @@ namespace CalvaFen.Functions
 
                 // As in GenerateHighlight, each rect's annotation is added once, with later ones
                 // grouped under the first.
-                Globals.MainPdfViewer.CurrentPage.Annots.Add(highlights[1] ?? highlights[0]);
+                thePage.Annots.Add(highlights[1] ?? highlights[0]);
             }
 
             // Refresh the UI
