@@ -106,6 +106,19 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void AHighlightWithALineTabIsWrittenWithTheOthers()
+        {
+            Highlight(4, 14, "yellowHighlightButton");
+            Highlight(20, 24, "blackHighlightButton");
+            // Its text as another program may keep it, with a line tab.
+            app.Ui(() => Annots[0].Contents = "quick\vbrown");
+
+            app.Send(1024, 153);
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
+            Assert.Equal(new[] { "quick brown", "jumps" }, xml.Root.Elements("Section").Select(s => s.Element("p").Value));
+        }
+
+        [Fact]
         public void AClickOnAHighlightSelectsItAndDeleteRemovesIt()
         {
             Highlight(4, 14, "yellowHighlightButton");

@@ -265,8 +265,8 @@ namespace CalvaFen.Functions
                             {
                                 try
                                 {
-                                    //Remove weird characters and format out into spaced sections.
-                                    string fullLine = line.Replace("\x02", " ");
+                                    //Replace the control characters that XML does not allow, such as \x02, with spaces.
+                                    string fullLine = System.Text.RegularExpressions.Regex.Replace(line, @"[\x00-\x08\x0B\x0C\x0E-\x1F]", " ");
 
                                     writer.WriteStartElement("p");
                                     writer.WriteString(fullLine);
