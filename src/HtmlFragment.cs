@@ -1,8 +1,9 @@
 /*
  * Builds a CF_HTML clipboard payload: a text header whose offset fields start as fixed-width
- * markers, followed by an HTML document wrapping the fragment. The builder's length is recorded
- * around each append as an offset, and then the markers are swapped for zero-padded numbers. The
- * payload goes on the clipboard as HTML, with the raw fragment as plain text.
+ * markers, followed by an HTML document wrapping the fragment. The builder's length in UTF-8
+ * bytes is recorded around each append as an offset, and then the markers are swapped for
+ * zero-padded numbers. The payload goes on the clipboard as HTML, with the raw fragment as plain
+ * text.
  */
 using System;
 using System.Text;
@@ -66,18 +67,18 @@ namespace CalvaFen
             clipboard.AppendFormat("SourceURL:{0}\r\n", sourceUrl);
 
             // Build HTML string.
-            int htmlBegin = clipboard.Length;
+            int htmlBegin = Encoding.UTF8.GetByteCount(clipboard.ToString());
             clipboard.Append(HTMLOutline);
 
-            // Each offset is the builder length taken between appends, so it counts characters
-            // from the very start of the payload, header included.
-            int htmlTextBegin = clipboard.Length;
+            // Each offset is the builder's length in UTF-8 bytes taken between appends, so it counts
+            // bytes from the very start of the payload, header included.
+            int htmlTextBegin = Encoding.UTF8.GetByteCount(clipboard.ToString());
             clipboard.Append(htmlFragment);
 
-            int textEnd = clipboard.Length;
+            int textEnd = Encoding.UTF8.GetByteCount(clipboard.ToString());
             clipboard.Append(HTMLTextContentEndTag);
 
-            int htmlEnd = clipboard.Length;
+            int htmlEnd = Encoding.UTF8.GetByteCount(clipboard.ToString());
 
             // Now the header is built, calculate real values and insert them into the string:
             clipboard.Replace(BeginHTMLMarker, To8DigitString(htmlBegin));

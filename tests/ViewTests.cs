@@ -31,6 +31,8 @@ namespace CalvaFen.Tests
         [Fact]
         public void CopyPutsTheSelectedTextOnTheClipboardAsHtmlAndPlainText()
         {
+            // The header's SourceURL holds the file's name, here with a letter of two UTF-8 bytes.
+            app.Open("sample.pdf", "caf\u00e9.pdf");
             app.Ui(() => Globals.MainPdfViewer.SelectText(0, 4, 0, 14));
 
             app.Ui(() => app.Form.ToolStripCopy.PerformClick());
