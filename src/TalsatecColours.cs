@@ -7,6 +7,7 @@
  * three Colours values.
  */
 using System;
+using System.Globalization;
 using System.Linq;
 using Patagames.Pdf;
 using Patagames.Pdf.Net;
@@ -70,11 +71,12 @@ namespace CalvaFen
             float R = colour.R / 255f;
             float G = colour.G / 255f;
             float B = colour.B / 255f;
-            // Each fraction is cut to three characters, not rounded. For example, 100/255 = 0.392…
+            // Each fraction, written with a decimal point whatever the culture, is cut to three
+            // characters, not rounded. For example, 100/255 = 0.392…
             // becomes "0.3". Whole values print without a decimal point, so they get ".0"
             // appended: 255 gives "1" and becomes "1.0", and 0 becomes "0.0". Channels 255, 204, 0
             // give "1.0 , 0.8 , 0.0".
-            return (R.ToString().Length > 2 ? R.ToString().Substring(0, 3) : R.ToString() + ".0") + " , " + (G.ToString().Length > 2 ? G.ToString().Substring(0, 3) : G.ToString() + ".0") + " , " + (B.ToString().Length > 2 ? B.ToString().Substring(0, 3) : B.ToString() + ".0");
+            return (R.ToString(CultureInfo.InvariantCulture).Length > 2 ? R.ToString(CultureInfo.InvariantCulture).Substring(0, 3) : R.ToString(CultureInfo.InvariantCulture) + ".0") + " , " + (G.ToString(CultureInfo.InvariantCulture).Length > 2 ? G.ToString(CultureInfo.InvariantCulture).Substring(0, 3) : G.ToString(CultureInfo.InvariantCulture) + ".0") + " , " + (B.ToString(CultureInfo.InvariantCulture).Length > 2 ? B.ToString(CultureInfo.InvariantCulture).Substring(0, 3) : B.ToString(CultureInfo.InvariantCulture) + ".0");
         }
         public static String getText(PdfTypeArray rect, PdfText text)
         {

@@ -92,8 +92,23 @@ namespace CalvaFen.Tests
                 Highlight(words[i].Index, words[i].Index + words[i].Length - 1, buttons[i] + "HighlightButton");
             }
 
-            // The companion program asks for the highlights by message 1024.
-            app.Send(1024, 153);
+            // The companion program asks for the highlights by message 1024, here under a culture
+            // that writes a decimal comma; the older colour table is keyed the same way.
+            string lightOrange = app.Ui(() =>
+            {
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    app.Send(1024, 153);
+                    return CalvaFen.TalsatecColours.getColourComparison(new FS_COLOR(255, 204, 0));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            });
+            Assert.Equal(CalvaFen.TalsatecColours.colours[1], lightOrange);
 
             var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
             var sections = xml.Root.Elements("Section").ToDictionary(s => (string)s.Attribute("colour"), s => string.Concat(s.Elements("p").Select(p => p.Value)));
