@@ -133,7 +133,10 @@ namespace CalvaFen.Functions
                 List<int> lineWidths = new List<int>();
                 foreach (string line in Globals.typewriterTextbox.Lines)
                 {
-                    lineWidths.Add(TextRenderer.MeasureText(line, new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), Globals.typewriterFontSize)).Width);
+                    using (System.Drawing.Font lineFont = new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), Globals.typewriterFontSize))
+                    {
+                        lineWidths.Add(TextRenderer.MeasureText(line, lineFont).Width);
+                    }
                 }
                 Globals.typewriterTypeReturn.MaxWidth = lineWidths.Count > 0 ? lineWidths.Max() : 0;
             }
@@ -141,7 +144,11 @@ namespace CalvaFen.Functions
             //If the text object is not empty, create the annotation.
             if (!string.IsNullOrEmpty(Globals.typewriterTypeReturn.SText))
             {
-                int lineHeight = TextRenderer.MeasureText("T", new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), Globals.typewriterFontSize)).Height;
+                int lineHeight;
+                using (System.Drawing.Font lineFont = new System.Drawing.Font(new System.Drawing.FontFamily("Arial"), Globals.typewriterFontSize))
+                {
+                    lineHeight = TextRenderer.MeasureText("T", lineFont).Height;
+                }
                 int bottomMargin = lineHeight / 2;
                 System.Drawing.Point bottomPoint = new System.Drawing.Point()
                 {

@@ -146,7 +146,10 @@ namespace CalvaFen.Utilities
                 // splits only at line breaks, and an empty box gives 0.
                 foreach (string line in Globals.typewriterTextbox.Lines)
                 {
-                    stringList.Add(TextRenderer.MeasureText(line, new Font(new FontFamily("Arial"), Globals.typewriterFontSize)).Width);
+                    using (Font lineFont = new Font(new FontFamily("Arial"), Globals.typewriterFontSize))
+                    {
+                        stringList.Add(TextRenderer.MeasureText(line, lineFont).Width);
+                    }
                 }
 
                 Globals.typewriterTypeReturn.MaxWidth = stringList.Count > 0 ? stringList.Max() : 0;
@@ -157,7 +160,11 @@ namespace CalvaFen.Utilities
             if (!string.IsNullOrEmpty(Globals.typewriterTypeReturn.SText))
             {
                 // One line's height is measured from a single "T" at the zoomed font size.
-                int height = TextRenderer.MeasureText("T", new Font(new FontFamily("Arial"), Globals.typewriterFontSize)).Height;
+                int height;
+                using (Font lineFont = new Font(new FontFamily("Arial"), Globals.typewriterFontSize))
+                {
+                    height = TextRenderer.MeasureText("T", lineFont).Height;
+                }
                 int half = height / 2;
 
                 // pt is the lower-right screen corner. X uses whichever is smaller, the box width
