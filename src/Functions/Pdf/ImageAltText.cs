@@ -68,7 +68,7 @@ namespace CalvaFen.Functions.Pdf
         /// </summary>
         /// <param name="altText"></param>
         /// <param name="pdfImage"></param>
-        /// <returns></returns>
+        /// <returns>True when the alt text was stored in the image's structure element</returns>
         public static bool SetAltText(string altText, PdfImageObject pdfImage)
         {
             //Alt texts are stored inside the StructTreeRoot in /KIDS[0]-> Dictionary of KIDS[0]-> /KIDS[n] To Retrieve MCIDs
