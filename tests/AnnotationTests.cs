@@ -92,8 +92,23 @@ namespace CalvaFen.Tests
                 Highlight(words[i].Index, words[i].Index + words[i].Length - 1, buttons[i] + "HighlightButton");
             }
 
-            // The companion program asks for the highlights by message 1024.
-            app.Send(1024, 153);
+            // The companion program asks for the highlights by message 1024, here under a culture
+            // that writes a decimal comma; the older colour table is keyed the same way.
+            string lightOrange = app.Ui(() =>
+            {
+                var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    app.Send(1024, 153);
+                    return CalvaFen.TalsatecColours.getColourComparison(new FS_COLOR(255, 204, 0));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            });
+            Assert.Equal(CalvaFen.TalsatecColours.colours[1], lightOrange);
 
             var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
             var sections = xml.Root.Elements("Section").ToDictionary(s => (string)s.Attribute("colour"), s => string.Concat(s.Elements("p").Select(p => p.Value)));
@@ -103,6 +118,19 @@ namespace CalvaFen.Tests
                 Assert.True(sections.ContainsKey(name), name + " missing from " + string.Join(", ", sections.Keys));
                 Assert.Contains(words[i].Value, sections[name]);
             }
+        }
+
+        [Fact]
+        public void AHighlightWithALineTabIsWrittenWithTheOthers()
+        {
+            Highlight(4, 14, "yellowHighlightButton");
+            Highlight(20, 24, "blackHighlightButton");
+            // Its text as another program may keep it, with a line tab.
+            app.Ui(() => Annots[0].Contents = "quick\vbrown");
+
+            app.Send(1024, 153);
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(Path.GetTempPath(), "br-highlights.xml"));
+            Assert.Equal(new[] { "quick brown", "jumps" }, xml.Root.Elements("Section").Select(s => s.Element("p").Value));
         }
 
         [Fact]
@@ -118,6 +146,20 @@ namespace CalvaFen.Tests
             app.Ui(() => app.Form.BtnDeleteHighlight.PerformClick());
             Assert.Empty(app.Ui(() => FileTests.Subtypes(Annots)));
             Assert.False(app.Ui(() => app.Form.BtnDeleteHighlight.Enabled));
+        }
+
+        [Fact]
+        public void ASelectedHighlightIsRecolouredOnItsOwnPage()
+        {
+            Highlight(4, 14, "yellowHighlightButton");
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            // The view has gone on to the next page since.
+            app.Ui(() => Globals.functions.SetCurrentPageIndex(1));
+
+            app.Ui(() => Highlighting.ChangeHighlightColour(Functions.TalsatecColours.Colours.Green, Globals.selectedHighlightRects));
+            Assert.Empty(app.Ui(() => FileTests.Subtypes(Globals.MainPdfViewer.Document.Pages[1].Annots)));
+            Assert.Equal(new[] { "Highlight" }, app.Ui(() => FileTests.Subtypes(Globals.MainPdfViewer.Document.Pages[0].Annots)));
+            Assert.Equal(0, app.Ui(() => Globals.MainPdfViewer.Document.Pages[0].Annots[0].Color.R));
         }
 
         [Fact]
