@@ -91,7 +91,7 @@ namespace CalvaFen.Functions
             try
             {
                 string lastFind = "";
-                while (Thread.CurrentThread.IsAlive)
+                while (!((System.ComponentModel.BackgroundWorker)sender).CancellationPending)
                 {
                     if (UserInput)
                     {
@@ -100,34 +100,44 @@ namespace CalvaFen.Functions
                         continue;
                     }
 
-                    if (!string.IsNullOrEmpty(Globals.MainWindow.FindTextBox.Text))
+                    string findText = (string)Globals.MainWindow.Invoke(new Func<string>(() => Globals.MainWindow.FindTextBox.Text));
+                    if (!string.IsNullOrEmpty(findText))
                     {
-                        if (lastFind != Globals.MainWindow.FindTextBox.Text.ToLower() && Globals.MainWindow.FindTextBox.Text.Length > 1)
+                        if (lastFind != findText.ToLower() && findText.Length > 1)
                         {
-                            lastFind = Globals.MainWindow.FindTextBox.Text.ToLower();
+                            lastFind = findText.ToLower();
 
                             Globals.MainWindow.Invoke(new Action(() =>
                             {
                                 Globals.MainWindow.LoadingStatusPictureBox.Enabled = true;
                                 Globals.MainWindow.LoadingStatusPictureBox.Visible = true;
+                                // The matches of an earlier search are replaced while this one runs.
+                                Globals.MainWindow.NextFindBtn.Enabled = false;
+                                Globals.MainWindow.PreviousFindBtn.Enabled = false;
                             }));
 
-                            string textToFind = Globals.MainWindow.FindTextBox.Text.ToLower();
+                            string textToFind = findText.ToLower();
 
-                            Globals.MainPdfViewer.DeselectText();
-                            Globals.MainPdfViewer.RemoveHighlightFromText();
-                            Globals.functions.DisableHighlightTimer();
+                            Globals.MainPdfViewer.Invoke(new Action(() =>
+                            {
+                                Globals.MainPdfViewer.DeselectText();
+                                Globals.MainPdfViewer.RemoveHighlightFromText();
+                                Globals.functions.DisableHighlightTimer();
+                            }));
 
                             UserInput = false;
                             GetListOfMatches(textToFind.ToString());
 
                             if (UserInput)
                             {
+                                // The search was cut short, so it runs again once the keys stop.
+                                lastFind = "";
                                 continue;
                             }
 
                             if (Globals.matchingStringsPositions.Count > 0)
                             {
+                                Globals.CurrentMatchedText = 0;
                                 Globals.MainWindow.Invoke(new Action(() =>
                                 {
                                     Globals.MainWindow.NextFindBtn.Enabled = true;
@@ -153,19 +163,17 @@ namespace CalvaFen.Functions
                                     Globals.MainPdfViewer.HighlightText(Int32.Parse(itemData[0]), Int32.Parse(itemData[1]), textToFind.ToString().Length, Color.Green);
                                 }));
 
-                                Globals.CurrentMatchedText = 0;
-
-                                Point asp = Globals.MainPdfViewer.AutoScrollPosition;
-                                int scrollChangeAmount = Globals.MainPdfViewer.Height / 2;
+                                Point asp = (Point)Globals.MainPdfViewer.Invoke(new Func<Point>(() => Globals.MainPdfViewer.AutoScrollPosition));
+                                int scrollChangeAmount = (int)Globals.MainPdfViewer.Invoke(new Func<int>(() => Globals.MainPdfViewer.Height / 2));
 
                                 Globals.MainPdfViewer.Invoke(new Action(() =>
                                 {
                                     Globals.MainPdfViewer.SuspendLayout();
                                 }));
 
-                                if (Globals.MainPdfViewer.VerticalScroll.Value < (Globals.MainPdfViewer.VerticalScroll.Maximum - 924))
+                                if ((bool)Globals.MainPdfViewer.Invoke(new Func<bool>(() => Globals.MainPdfViewer.VerticalScroll.Value < (Globals.MainPdfViewer.VerticalScroll.Maximum - 924))))
                                 {
-                                    if (Globals.MainPdfViewer.VerticalScroll.Value >= scrollChangeAmount)
+                                    if ((bool)Globals.MainPdfViewer.Invoke(new Func<bool>(() => Globals.MainPdfViewer.VerticalScroll.Value >= scrollChangeAmount)))
                                     {
                                         Globals.MainPdfViewer.Invoke(new Action(() =>
                                         {
@@ -207,9 +215,12 @@ namespace CalvaFen.Functions
 
                                 Globals.CurrentMatchedText = -1;
 
-                                Globals.MainPdfViewer.DeselectText();
-                                Globals.MainPdfViewer.RemoveHighlightFromText();
-                                Globals.functions.DisableHighlightTimer();
+                                Globals.MainPdfViewer.Invoke(new Action(() =>
+                                {
+                                    Globals.MainPdfViewer.DeselectText();
+                                    Globals.MainPdfViewer.RemoveHighlightFromText();
+                                    Globals.functions.DisableHighlightTimer();
+                                }));
 
                                 lastFind = textToFind;
                             }
@@ -234,9 +245,12 @@ namespace CalvaFen.Functions
 
                         Globals.CurrentMatchedText = -1;
 
-                        Globals.MainPdfViewer.DeselectText();
-                        Globals.MainPdfViewer.RemoveHighlightFromText();
-                        Globals.functions.DisableHighlightTimer();
+                        Globals.MainPdfViewer.Invoke(new Action(() =>
+                        {
+                            Globals.MainPdfViewer.DeselectText();
+                            Globals.MainPdfViewer.RemoveHighlightFromText();
+                            Globals.functions.DisableHighlightTimer();
+                        }));
 
                         lastFind = "";
                     }
@@ -268,9 +282,10 @@ namespace CalvaFen.Functions
                     Program.LogError(ex, 1002, EventLogEntryType.Error);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                Globals.FindWorker.CancelAsync();
+                Program.LogError(ex, 1002, EventLogEntryType.Error);
+                Globals.FindWorker?.CancelAsync();
                 Globals.FindWorker = null;
             }
         }
