@@ -2072,9 +2072,10 @@ namespace CalvaFen
                 {
                     if (iCount >= iLastCharIndex)
                     {
-                        // Start past the page end: moves to the next page and rewinds to its first
-                        // character.
+                        // Start past the page end: moves to the next page, takes its length and
+                        // rewinds to its first character.
                         PdfViewer.CurrentIndex += 1; //Prepare for next page
+                        this.iLastCharIndex = PdfViewer.Document.Pages[PdfViewer.CurrentIndex].Text.CountChars; //Update char count
                         this.ResetPagePDF();
                     }
 

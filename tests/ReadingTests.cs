@@ -109,6 +109,21 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void PlayAfterThePagesLastSentenceWasSpokenReadsTheNextPagesWhole()
+        {
+            int end = app.Ui(() => Globals.MainPdfViewer.CurrentPage.Text.CountChars) - 1;
+            app.Ui(() => Globals.MainPdfViewer.SelectText(0, end - 26, 0, end));
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent);
+            app.Ui(() => Globals.MainPdfViewer.DeselectText());
+
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent);
+            // The selection, then three sentences on each of the last two pages.
+            Assert.Equal(7, App.Spoken().Length);
+        }
+
+        [Fact]
         public void StopEndsTheReading()
         {
             app.Ui(() =>

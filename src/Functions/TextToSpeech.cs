@@ -225,7 +225,10 @@ namespace CalvaFen.Functions
                     // Find first index character (non punctuated)
                     if (Globals.iCount >= Globals.iLastCharIndex)
                     {
+                        // The reader changes the page, so the page change leaves it reading.
+                        ReaderChangingPage = true;
                         Globals.MainPdfViewer.CurrentIndex += 1;
+                        Globals.iLastCharIndex = Globals.MainPdfViewer.Document.Pages[Globals.MainPdfViewer.CurrentIndex].Text.CountChars;
                         Globals.functions.ResetPagePDF();
                     }
 
