@@ -79,6 +79,31 @@ namespace CalvaFen.Tests
             return path;
         }
 
+        /// <summary>Writes a PDF with one line of text on each page into the working folder and opens it.</summary>
+        public void OpenNew(string name, params string[] pageLines)
+        {
+            var objects = new System.Collections.Generic.List<string> { "<< /Type /Catalog /Pages 2 0 R >>",
+                "<< /Type /Pages /Kids [" + string.Join(" ", pageLines.Select((line, i) => (4 + 2 * i) + " 0 R")) + "] /Count " + pageLines.Length + " >>",
+                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            foreach (string line in pageLines)
+            {
+                string content = "BT /F1 14 Tf 72 720 Td (" + line + ") Tj ET";
+                objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents " + (objects.Count + 2) + " 0 R /Resources << /Font << /F1 3 0 R >> >> >>");
+                objects.Add("<< /Length " + content.Length + " >>\nstream\n" + content + "\nendstream");
+            }
+            var pdf = new System.Text.StringBuilder("%PDF-1.7\n");
+            var xref = new System.Text.StringBuilder("xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f \n");
+            for (int i = 0; i < objects.Count; i++)
+            {
+                xref.Append(pdf.Length.ToString("D10")).Append(" 00000 n \n");
+                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+            }
+            string path = Path.Combine(WorkDir, name);
+            File.WriteAllText(path, pdf.ToString() + xref + "trailer\n<< /Size " + (objects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + pdf.Length + "\n%%EOF\n");
+            Ui(() => SaveLoadFile.OpenFileWithChecks(path, true, false));
+            Settle();
+        }
+
         /// <summary>
         /// Waits for a dialog other than the main window (a message box, the password or Go To
         /// dialog), with the given title if one is given, lets the caller act on it on the UI

@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using CalvaFen.Functions;
 using Xunit;
@@ -88,29 +85,11 @@ namespace CalvaFen.Tests
             Assert.True(app.WaitFor(() => !worker.IsBusy), "the search still runs");
         }
 
-        /// <summary>Writes a PDF of many pages with the same line, over which a search takes a while.</summary>
-        private static string ManyPages(int count)
-        {
-            var objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", "<< /Type /Pages /Kids [" + string.Join(" ", Enumerable.Range(5, count).Select(n => n + " 0 R")) + "] /Count " + count + " >>",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>", "<< /Length 46 >>\nstream\nBT /F1 14 Tf 72 720 Td (Find the word.) Tj ET\nendstream" };
-            objects.AddRange(Enumerable.Repeat("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Contents 4 0 R /Resources << /Font << /F1 3 0 R >> >> >>", count));
-            var pdf = new StringBuilder("%PDF-1.7\n");
-            var xref = new StringBuilder("xref\n0 " + (objects.Count + 1) + "\n0000000000 65535 f \n");
-            for (int i = 0; i < objects.Count; i++)
-            {
-                xref.Append(pdf.Length.ToString("D10")).Append(" 00000 n \n");
-                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
-            }
-            string path = Path.Combine(App.WorkDir, "many.pdf");
-            File.WriteAllText(path, pdf.ToString() + xref + "trailer\n<< /Size " + (objects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + pdf.Length + "\n%%EOF\n");
-            return path;
-        }
-
         [Fact]
         public void KeysThatLeaveTheTextAsItIsDoNotEndTheSearch()
         {
-            string path = ManyPages(300);
-            app.Ui(() => SaveLoadFile.OpenFileWithChecks(path, true, false));
+            // Many pages, over which a search takes a while.
+            app.OpenNew("many.pdf", Enumerable.Repeat("Find the word.", 300).ToArray());
             app.Key(Keys.Control | Keys.F);
 
             // Shift pressed while the search runs cuts it short; it runs again once the keys stop.
