@@ -124,6 +124,15 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void MarksAfterAPagesLastSentenceAreLeftAndTheReadingGoesOn()
+        {
+            app.OpenNew("marks.pdf", "The first page. * *", "The second page.");
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent, "the reading did not end");
+            Assert.Equal(2, App.Spoken().Length);
+        }
+
+        [Fact]
         public void StopEndsTheReading()
         {
             app.Ui(() =>

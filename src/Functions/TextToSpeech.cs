@@ -235,7 +235,7 @@ namespace CalvaFen.Functions
                     // Find beginning of new sentence
                     while (true)
                     {
-                        if (Globals.iCount == 0 || char.IsLetterOrDigit(Globals.MainPdfViewer.CurrentPage.Text.GetCharacter((Globals.iCount + 1))))
+                        if (Globals.iCount == 0 || Globals.iCount + 1 >= Globals.iLastCharIndex || char.IsLetterOrDigit(Globals.MainPdfViewer.CurrentPage.Text.GetCharacter((Globals.iCount + 1))))
                         {
                             break;
                         }
