@@ -133,6 +133,22 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void PlayWhileASelectionIsSpokenReadsEachSentenceAfterItOnce()
+        {
+            app.Ui(() => Globals.MainPdfViewer.SelectText(0, 0, 0, 43));
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            System.ComponentModel.BackgroundWorker selectionMonitor = TextToSpeech.VoiceMonitor;
+            app.Ui(() => Globals.MainPdfViewer.DeselectText());
+            // Ctrl+5 plays while the Play button is off for the selection.
+            app.Key(Keys.Control | Keys.D5);
+            // The selection's monitor ends, rather than watch the reader too.
+            Assert.True(app.WaitFor(() => !selectionMonitor.IsBusy, 3000), "two monitors watch the reader");
+            Assert.True(Silent, "the reading did not end");
+            // The eight sentences after the selection, which was cut short and left no file.
+            Assert.Equal(8, App.Spoken().Length);
+        }
+
+        [Fact]
         public void StopEndsTheReading()
         {
             app.Ui(() =>

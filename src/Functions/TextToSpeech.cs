@@ -714,6 +714,12 @@ namespace CalvaFen.Functions
         {
             while (true)
             {
+                // A monitor that a newer one replaced stops, so that one monitor watches the voices.
+                if (sender != VoiceMonitor)
+                {
+                    break;
+                }
+
                 // Check if speaking
                 if (SpVoiceReader != null)
                 {
