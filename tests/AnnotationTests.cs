@@ -143,6 +143,19 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void AClickOnAHighlightsSecondLineWithNoFirstLineBeforeItSelectsThatLine()
+        {
+            string text = app.Ui(() => Globals.MainPdfViewer.CurrentPage.Text.GetText(0, 200));
+            Highlight(text.IndexOf("lazy", StringComparison.Ordinal), text.IndexOf("aloud", StringComparison.Ordinal) - 2, "greenHighlightButton");
+            // The page's first annotation is then a reply, as another program may leave it.
+            app.Ui(() => Annots.Remove(Annots[0]));
+
+            app.ClickPage(0, app.Ui(() => FileTests.Centre(Annots[0].Rectangle)));
+            Assert.Equal(0, app.Ui(() => Globals.selectedHighlightIndex));
+            Assert.Single(app.Ui(() => Globals.selectedHighlightRects));
+        }
+
+        [Fact]
         public void ATypedNoteIsPutOnThePageAndSaved()
         {
             app.Ui(() => app.Form.ToolStripType.PerformClick());

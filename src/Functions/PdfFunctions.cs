@@ -268,13 +268,13 @@ namespace CalvaFen.Functions
                             {
                                 while (!flag)
                                 {
-                                    if (Globals.MainPdfViewer.CurrentPage.Annots[i - num].Dictionary.ContainsKey("IRT"))
+                                    if (i - num >= 0 && Globals.MainPdfViewer.CurrentPage.Annots[i - num].Dictionary.ContainsKey("IRT"))
                                     {
                                         num++;
                                     }
                                     else
                                     {
-                                        num2 = i - num;
+                                        num2 = Math.Max(i - num, 0);
                                         flag = true;
                                         list.Add(Globals.MainPdfViewer.CurrentPage.Annots[num2].Rectangle);
                                     }
