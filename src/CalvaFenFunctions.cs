@@ -895,8 +895,10 @@ namespace CalvaFen
                                 Globals.originalPositions = null;
                             }
                             // Removes the old annotation before the editor opens, so the note is
-                            // not duplicated when the editor writes it back.
+                            // not duplicated when the editor writes it back. The next annotation
+                            // moves into index i, so i steps back to check it.
                             TypewriterCreator.RemoveTypewriter(PdfViewer.CurrentPage.Annots[i]);
+                            i--;
                             // Next, the screen point is raised by (int)(zoom × 5) / 100 pixels
                             // with integer division: 5 px at 100 %, 20 px at 400 %, and 0 at 12.5
                             // % because 62 / 100 is 0. The editor then opens there with the old

@@ -346,6 +346,7 @@ namespace CalvaFen.Functions
                             Point point2 = Globals.MainPdfViewer.PageToClient(Globals.MainPdfViewer.CurrentIndex, new PointF(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.left, Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.top));
                             Point point3 = Globals.MainPdfViewer.PointToScreen(point2);
                             TypewriterCreator.RemoveTypewriter(Globals.MainPdfViewer.CurrentPage.Annots[i]);
+                            i--;
                             SaveLoadFile.UpdatePageUI(false);
                             point3.Y -= (int)(Globals.MainPdfViewer.Zoom * 5f);
                             TypewriterCreator.CreateTypewriter(point3, text);
