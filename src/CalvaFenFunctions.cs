@@ -1658,7 +1658,7 @@ namespace CalvaFen
             {
                 case Keys.Up:
 
-                    PdfViewer.AutoScrollPosition = new Point(pnt.X, -pnt.Y - sizeChange);
+                    PdfViewer.AutoScrollPosition = new Point(-pnt.X, -pnt.Y - sizeChange);
 
                     // At the very top, the first page is current by definition.
                     if (PdfViewer.VerticalScroll.Value == 0)
@@ -1688,7 +1688,7 @@ namespace CalvaFen
                     break;
                 case Keys.Down:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y + sizeChange);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + sizeChange);
 
                     // Sums through the current page to get its bottom edge. Once the view passes
                     // that edge minus half a viewport, the next page becomes current.
@@ -1711,7 +1711,7 @@ namespace CalvaFen
 
                 case Keys.PageUp:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - this.PdfViewer.Height);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - this.PdfViewer.Height);
 
                     if (PdfViewer.VerticalScroll.Value == 0)
                     {
@@ -1743,7 +1743,7 @@ namespace CalvaFen
                     break;
                 case Keys.PageDown:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y + this.PdfViewer.Height);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + this.PdfViewer.Height);
 
                     pageRotation = 0;
 

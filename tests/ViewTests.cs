@@ -148,6 +148,19 @@ namespace CalvaFen.Tests
             PressUntil(Keys.PageUp, 0);
         }
 
+        [Fact]
+        public void UpDownAndPageKeysKeepTheViewScrolledSideways()
+        {
+            app.Key(Keys.Control | Keys.Oemplus);
+            app.Key(Keys.Control | Keys.Oemplus);
+            app.Ui(() => Globals.MainPdfViewer.AutoScrollPosition = new Point(40, 0));
+            foreach (Keys key in new[] { Keys.Down, Keys.PageDown, Keys.Up, Keys.PageUp })
+            {
+                app.Key(key);
+                Assert.Equal(-40, app.Ui(() => Globals.MainPdfViewer.AutoScrollPosition.X));
+            }
+        }
+
         /// <summary>
         /// Presses a key until a page is current and named in the page box; after each press the
         /// view's middle line lies on the current page or in a gap beside it.

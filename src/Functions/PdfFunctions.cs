@@ -550,7 +550,7 @@ namespace CalvaFen.Functions
             switch (keyCode)
             {
                 case Keys.Up:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y - num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - num);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
                         Globals.MainPdfViewer.CurrentIndex = 0;
@@ -569,7 +569,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Down:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y + num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + num);
                     for (int k = 0; k < Globals.MainPdfViewer.CurrentIndex + 1; k++)
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[k].Height + num3;
@@ -583,7 +583,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Prior:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y - Globals.MainPdfViewer.Height);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - Globals.MainPdfViewer.Height);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
                         Globals.MainPdfViewer.CurrentIndex = 0;
@@ -605,7 +605,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Next:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
                     num2 = 0f;
                     for (int i = 0; i < Globals.MainPdfViewer.Document.Pages.Count; i++)
                     {
