@@ -1231,7 +1231,7 @@ namespace CalvaFen
             // becomes a set of 800.
             System.Drawing.Point pnt = PdfViewer.AutoScrollPosition;
             int iMiddle = 400;
-            PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - iMiddle);
+            PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - iMiddle);
         }
 
         /// <summary>

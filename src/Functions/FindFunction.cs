@@ -177,14 +177,14 @@ namespace CalvaFen.Functions
                                     {
                                         Globals.MainPdfViewer.Invoke(new Action(() =>
                                         {
-                                            Globals.MainPdfViewer.AutoScrollPosition = new Point(asp.X, -asp.Y - scrollChangeAmount);
+                                            Globals.MainPdfViewer.AutoScrollPosition = new Point(-asp.X, -asp.Y - scrollChangeAmount);
                                         }));
                                     }
                                     else
                                     {
                                         Globals.MainPdfViewer.Invoke(new Action(() =>
                                         {
-                                            Globals.MainPdfViewer.AutoScrollPosition = new Point(asp.X, 0);
+                                            Globals.MainPdfViewer.AutoScrollPosition = new Point(-asp.X, 0);
                                         }));
                                     }
                                 }
@@ -416,7 +416,7 @@ namespace CalvaFen.Functions
 
             System.Drawing.Point asp = Globals.MainPdfViewer.AutoScrollPosition;
             int scrollChangeAmount = Globals.MainPdfViewer.Height / 2;
-            Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(asp.X, -asp.Y - scrollChangeAmount);
+            Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-asp.X, -asp.Y - scrollChangeAmount);
         }
 
         public static void MoveToPreviousMatch()
