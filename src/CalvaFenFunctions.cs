@@ -2124,12 +2124,12 @@ namespace CalvaFen
                             if (((ScrollableControl)PdfViewer).VerticalScroll.Value >= middleOfScreen)
                             {
                                 //Scrolling down
-                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - middleOfScreen);
+                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - middleOfScreen);
                             }
                             else
                             {
                                 //Scroll to the top
-                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, 0);
+                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, 0);
                             }
                         }
 

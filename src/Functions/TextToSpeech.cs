@@ -273,11 +273,11 @@ namespace CalvaFen.Functions
                         {
                             if (Globals.MainPdfViewer.VerticalScroll.Value >= numLines)
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(position.X, -position.Y - numLines);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - numLines);
                             }
                             else
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(position.X, 0);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, 0);
                             }
                         }
                            
