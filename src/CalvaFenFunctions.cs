@@ -1452,7 +1452,8 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Opens the first dropped .pdf and stores it as the last file. Other files and any
+        /// Opens the first dropped .pdf and stores it as the last file, after closing the open one,
+        /// which asks about unsaved changes; Cancel there keeps it open. Other files and any
         /// exception are ignored.
         /// </summary>
         public void DragDropPDF(ref DragEventArgs e)
@@ -1463,7 +1464,11 @@ namespace CalvaFen
 
                 if (Path.GetExtension(s) == ".pdf")
                 {
-                    this.OpenFile(s, true);
+                    this.CloseFile(true);
+                    if (!bSave)
+                    {
+                        this.OpenFile(s, true);
+                    }
                 }
             }
             catch (Exception error) { }
