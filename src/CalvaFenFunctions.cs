@@ -1476,9 +1476,9 @@ namespace CalvaFen
 
         /// <summary>
         /// Prints with annotations burned in. The file is saved first, a print document is built at
-        /// actual size, and every page of its document is flattened before the dialog. Afterwards
-        /// the file is closed (stored as last file) and reopened from disk, so the viewer returns
-        /// to the saved state from before flattening.
+        /// actual size, and every page of its document is flattened before the dialog. Afterwards,
+        /// also when printing fails, the file is closed (stored as last file) and reopened from
+        /// disk, so the viewer returns to the saved state from before flattening.
         /// </summary>
         public void PrintPDF()
         {
@@ -1513,12 +1513,14 @@ namespace CalvaFen
                 {
                     printDoc.Print();
                 }
-
+            }
+            catch (Exception error) { }
+            finally
+            {
                 //Close document and load backup
                 this.CloseFile(true);
                 this.LoadLastFile();
             }
-            catch (Exception error) { }
         }
 
         public void CopyTextOnPDF()
