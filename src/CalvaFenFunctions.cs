@@ -520,6 +520,7 @@ namespace CalvaFen
                         DisableHighlightTimer();
                         this.PdfViewer.RemoveHighlightFromText(PdfViewer.CurrentIndex, iHighlightChar, 1);
                         Globals.textSelect.SpeakAsync(PdfViewer.SelectedText.Trim());
+                        Globals.textSelect.SpeakCompleted -= TextSelectSpeechComplete;
                         Globals.textSelect.SpeakCompleted += TextSelectSpeechComplete;
  
                         // Start reading after the end of the selection
