@@ -1383,9 +1383,9 @@ namespace CalvaFen
                     // zoom step is applied, for example index 8 gives 100 / 100 = 1.0.
                     PdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.Zoom;
                     this.PdfViewer.CurrentIndex = index;
-                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
                     this.currentZoomIndex = zoomIndex;
                     this.PdfViewer.Zoom = this.zoomLevels[this.currentZoomIndex]/100;
+                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
 
                     // Resume layout update
                     MainWindow.ResumeLayout();

@@ -126,8 +126,8 @@ namespace CalvaFen.Functions
 
                         //reset the page
                         Globals.MainPdfViewer.CurrentIndex = currentPageIndex;
-                        Globals.MainPdfViewer.ScrollToPoint(Globals.MainPdfViewer.CurrentIndex, savedScrollCoords);
                         Globals.MainPdfViewer.Zoom = currentZoom;
+                        Globals.MainPdfViewer.ScrollToPoint(Globals.MainPdfViewer.CurrentIndex, savedScrollCoords);
 
                         Globals.MainWindow.ResumeLayout();
 
