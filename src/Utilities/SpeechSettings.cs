@@ -81,6 +81,7 @@ namespace CalvaFen.Utilities
                     Globals.SelectedVoice = value;
                     Globals.textReader.SelectVoice(value.Name);
                     Globals.textSelect.SelectVoice(value.Name);
+                    NotifyPropertyChanged();
                 }
             }
         }
