@@ -81,16 +81,16 @@ namespace CalvaFen.Forms
             {
                 // sets the Selected Voice to the one selected in the combo box
                 Functions.SpeechSettings.SelectedVoice = InstalledVoices[VoiceComboBox.SelectedIndex];
-                CurrentlySelectedVoice = InstalledVoices[VoiceComboBox.SelectedIndex];
 
                 Functions.SaveLoadSettings.SaveAndNotifySettingsChange();
+                CurrentlySelectedVoice = InstalledVoices[VoiceComboBox.SelectedIndex];
             }
             catch (Exception ex)
             {
                 System.Media.SystemSounds.Beep.Play();
-                // On failure the combo is set back to the voice that was stored before, and the
-                // error is logged with event ID 1002.
-                VoiceComboBox.SelectedIndex = InstalledVoices.IndexOf(Functions.SpeechSettings.SelectedVoice);
+                // On failure the combo is set back to the voice that was stored before, which
+                // selects it again, and the error is logged with event ID 1002.
+                VoiceComboBox.SelectedIndex = InstalledVoices.IndexOf(CurrentlySelectedVoice);
                 Program.LogError(ex, 1002, System.Diagnostics.EventLogEntryType.Error);
             }
         }
