@@ -520,6 +520,7 @@ namespace CalvaFen
                         DisableHighlightTimer();
                         this.PdfViewer.RemoveHighlightFromText(PdfViewer.CurrentIndex, iHighlightChar, 1);
                         Globals.textSelect.SpeakAsync(PdfViewer.SelectedText.Trim());
+                        Globals.textSelect.SpeakCompleted -= TextSelectSpeechComplete;
                         Globals.textSelect.SpeakCompleted += TextSelectSpeechComplete;
  
                         // Start reading after the end of the selection
@@ -752,21 +753,21 @@ namespace CalvaFen
                             int iContinueCount = 1;
                             int iBackStep = i;
                             // An annotation with an IRT entry continues the one before it. The
-                            // loop walks back to the first member without IRT and keeps only that
-                            // rectangle here. Example: [H0, H1(IRT), H2(IRT)] clicked on H2 (i =
+                            // loop walks back to the first member without IRT, or to the page's
+                            // first annotation, and keeps only that rectangle here. Example: [H0, H1(IRT), H2(IRT)] clicked on H2 (i =
                             // 2) finds index 1 with IRT, then index 0 without, so iBackStep is 0
                             // and H0's rectangle is added.
                             if (PdfViewer.CurrentPage.Annots[i].Dictionary.ContainsKey("IRT"))
                             {
                                 while (bContinue == false)
                                 {
-                                    if (PdfViewer.CurrentPage.Annots[i - iContinueCount].Dictionary.ContainsKey("IRT"))
+                                    if (i - iContinueCount >= 0 && PdfViewer.CurrentPage.Annots[i - iContinueCount].Dictionary.ContainsKey("IRT"))
                                     {
                                         iContinueCount++;
                                     }
                                     else
                                     {
-                                        iBackStep = i - iContinueCount;
+                                        iBackStep = Math.Max(i - iContinueCount, 0);
                                         bContinue = true;
                                         recSelectedAnts.Add(PdfViewer.CurrentPage.Annots[iBackStep].Rectangle);
                                     }
@@ -895,8 +896,10 @@ namespace CalvaFen
                                 Globals.originalPositions = null;
                             }
                             // Removes the old annotation before the editor opens, so the note is
-                            // not duplicated when the editor writes it back.
+                            // not duplicated when the editor writes it back. The next annotation
+                            // moves into index i, so i steps back to check it.
                             TypewriterCreator.RemoveTypewriter(PdfViewer.CurrentPage.Annots[i]);
+                            i--;
                             // Next, the screen point is raised by (int)(zoom × 5) / 100 pixels
                             // with integer division: 5 px at 100 %, 20 px at 400 %, and 0 at 12.5
                             // % because 62 / 100 is 0. The editor then opens there with the old
@@ -1229,7 +1232,7 @@ namespace CalvaFen
             // becomes a set of 800.
             System.Drawing.Point pnt = PdfViewer.AutoScrollPosition;
             int iMiddle = 400;
-            PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - iMiddle);
+            PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - iMiddle);
         }
 
         /// <summary>
@@ -1380,9 +1383,9 @@ namespace CalvaFen
                     // zoom step is applied, for example index 8 gives 100 / 100 = 1.0.
                     PdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.Zoom;
                     this.PdfViewer.CurrentIndex = index;
-                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
                     this.currentZoomIndex = zoomIndex;
                     this.PdfViewer.Zoom = this.zoomLevels[this.currentZoomIndex]/100;
+                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
 
                     // Resume layout update
                     MainWindow.ResumeLayout();
@@ -1450,7 +1453,8 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Opens the first dropped .pdf and stores it as the last file. Other files and any
+        /// Opens the first dropped .pdf and stores it as the last file, after closing the open one,
+        /// which asks about unsaved changes; Cancel there keeps it open. Other files and any
         /// exception are ignored.
         /// </summary>
         public void DragDropPDF(ref DragEventArgs e)
@@ -1461,7 +1465,11 @@ namespace CalvaFen
 
                 if (Path.GetExtension(s) == ".pdf")
                 {
-                    this.OpenFile(s, true);
+                    this.CloseFile(true);
+                    if (!bSave)
+                    {
+                        this.OpenFile(s, true);
+                    }
                 }
             }
             catch (Exception error) { }
@@ -1469,9 +1477,9 @@ namespace CalvaFen
 
         /// <summary>
         /// Prints with annotations burned in. The file is saved first, a print document is built at
-        /// actual size, and every page of its document is flattened before the dialog. Afterwards
-        /// the file is closed (stored as last file) and reopened from disk, so the viewer returns
-        /// to the saved state from before flattening.
+        /// actual size, and every page of its document is flattened before the dialog. Afterwards,
+        /// also when printing fails, the file is closed (stored as last file) and reopened from
+        /// disk, so the viewer returns to the saved state from before flattening.
         /// </summary>
         public void PrintPDF()
         {
@@ -1506,12 +1514,14 @@ namespace CalvaFen
                 {
                     printDoc.Print();
                 }
-
+            }
+            catch (Exception error) { }
+            finally
+            {
                 //Close document and load backup
                 this.CloseFile(true);
                 this.LoadLastFile();
             }
-            catch (Exception error) { }
         }
 
         public void CopyTextOnPDF()
@@ -1656,7 +1666,7 @@ namespace CalvaFen
             {
                 case Keys.Up:
 
-                    PdfViewer.AutoScrollPosition = new Point(pnt.X, -pnt.Y - sizeChange);
+                    PdfViewer.AutoScrollPosition = new Point(-pnt.X, -pnt.Y - sizeChange);
 
                     // At the very top, the first page is current by definition.
                     if (PdfViewer.VerticalScroll.Value == 0)
@@ -1686,7 +1696,7 @@ namespace CalvaFen
                     break;
                 case Keys.Down:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y + sizeChange);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + sizeChange);
 
                     // Sums through the current page to get its bottom edge. Once the view passes
                     // that edge minus half a viewport, the next page becomes current.
@@ -1709,7 +1719,7 @@ namespace CalvaFen
 
                 case Keys.PageUp:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - this.PdfViewer.Height);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - this.PdfViewer.Height);
 
                     if (PdfViewer.VerticalScroll.Value == 0)
                     {
@@ -1741,7 +1751,7 @@ namespace CalvaFen
                     break;
                 case Keys.PageDown:
 
-                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y + this.PdfViewer.Height);
+                    PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + this.PdfViewer.Height);
 
                     pageRotation = 0;
 
@@ -2072,9 +2082,10 @@ namespace CalvaFen
                 {
                     if (iCount >= iLastCharIndex)
                     {
-                        // Start past the page end: moves to the next page and rewinds to its first
-                        // character.
+                        // Start past the page end: moves to the next page, takes its length and
+                        // rewinds to its first character.
                         PdfViewer.CurrentIndex += 1; //Prepare for next page
+                        this.iLastCharIndex = PdfViewer.Document.Pages[PdfViewer.CurrentIndex].Text.CountChars; //Update char count
                         this.ResetPagePDF();
                     }
 
@@ -2121,12 +2132,12 @@ namespace CalvaFen
                             if (((ScrollableControl)PdfViewer).VerticalScroll.Value >= middleOfScreen)
                             {
                                 //Scrolling down
-                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, -pnt.Y - middleOfScreen);
+                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - middleOfScreen);
                             }
                             else
                             {
                                 //Scroll to the top
-                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(pnt.X, 0);
+                                PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, 0);
                             }
                         }
 

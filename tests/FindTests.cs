@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using CalvaFen.Functions;
 using Xunit;
@@ -76,9 +77,31 @@ namespace CalvaFen.Tests
             FindBoxKey(Keys.Shift | Keys.F3);
             Assert.Equal("5/7", Count);
 
+            System.ComponentModel.BackgroundWorker worker = app.Ui(() => Globals.FindWorker);
             FindBoxKey(Keys.Escape);
             Assert.False(app.Ui(() => app.Form.FindFeaturePanel.Visible));
             Assert.Equal(string.Empty, app.Ui(() => app.Form.FindTextBox.Text));
+            // Closing the panel ends the search's worker.
+            Assert.True(app.WaitFor(() => !worker.IsBusy), "the search still runs");
+        }
+
+        [Fact]
+        public void KeysThatLeaveTheTextAsItIsDoNotEndTheSearch()
+        {
+            // Many pages, over which a search takes a while.
+            app.OpenNew("many.pdf", Enumerable.Repeat("Find the word.", 300).ToArray());
+            app.Key(Keys.Control | Keys.F);
+
+            // Shift pressed while the search runs cuts it short; it runs again once the keys stop.
+            app.Ui(() => app.Form.FindTextBox.Text = "word");
+            for (int i = 0; i < 300; i++)
+            {
+                app.Ui(() => App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey)));
+                while (i == 0 && !app.Ui(() => app.Form.LoadingStatusPictureBox.Visible)) { }
+                System.Threading.Thread.Sleep(1);
+            }
+            Find("word", "1/300");
+            app.Key(Keys.Escape);
         }
 
         [Fact]

@@ -109,6 +109,46 @@ namespace CalvaFen.Tests
         }
 
         [Fact]
+        public void PlayAfterThePagesLastSentenceWasSpokenReadsTheNextPagesWhole()
+        {
+            int end = app.Ui(() => Globals.MainPdfViewer.CurrentPage.Text.CountChars) - 1;
+            app.Ui(() => Globals.MainPdfViewer.SelectText(0, end - 26, 0, end));
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent);
+            app.Ui(() => Globals.MainPdfViewer.DeselectText());
+
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent);
+            // The selection, then three sentences on each of the last two pages.
+            Assert.Equal(7, App.Spoken().Length);
+        }
+
+        [Fact]
+        public void MarksAfterAPagesLastSentenceAreLeftAndTheReadingGoesOn()
+        {
+            app.OpenNew("marks.pdf", "The first page. * *", "The second page.");
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            Assert.True(Silent, "the reading did not end");
+            Assert.Equal(2, App.Spoken().Length);
+        }
+
+        [Fact]
+        public void PlayWhileASelectionIsSpokenReadsEachSentenceAfterItOnce()
+        {
+            app.Ui(() => Globals.MainPdfViewer.SelectText(0, 0, 0, 43));
+            app.Ui(() => app.Form.btnPlay.PerformClick());
+            System.ComponentModel.BackgroundWorker selectionMonitor = TextToSpeech.VoiceMonitor;
+            app.Ui(() => Globals.MainPdfViewer.DeselectText());
+            // Ctrl+5 plays while the Play button is off for the selection.
+            app.Key(Keys.Control | Keys.D5);
+            // The selection's monitor ends, rather than watch the reader too.
+            Assert.True(app.WaitFor(() => !selectionMonitor.IsBusy, 3000), "two monitors watch the reader");
+            Assert.True(Silent, "the reading did not end");
+            // The eight sentences after the selection, which was cut short and left no file.
+            Assert.Equal(8, App.Spoken().Length);
+        }
+
+        [Fact]
         public void StopEndsTheReading()
         {
             app.Ui(() =>

@@ -268,13 +268,13 @@ namespace CalvaFen.Functions
                             {
                                 while (!flag)
                                 {
-                                    if (Globals.MainPdfViewer.CurrentPage.Annots[i - num].Dictionary.ContainsKey("IRT"))
+                                    if (i - num >= 0 && Globals.MainPdfViewer.CurrentPage.Annots[i - num].Dictionary.ContainsKey("IRT"))
                                     {
                                         num++;
                                     }
                                     else
                                     {
-                                        num2 = i - num;
+                                        num2 = Math.Max(i - num, 0);
                                         flag = true;
                                         list.Add(Globals.MainPdfViewer.CurrentPage.Annots[num2].Rectangle);
                                     }
@@ -346,6 +346,7 @@ namespace CalvaFen.Functions
                             Point point2 = Globals.MainPdfViewer.PageToClient(Globals.MainPdfViewer.CurrentIndex, new PointF(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.left, Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.top));
                             Point point3 = Globals.MainPdfViewer.PointToScreen(point2);
                             TypewriterCreator.RemoveTypewriter(Globals.MainPdfViewer.CurrentPage.Annots[i]);
+                            i--;
                             SaveLoadFile.UpdatePageUI(false);
                             point3.Y -= (int)(Globals.MainPdfViewer.Zoom * 5f);
                             TypewriterCreator.CreateTypewriter(point3, text);
@@ -549,7 +550,7 @@ namespace CalvaFen.Functions
             switch (keyCode)
             {
                 case Keys.Up:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y - num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - num);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
                         Globals.MainPdfViewer.CurrentIndex = 0;
@@ -568,7 +569,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Down:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y + num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + num);
                     for (int k = 0; k < Globals.MainPdfViewer.CurrentIndex + 1; k++)
                     {
                         num2 += (float)Globals.MainPdfViewer.Document.Pages[k].Height + num3;
@@ -582,7 +583,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Prior:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y - Globals.MainPdfViewer.Height);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - Globals.MainPdfViewer.Height);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
                         Globals.MainPdfViewer.CurrentIndex = 0;
@@ -604,7 +605,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Next:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
                     num2 = 0f;
                     for (int i = 0; i < Globals.MainPdfViewer.Document.Pages.Count; i++)
                     {

@@ -225,14 +225,17 @@ namespace CalvaFen.Functions
                     // Find first index character (non punctuated)
                     if (Globals.iCount >= Globals.iLastCharIndex)
                     {
+                        // The reader changes the page, so the page change leaves it reading.
+                        ReaderChangingPage = true;
                         Globals.MainPdfViewer.CurrentIndex += 1;
+                        Globals.iLastCharIndex = Globals.MainPdfViewer.Document.Pages[Globals.MainPdfViewer.CurrentIndex].Text.CountChars;
                         Globals.functions.ResetPagePDF();
                     }
 
                     // Find beginning of new sentence
                     while (true)
                     {
-                        if (Globals.iCount == 0 || char.IsLetterOrDigit(Globals.MainPdfViewer.CurrentPage.Text.GetCharacter((Globals.iCount + 1))))
+                        if (Globals.iCount == 0 || Globals.iCount + 1 >= Globals.iLastCharIndex || char.IsLetterOrDigit(Globals.MainPdfViewer.CurrentPage.Text.GetCharacter((Globals.iCount + 1))))
                         {
                             break;
                         }
@@ -270,11 +273,11 @@ namespace CalvaFen.Functions
                         {
                             if (Globals.MainPdfViewer.VerticalScroll.Value >= numLines)
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(position.X, -position.Y - numLines);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - numLines);
                             }
                             else
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(position.X, 0);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, 0);
                             }
                         }
                            
@@ -711,6 +714,12 @@ namespace CalvaFen.Functions
         {
             while (true)
             {
+                // A monitor that a newer one replaced stops, so that one monitor watches the voices.
+                if (sender != VoiceMonitor)
+                {
+                    break;
+                }
+
                 // Check if speaking
                 if (SpVoiceReader != null)
                 {
