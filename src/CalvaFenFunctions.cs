@@ -754,9 +754,9 @@ namespace CalvaFen
                             int iBackStep = i;
                             // An annotation with an IRT entry continues the one before it. The
                             // loop walks back to the first member without IRT, or to the page's
-                            // first annotation, and keeps only that rectangle here. Example: [H0, H1(IRT), H2(IRT)] clicked on H2 (i =
-                            // 2) finds index 1 with IRT, then index 0 without, so iBackStep is 0
-                            // and H0's rectangle is added.
+                            // first annotation, and keeps only that rectangle here. Example: [H0,
+                            // H1(IRT), H2(IRT)] clicked on H2 (i = 2) finds index 1 with IRT, then
+                            // index 0 without, so iBackStep is 0 and H0's rectangle is added.
                             if (PdfViewer.CurrentPage.Annots[i].Dictionary.ContainsKey("IRT"))
                             {
                                 while (bContinue == false)
