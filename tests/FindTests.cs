@@ -94,10 +94,11 @@ namespace CalvaFen.Tests
 
             // Shift pressed while the search runs cuts it short; it runs again once the keys stop.
             app.Ui(() => app.Form.FindTextBox.Text = "word");
+            System.DateTime started = System.DateTime.Now.AddSeconds(30);
             for (int i = 0; i < 300; i++)
             {
                 app.Ui(() => App.Call(app.Form.FindTextBox, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey)));
-                while (i == 0 && !app.Ui(() => app.Form.LoadingStatusPictureBox.Visible)) { }
+                while (i == 0 && !app.Ui(() => app.Form.LoadingStatusPictureBox.Visible) && System.DateTime.Now < started) { }
                 System.Threading.Thread.Sleep(1);
             }
             Find("word", "1/300");
