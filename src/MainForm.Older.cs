@@ -3,8 +3,8 @@
  * first commit had it: its own layout (InitializeComponent), its handlers, which call
  * CalvaFenFunctions, and its start-up (FormInitalise, FormLoad). Its control declarations and
  * Dispose, which MainForm.Designer.cs holds, are gone. The program's main window is the newer one
- * in MainForm.Designer.cs and MainForm.2.cs; the declarations of this older layout that older
- * classes still read stand in MainForm.cs.
+ * in MainForm.Designer.cs and MainForm.Handlers.cs; the declarations of this older layout that
+ * older classes still read stand in MainForm.cs.
  */
 /*
  * Hosts the reader's main window: it builds the controls, then hands nearly every menu, toolbar,

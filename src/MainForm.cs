@@ -1,7 +1,7 @@
 /*
  * The older part of the main window. The form's controls, layout and handlers are in
- * MainForm.Designer.cs and MainForm.2.cs; this part keeps the declarations of the older layout's
- * three highlight buttons and its options pop-up, which CalvaFenFunctions and the older
+ * MainForm.Designer.cs and MainForm.Handlers.cs; this part keeps the declarations of the older
+ * layout's three highlight buttons and its options pop-up, which CalvaFenFunctions and the older
  * TypewriterCreator still read. They are not placed on the form.
  */
 using System;
