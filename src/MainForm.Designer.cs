@@ -101,7 +101,7 @@ namespace CalvaFen
             this.panControlRight = new System.Windows.Forms.Panel();
             this.trkVolume = new System.Windows.Forms.TrackBar();
             this.picVolume = new System.Windows.Forms.PictureBox();
-            this.pdfViewer1 = new Patagames.Pdf.Net.Controls.WinForms.PdfViewer();
+            this.ThumbnailPdfViewer = new Patagames.Pdf.Net.Controls.WinForms.PdfViewer();
             this.FindFeaturePanel = new System.Windows.Forms.FlowLayoutPanel();
             this.FindPanelLbl = new System.Windows.Forms.Label();
             this.FindTextBox = new System.Windows.Forms.TextBox();
@@ -836,43 +836,43 @@ namespace CalvaFen
             this.picVolume.TabIndex = 4;
             this.picVolume.TabStop = false;
             // 
-            // pdfViewer1
+            // ThumbnailPdfViewer
             // 
-            this.pdfViewer1.BackColor = System.Drawing.SystemColors.ControlDark;
-            this.pdfViewer1.CurrentIndex = -1;
-            this.pdfViewer1.CurrentPageHighlightColor = System.Drawing.Color.FromArgb(((int)(((byte)(170)))), ((int)(((byte)(70)))), ((int)(((byte)(130)))), ((int)(((byte)(180)))));
-            this.pdfViewer1.Dock = System.Windows.Forms.DockStyle.Left;
-            this.pdfViewer1.Document = null;
-            this.pdfViewer1.FormHighlightColor = System.Drawing.Color.Transparent;
-            this.pdfViewer1.FormsBlendMode = Patagames.Pdf.Enums.BlendTypes.FXDIB_BLEND_MULTIPLY;
-            this.pdfViewer1.LoadingIconText = "Loading...";
-            this.pdfViewer1.Location = new System.Drawing.Point(245, 51);
-            this.pdfViewer1.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.Default;
-            this.pdfViewer1.Name = "pdfViewer1";
-            this.pdfViewer1.OptimizedLoadThreshold = 1000;
-            this.pdfViewer1.Padding = new System.Windows.Forms.Padding(10);
-            this.pdfViewer1.PageAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.pdfViewer1.PageAutoDispose = false;
-            this.pdfViewer1.PageBackColor = System.Drawing.Color.White;
-            this.pdfViewer1.PageBorderColor = System.Drawing.Color.Black;
-            this.pdfViewer1.PageMargin = new System.Windows.Forms.Padding(10);
-            this.pdfViewer1.PageSeparatorColor = System.Drawing.Color.Gray;
-            this.pdfViewer1.RenderFlags = ((Patagames.Pdf.Enums.RenderFlags)((Patagames.Pdf.Enums.RenderFlags.FPDF_LCD_TEXT | Patagames.Pdf.Enums.RenderFlags.FPDF_NO_CATCH)));
-            this.pdfViewer1.ShowCurrentPageHighlight = true;
-            this.pdfViewer1.ShowLoadingIcon = true;
-            this.pdfViewer1.ShowPageSeparator = true;
-            this.pdfViewer1.Size = new System.Drawing.Size(165, 215);
-            this.pdfViewer1.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.FitToWidth;
-            this.pdfViewer1.TabIndex = 3;
-            this.pdfViewer1.TextSelectColor = System.Drawing.Color.FromArgb(((int)(((byte)(70)))), ((int)(((byte)(70)))), ((int)(((byte)(130)))), ((int)(((byte)(180)))));
-            this.pdfViewer1.TilesCount = 2;
-            this.pdfViewer1.UseProgressiveRender = true;
-            this.pdfViewer1.ViewMode = Patagames.Pdf.Net.Controls.WinForms.ViewModes.Vertical;
-            this.pdfViewer1.Visible = false;
-            this.pdfViewer1.Zoom = 1F;
-            this.pdfViewer1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.PdfViewer1_Scroll);
-            this.pdfViewer1.Click += new System.EventHandler(this.PdfViewer1_Click);
-            this.pdfViewer1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PdfViewer1_KeyDown);
+            this.ThumbnailPdfViewer.BackColor = System.Drawing.SystemColors.ControlDark;
+            this.ThumbnailPdfViewer.CurrentIndex = -1;
+            this.ThumbnailPdfViewer.CurrentPageHighlightColor = System.Drawing.Color.FromArgb(((int)(((byte)(170)))), ((int)(((byte)(70)))), ((int)(((byte)(130)))), ((int)(((byte)(180)))));
+            this.ThumbnailPdfViewer.Dock = System.Windows.Forms.DockStyle.Left;
+            this.ThumbnailPdfViewer.Document = null;
+            this.ThumbnailPdfViewer.FormHighlightColor = System.Drawing.Color.Transparent;
+            this.ThumbnailPdfViewer.FormsBlendMode = Patagames.Pdf.Enums.BlendTypes.FXDIB_BLEND_MULTIPLY;
+            this.ThumbnailPdfViewer.LoadingIconText = "Loading...";
+            this.ThumbnailPdfViewer.Location = new System.Drawing.Point(245, 51);
+            this.ThumbnailPdfViewer.MouseMode = Patagames.Pdf.Net.Controls.WinForms.MouseModes.Default;
+            this.ThumbnailPdfViewer.Name = "ThumbnailPdfViewer";
+            this.ThumbnailPdfViewer.OptimizedLoadThreshold = 1000;
+            this.ThumbnailPdfViewer.Padding = new System.Windows.Forms.Padding(10);
+            this.ThumbnailPdfViewer.PageAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.ThumbnailPdfViewer.PageAutoDispose = false;
+            this.ThumbnailPdfViewer.PageBackColor = System.Drawing.Color.White;
+            this.ThumbnailPdfViewer.PageBorderColor = System.Drawing.Color.Black;
+            this.ThumbnailPdfViewer.PageMargin = new System.Windows.Forms.Padding(10);
+            this.ThumbnailPdfViewer.PageSeparatorColor = System.Drawing.Color.Gray;
+            this.ThumbnailPdfViewer.RenderFlags = ((Patagames.Pdf.Enums.RenderFlags)((Patagames.Pdf.Enums.RenderFlags.FPDF_LCD_TEXT | Patagames.Pdf.Enums.RenderFlags.FPDF_NO_CATCH)));
+            this.ThumbnailPdfViewer.ShowCurrentPageHighlight = true;
+            this.ThumbnailPdfViewer.ShowLoadingIcon = true;
+            this.ThumbnailPdfViewer.ShowPageSeparator = true;
+            this.ThumbnailPdfViewer.Size = new System.Drawing.Size(165, 215);
+            this.ThumbnailPdfViewer.SizeMode = Patagames.Pdf.Net.Controls.WinForms.SizeModes.FitToWidth;
+            this.ThumbnailPdfViewer.TabIndex = 3;
+            this.ThumbnailPdfViewer.TextSelectColor = System.Drawing.Color.FromArgb(((int)(((byte)(70)))), ((int)(((byte)(70)))), ((int)(((byte)(130)))), ((int)(((byte)(180)))));
+            this.ThumbnailPdfViewer.TilesCount = 2;
+            this.ThumbnailPdfViewer.UseProgressiveRender = true;
+            this.ThumbnailPdfViewer.ViewMode = Patagames.Pdf.Net.Controls.WinForms.ViewModes.Vertical;
+            this.ThumbnailPdfViewer.Visible = false;
+            this.ThumbnailPdfViewer.Zoom = 1F;
+            this.ThumbnailPdfViewer.Scroll += new System.Windows.Forms.ScrollEventHandler(this.ThumbnailPdfViewer_Scroll);
+            this.ThumbnailPdfViewer.Click += new System.EventHandler(this.ThumbnailPdfViewer_Click);
+            this.ThumbnailPdfViewer.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ThumbnailPdfViewer_KeyDown);
             // 
             // FindFeaturePanel
             // 
@@ -1032,7 +1032,7 @@ namespace CalvaFen
             this.ClientSize = new System.Drawing.Size(847, 317);
             this.Controls.Add(this.FindFeaturePanel);
             this.Controls.Add(this.MainPdfViewer);
-            this.Controls.Add(this.pdfViewer1);
+            this.Controls.Add(this.ThumbnailPdfViewer);
             this.Controls.Add(this.bookmarksViewer);
             this.Controls.Add(this.ToolStrip);
             this.Controls.Add(this.panControls);
@@ -1129,7 +1129,7 @@ namespace CalvaFen
         internal System.Windows.Forms.ToolStripButton ToolStripHelp;
         internal System.Windows.Forms.ToolStripSeparator ToolStripSep2;
         internal System.Windows.Forms.ToolStripSeparator ToolViewSep2;
-        internal Patagames.Pdf.Net.Controls.WinForms.PdfViewer pdfViewer1;
+        internal Patagames.Pdf.Net.Controls.WinForms.PdfViewer ThumbnailPdfViewer;
         internal Patagames.Pdf.Net.Controls.WinForms.BookmarksViewer bookmarksViewer;
         internal System.Windows.Forms.ToolStripMenuItem ToolViewShow;
         internal System.Windows.Forms.ToolStripMenuItem ToolViewShowBookmarks;

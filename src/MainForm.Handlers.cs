@@ -57,7 +57,7 @@ namespace CalvaFen
                 Globals.MainPdfViewer = MainPdfViewer;
 
                 //Link the thumbnail viewer to a global value (easy accessability to the viewer)
-                Globals.ThumbnailPdfViewer = pdfViewer1;
+                Globals.ThumbnailPdfViewer = ThumbnailPdfViewer;
 
                 //Link functions to a global value (easy accessability to the functions)
                 Globals.functions = functions;
@@ -935,32 +935,32 @@ namespace CalvaFen
         #region New Viewer
 
         //set the page on the viewer based on the keyup on thumbnail image
-        private void PdfViewer1_KeyDown(object sender, KeyEventArgs e)
+        private void ThumbnailPdfViewer_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Down)
             {
-                pdfViewer1.CurrentIndex += 1;
-                pdfViewer1.ScrollToPage(pdfViewer1.CurrentIndex);
+                ThumbnailPdfViewer.CurrentIndex += 1;
+                ThumbnailPdfViewer.ScrollToPage(ThumbnailPdfViewer.CurrentIndex);
                 functions.UpdatePdfPages(false);
             }
             if (e.KeyCode == Keys.Up)
             {
-                pdfViewer1.CurrentIndex -= 1;
-                pdfViewer1.ScrollToPage(pdfViewer1.CurrentIndex);
+                ThumbnailPdfViewer.CurrentIndex -= 1;
+                ThumbnailPdfViewer.ScrollToPage(ThumbnailPdfViewer.CurrentIndex);
                 functions.UpdatePdfPages(false);
             }
         }
 
-        private void PdfViewer1_Click(object sender, EventArgs e)
+        private void ThumbnailPdfViewer_Click(object sender, EventArgs e)
         {
             functions.UpdatePdfPages(false);
 
         }
 
         //backup the viewer index whenever scrolling happens
-        private void PdfViewer1_Scroll(object sender, ScrollEventArgs e)
+        private void ThumbnailPdfViewer_Scroll(object sender, ScrollEventArgs e)
         {
-            pdfViewer1.CurrentIndex = MainPdfViewer.CurrentIndex;
+            ThumbnailPdfViewer.CurrentIndex = MainPdfViewer.CurrentIndex;
         }
 
         #endregion

@@ -735,18 +735,18 @@ namespace CalvaFen.Functions
             }
         }
 
-        public void UpdatePdfPages(bool UpdateViewer1)
+        public void UpdatePdfPages(bool updateThumbnails)
         {
             try
             {
                 if (Globals.ThumbnailPdfViewer.CurrentIndex != Globals.MainPdfViewer.CurrentIndex)
                 {
-                    if (UpdateViewer1)
+                    if (updateThumbnails)
                     {
                         Globals.ThumbnailPdfViewer.CurrentIndex = Globals.MainPdfViewer.CurrentIndex;
                         Globals.ThumbnailPdfViewer.ScrollToPage(Globals.MainPdfViewer.CurrentIndex);
                     }
-                    else if (!UpdateViewer1)
+                    else if (!updateThumbnails)
                     {
                         Globals.MainPdfViewer.CurrentIndex = Globals.ThumbnailPdfViewer.CurrentIndex;
                         Globals.MainPdfViewer.ScrollToPage(Globals.ThumbnailPdfViewer.CurrentIndex);
