@@ -726,7 +726,7 @@ namespace CalvaFen
             this.txtPageNumber.TabIndex = 1;
             this.txtPageNumber.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.txtPageNumber.Click += new System.EventHandler(this.TxtPageNumber_Click);
-            this.txtPageNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TxtPageNumber_KeyDown);
+            this.txtPageNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TxtPageNumber_KeyPress);
             // 
             // lblPage
             // 

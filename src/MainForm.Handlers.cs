@@ -885,7 +885,7 @@ namespace CalvaFen
         /// <summary>
         /// Occurs when a keypress has been made within the Text Box which the page number.
         /// </summary>
-        private void TxtPageNumber_KeyDown(object sender, KeyPressEventArgs e)
+        private void TxtPageNumber_KeyPress(object sender, KeyPressEventArgs e)
         {
             functions.PageSelect(e);
         }
