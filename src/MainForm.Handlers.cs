@@ -12,7 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using static CalvaFen.Functions.TalsatecColours;
 using static CalvaFen.Functions.PdfFunctions;
-using Helper = Jalnetro.Components.GoogleAnalytics4.Helper;
 
 namespace CalvaFen
 {
@@ -168,9 +167,6 @@ namespace CalvaFen
                 #region Position Window
 
                 //Location Offscreen
-                var curX = this.Left;
-                var curY = this.Top;
-
                 var monWidthRight = Screen.FromControl(this).Bounds.Right;
                 var monWidthLeft = Screen.FromControl(this).Bounds.Left;
                 var monHeightBottom = Screen.FromControl(this).Bounds.Bottom;
@@ -212,7 +208,7 @@ namespace CalvaFen
 
         private void StartAnalyticsSession()
         {
-            ((Helper)GoogleAnalytics4.GA4).PostEvent("ApplicationOpened", "Application", "NA");
+            GoogleAnalytics4.GA4.PostEvent("ApplicationOpened", "Application", "NA");
         }
 
         /// <summary>
@@ -220,7 +216,7 @@ namespace CalvaFen
         /// </summary>
         private void CalvaFen_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ((Helper)GoogleAnalytics4.GA4).PostEvent("ApplicationClosed", "Application", "NA");
+            GoogleAnalytics4.GA4.PostEvent("ApplicationClosed", "Application", "NA");
             functions.CloseFile(true, e);
         }
 
