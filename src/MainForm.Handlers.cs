@@ -31,7 +31,7 @@ namespace CalvaFen
 
         private const uint SW_RESTORE = 0x09U; // 9
         [DllImport("user32.dll", EntryPoint = "ShowWindow")]
-        static extern int ShowWindow(IntPtr hWnd, uint Msg);
+        static extern int ShowWindow(IntPtr hWnd, uint nCmdShow);
 
 
 
@@ -371,7 +371,7 @@ namespace CalvaFen
         {
             if (sender is Button clickedButton)
             {
-                var highlightColors = new Dictionary<string, (Colours, Image Image)>
+                var highlightColors = new Dictionary<string, (Colours Colour, Image Image)>
                 {
                     // Row 1
                     { "yellowHighlightButton", (Colours.Yellow, Resources.HighYellow) },
@@ -397,8 +397,8 @@ namespace CalvaFen
 
                 if (highlightColors.TryGetValue(clickedButton.Name, out var colorInfo))
                 {
-                    Globals.HighlightColor = colorInfo.Item1;
-                    toolStripHigh.Image = colorInfo.Item2;
+                    Globals.HighlightColor = colorInfo.Colour;
+                    toolStripHigh.Image = colorInfo.Image;
                     toolStripHigh.DropDown.Close();
                     Highlighting.SetHighlightStatus(sender);
                 }
