@@ -82,10 +82,10 @@ namespace CalvaFen.Functions
             {
                 try
                 {
-                    int x = int.Parse(Globals.MainWindow.txtPageNumber.Text);
-                    if (x >= 1 && x <= Globals.MainPdfViewer.Document.Pages.Count)
+                    int page = int.Parse(Globals.MainWindow.txtPageNumber.Text);
+                    if (page >= 1 && page <= Globals.MainPdfViewer.Document.Pages.Count)
                     {
-                        SetCurrentPageIndex(x - 1);
+                        SetCurrentPageIndex(page - 1);
                     }
                     else
                     {
@@ -131,9 +131,9 @@ namespace CalvaFen.Functions
             }
         }
 
-        public void SetPDFMouseMode(bool x)
+        public void SetPDFMouseMode(bool selectTool)
         {
-            if (x)
+            if (selectTool)
             {
                 Globals.MainWindow.ToolStripMouseHand.CheckState = CheckState.Unchecked;
                 Globals.MainWindow.ToolStripMouseSelect.CheckState = CheckState.Checked;
@@ -220,7 +220,7 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.MouseMode = MouseModes.SelectTextTool;
                     return;
                 }
-                for (int i = Globals.MainPdfViewer.CurrentPage.Annots.Count, j = 0; j < i; j++)
+                for (int count = Globals.MainPdfViewer.CurrentPage.Annots.Count, j = 0; j < count; j++)
                 {
                     if (Globals.MainPdfViewer.CurrentPage.Annots[j].Dictionary.GetStringBy("Subtype") == "Highlight")
                     {
@@ -260,56 +260,56 @@ namespace CalvaFen.Functions
                         PointF point = Globals.MainPdfViewer.ClientToPage(Globals.MainPdfViewer.CurrentIndex, Globals.MainPdfViewer.PointToClient(Cursor.Position));
                         if (point.Y < annotTop && point.Y > annotBottom && point.X > annotLeft && point.X < annotRight)
                         {
-                            List<FS_RECTF> list = new List<FS_RECTF>();
-                            bool flag = false;
-                            int num = 1;
-                            int num2 = i;
+                            List<FS_RECTF> rects = new List<FS_RECTF>();
+                            bool done = false;
+                            int offset = 1;
+                            int firstIndex = i;
                             if (Globals.MainPdfViewer.CurrentPage.Annots[i].Dictionary.ContainsKey("IRT"))
                             {
-                                while (!flag)
+                                while (!done)
                                 {
-                                    if (i - num >= 0 && Globals.MainPdfViewer.CurrentPage.Annots[i - num].Dictionary.ContainsKey("IRT"))
+                                    if (i - offset >= 0 && Globals.MainPdfViewer.CurrentPage.Annots[i - offset].Dictionary.ContainsKey("IRT"))
                                     {
-                                        num++;
+                                        offset++;
                                     }
                                     else
                                     {
-                                        num2 = Math.Max(i - num, 0);
-                                        flag = true;
-                                        list.Add(Globals.MainPdfViewer.CurrentPage.Annots[num2].Rectangle);
+                                        firstIndex = Math.Max(i - offset, 0);
+                                        done = true;
+                                        rects.Add(Globals.MainPdfViewer.CurrentPage.Annots[firstIndex].Rectangle);
                                     }
                                 }
                             }
                             else
                             {
-                                list.Add(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle);
+                                rects.Add(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle);
                             }
                             Globals.selectedHighlightPage = Globals.MainPdfViewer.CurrentIndex;
-                            Globals.selectedHighlightIndex = num2;
-                            num = 1;
-                            flag = false;
-                            while (!flag)
+                            Globals.selectedHighlightIndex = firstIndex;
+                            offset = 1;
+                            done = false;
+                            while (!done)
                             {
-                                if (num2 + num > Globals.MainPdfViewer.CurrentPage.Annots.Count - 1)
+                                if (firstIndex + offset > Globals.MainPdfViewer.CurrentPage.Annots.Count - 1)
                                 {
-                                    flag = true;
+                                    done = true;
                                 }
-                                else if (Globals.MainPdfViewer.CurrentPage.Annots[num2 + num].Dictionary.ContainsKey("IRT"))
+                                else if (Globals.MainPdfViewer.CurrentPage.Annots[firstIndex + offset].Dictionary.ContainsKey("IRT"))
                                 {
-                                    list.Add(Globals.MainPdfViewer.CurrentPage.Annots[num2 + num].Rectangle);
-                                    num++;
+                                    rects.Add(Globals.MainPdfViewer.CurrentPage.Annots[firstIndex + offset].Rectangle);
+                                    offset++;
                                 }
                                 else
                                 {
-                                    flag = true;
+                                    done = true;
                                 }
                             }
-                            Globals.selectedHighlightRects = list;
-                            foreach (FS_RECTF rect in list)
+                            Globals.selectedHighlightRects = rects;
+                            foreach (FS_RECTF rect in rects)
                             {
-                                PdfSquareAnnotation item = new PdfSquareAnnotation(Globals.MainPdfViewer.CurrentPage, rect, FS_COLOR.Teal, FS_COLOR.Transparent);
-                                item.Dictionary["Selection"] = PdfTypeName.Create("AnnotationSelection");
-                                Globals.MainPdfViewer.CurrentPage.Annots.Add(item);
+                                PdfSquareAnnotation selectionBox = new PdfSquareAnnotation(Globals.MainPdfViewer.CurrentPage, rect, FS_COLOR.Teal, FS_COLOR.Transparent);
+                                selectionBox.Dictionary["Selection"] = PdfTypeName.Create("AnnotationSelection");
+                                Globals.MainPdfViewer.CurrentPage.Annots.Add(selectionBox);
                                 Globals.MainWindow.BtnDeleteHighlight.Enabled = true;
                             }
                             SaveLoadFile.UpdatePageUI(false);
@@ -342,14 +342,14 @@ namespace CalvaFen.Functions
                         PointF point = Globals.MainPdfViewer.ClientToPage(Globals.MainPdfViewer.CurrentIndex, Globals.MainPdfViewer.PointToClient(Cursor.Position));
                         if (point.Y < annotTop && point.Y > annotBottom && point.X > annotLeft && point.X < annotRight)
                         {
-                            string text = Globals.MainPdfViewer.CurrentPage.Annots[i].Contents;
-                            Point point2 = Globals.MainPdfViewer.PageToClient(Globals.MainPdfViewer.CurrentIndex, new PointF(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.left, Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.top));
-                            Point point3 = Globals.MainPdfViewer.PointToScreen(point2);
+                            string noteText = Globals.MainPdfViewer.CurrentPage.Annots[i].Contents;
+                            Point clientPoint = Globals.MainPdfViewer.PageToClient(Globals.MainPdfViewer.CurrentIndex, new PointF(Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.left, Globals.MainPdfViewer.CurrentPage.Annots[i].Rectangle.top));
+                            Point screenPoint = Globals.MainPdfViewer.PointToScreen(clientPoint);
                             TypewriterCreator.RemoveTypewriter(Globals.MainPdfViewer.CurrentPage.Annots[i]);
                             i--;
                             SaveLoadFile.UpdatePageUI(false);
-                            point3.Y -= (int)(Globals.MainPdfViewer.Zoom * 5f);
-                            TypewriterCreator.CreateTypewriter(point3, text);
+                            screenPoint.Y -= (int)(Globals.MainPdfViewer.Zoom * 5f);
+                            TypewriterCreator.CreateTypewriter(screenPoint, noteText);
                         }
                         else
                         {
@@ -468,30 +468,30 @@ namespace CalvaFen.Functions
             }
         }
 
-        public void RotatePDF(bool x)
+        public void RotatePDF(bool clockwise)
         {
             try
             {
-                int num = (int)Globals.MainPdfViewer.CurrentPage.Rotation;
-                if (x)
+                int rotation = (int)Globals.MainPdfViewer.CurrentPage.Rotation;
+                if (clockwise)
                 {
-                    num++;
-                    if (num == 4)
+                    rotation++;
+                    if (rotation == 4)
                     {
-                        num = 0;
+                        rotation = 0;
                     }
                 }
-                else if (!x)
+                else if (!clockwise)
                 {
-                    num--;
-                    if (num == -1)
+                    rotation--;
+                    if (rotation == -1)
                     {
-                        num = 3;
+                        rotation = 3;
                     }
                 }
                 for (int i = 0; i < Globals.MainPdfViewer.Document.Pages.Count; i++)
                 {
-                    Globals.MainPdfViewer.RotatePage(i, (PageRotate)num);
+                    Globals.MainPdfViewer.RotatePage(i, (PageRotate)rotation);
                 }
             }
             catch (Exception ex)
@@ -500,11 +500,11 @@ namespace CalvaFen.Functions
             }
         }
 
-        public void PageChangePDF(PageNavigationEnum x)
+        public void PageChangePDF(PageNavigationEnum navigation)
         {
             try
             {
-                switch (x)
+                switch (navigation)
                 {
                     case PageNavigationEnum.NextPage:
                         Globals.MainPdfViewer.CurrentIndex++;
@@ -524,10 +524,10 @@ namespace CalvaFen.Functions
                         break;
                     case PageNavigationEnum.GotoPage:
                         {
-                            int num = CalvaFen.Functions.GoTo.Create(Globals.MainPdfViewer.Document.Pages.Count, GetCurrentPageIndex());
-                            if (num > -1)
+                            int page = CalvaFen.Functions.GoTo.Create(Globals.MainPdfViewer.Document.Pages.Count, GetCurrentPageIndex());
+                            if (page > -1)
                             {
-                                Globals.MainPdfViewer.CurrentIndex = num - 1;
+                                Globals.MainPdfViewer.CurrentIndex = page - 1;
                                 Globals.MainPdfViewer.ScrollToPage(Globals.MainPdfViewer.CurrentIndex);
                             }
                             break;
@@ -542,15 +542,15 @@ namespace CalvaFen.Functions
 
         public void PageChangeArrowKeys(KeyEventArgs e)
         {
-            int num = Globals.MainPdfViewer.AutoScrollMinSize.Height / Globals.MainPdfViewer.Document.Pages.Count / 30;
+            int arrowStep = Globals.MainPdfViewer.AutoScrollMinSize.Height / Globals.MainPdfViewer.Document.Pages.Count / 30;
             Point autoScrollPosition = Globals.MainPdfViewer.AutoScrollPosition;
-            float num2 = 0f;
-            float num3 = 15f / Globals.MainPdfViewer.Zoom;
+            float pagesHeight = 0f;
+            float pageGap = 15f / Globals.MainPdfViewer.Zoom;
             Keys keyCode = e.KeyCode;
             switch (keyCode)
             {
                 case Keys.Up:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - arrowStep);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
                         Globals.MainPdfViewer.CurrentIndex = 0;
@@ -558,25 +558,25 @@ namespace CalvaFen.Functions
                     }
                     for (int j = 0; j < Globals.MainPdfViewer.CurrentIndex; j++)
                     {
-                        num2 += (float)Globals.MainPdfViewer.Document.Pages[j].Height + num3;
+                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[j].Height + pageGap;
                     }
-                    num2 /= 0.75f;
-                    num2 *= Globals.MainPdfViewer.Zoom;
-                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value < num2 - Globals.MainPdfViewer.Height / 2)
+                    pagesHeight /= 0.75f;
+                    pagesHeight *= Globals.MainPdfViewer.Zoom;
+                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value < pagesHeight - Globals.MainPdfViewer.Height / 2)
                     {
                         Globals.MainPdfViewer.CurrentIndex--;
                     }
                     Globals.MainPdfViewer.PerformLayout();
                     return;
                 case Keys.Down:
-                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + num);
+                    Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + arrowStep);
                     for (int k = 0; k < Globals.MainPdfViewer.CurrentIndex + 1; k++)
                     {
-                        num2 += (float)Globals.MainPdfViewer.Document.Pages[k].Height + num3;
+                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[k].Height + pageGap;
                     }
-                    num2 /= 0.75f;
-                    num2 *= Globals.MainPdfViewer.Zoom;
-                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value > num2 - Globals.MainPdfViewer.Height / 2)
+                    pagesHeight /= 0.75f;
+                    pagesHeight *= Globals.MainPdfViewer.Zoom;
+                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value > pagesHeight - Globals.MainPdfViewer.Height / 2)
                     {
                         Globals.MainPdfViewer.CurrentIndex++;
                     }
@@ -589,14 +589,14 @@ namespace CalvaFen.Functions
                         Globals.MainPdfViewer.CurrentIndex = 0;
                         return;
                     }
-                    num2 = 0f;
+                    pagesHeight = 0f;
                     for (int l = 0; l < Globals.MainPdfViewer.CurrentIndex; l++)
                     {
-                        num2 += (float)Globals.MainPdfViewer.Document.Pages[l].Height + num3;
-                        float num4 = num2;
-                        num4 /= 0.75f;
-                        num4 *= Globals.MainPdfViewer.Zoom;
-                        if ((float)Globals.MainPdfViewer.VerticalScroll.Value < num4 - Globals.MainPdfViewer.Height / 2)
+                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[l].Height + pageGap;
+                        float pageEnd = pagesHeight;
+                        pageEnd /= 0.75f;
+                        pageEnd *= Globals.MainPdfViewer.Zoom;
+                        if ((float)Globals.MainPdfViewer.VerticalScroll.Value < pageEnd - Globals.MainPdfViewer.Height / 2)
                         {
                             Globals.MainPdfViewer.CurrentIndex = l;
                             break;
@@ -606,17 +606,17 @@ namespace CalvaFen.Functions
                     return;
                 case Keys.Next:
                     Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
-                    num2 = 0f;
+                    pagesHeight = 0f;
                     for (int i = 0; i < Globals.MainPdfViewer.Document.Pages.Count; i++)
                     {
-                        num2 += (float)Globals.MainPdfViewer.Document.Pages[i].Height + num3;
-                        float num5 = num2;
-                        num5 /= 0.75f;
-                        num5 *= Globals.MainPdfViewer.Zoom;
-                        float num6 = num2 + (float)Globals.MainPdfViewer.Document.Pages[i].Height + num3;
-                        num6 /= 0.75f;
-                        num6 *= Globals.MainPdfViewer.Zoom;
-                        if (i >= Globals.MainPdfViewer.CurrentIndex && (float)Globals.MainPdfViewer.VerticalScroll.Value > (float)((int)num5 - Globals.MainPdfViewer.Height / 2) && (float)Globals.MainPdfViewer.VerticalScroll.Value < (float)((int)num6 - Globals.MainPdfViewer.Height / 2))
+                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
+                        float pageEnd = pagesHeight;
+                        pageEnd /= 0.75f;
+                        pageEnd *= Globals.MainPdfViewer.Zoom;
+                        float nextPageEnd = pagesHeight + (float)Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
+                        nextPageEnd /= 0.75f;
+                        nextPageEnd *= Globals.MainPdfViewer.Zoom;
+                        if (i >= Globals.MainPdfViewer.CurrentIndex && (float)Globals.MainPdfViewer.VerticalScroll.Value > (float)((int)pageEnd - Globals.MainPdfViewer.Height / 2) && (float)Globals.MainPdfViewer.VerticalScroll.Value < (float)((int)nextPageEnd - Globals.MainPdfViewer.Height / 2))
                         {
                             Globals.MainPdfViewer.CurrentIndex = i + 1;
                             break;
@@ -660,11 +660,11 @@ namespace CalvaFen.Functions
                 Program.LogError(ex, 1002, EventLogEntryType.Error);
             }
         }
-        public void ViewPDF(ViewModes x)
+        public void ViewPDF(ViewModes viewMode)
         {
             try
             {
-                Globals.MainPdfViewer.ViewMode = x;
+                Globals.MainPdfViewer.ViewMode = viewMode;
             }
             catch (Exception ex)
             {
@@ -684,18 +684,18 @@ namespace CalvaFen.Functions
             Globals.MainWindow.ToolViewShowBookmarks.Checked = !Globals.MainWindow.ToolViewShowBookmarks.Checked;
         }
 
-        public void BookmarkViewerClick(TreeNode e)
+        public void BookmarkViewerClick(TreeNode node)
         {
-            SetCurrentPageIndex(((BookmarksViewerNode)e).Bookmark.Destination.PageIndex);
+            SetCurrentPageIndex(((BookmarksViewerNode)node).Bookmark.Destination.PageIndex);
         }
         public void ManualOpen()
         {
             try
             {
                 GoogleAnalytics4.GA4.PostEvent("HelpOpened", "Application", "NA");
-                string v = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 string twoLetterISOLanguageName = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-                Process.Start("https://www.manuals-help.example/help/help_files/manuals.php?os=windows&product=calvafen&version=" + v + "&language=" + twoLetterISOLanguageName);
+                Process.Start("https://www.manuals-help.example/help/help_files/manuals.php?os=windows&product=calvafen&version=" + version + "&language=" + twoLetterISOLanguageName);
             }
             catch (Exception ex)
             {
@@ -706,9 +706,9 @@ namespace CalvaFen.Functions
         public void AboutOpen()
         {
             FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
-            string text = versionInfo.FileVersion.Substring(0, versionInfo.FileVersion.LastIndexOf('.'));
+            string version = versionInfo.FileVersion.Substring(0, versionInfo.FileVersion.LastIndexOf('.'));
             string legalCopyright = versionInfo.LegalCopyright;
-            MessageBox.Show(Globals.MainWindow, "CalvaFen Windows " + text + "\n" + legalCopyright, "CalvaFen Windows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(Globals.MainWindow, "CalvaFen Windows " + version + "\n" + legalCopyright, "CalvaFen Windows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         public void ChangePagePDF()
@@ -868,11 +868,11 @@ namespace CalvaFen.Functions
             Application.Exit();
         }
 
-        public void ChangeFormTitle(string x)
+        public void ChangeFormTitle(string fileName)
         {
             try
             {
-                Globals.MainWindow.Text = (string.IsNullOrEmpty(x) ? "CalvaFen" : x + " - CalvaFen");
+                Globals.MainWindow.Text = (string.IsNullOrEmpty(fileName) ? "CalvaFen" : fileName + " - CalvaFen");
             }
             catch (Exception ex)
             {
@@ -892,7 +892,7 @@ namespace CalvaFen.Functions
             }
         }
 
-        public void SetCurrentPageIndex(int x)
+        public void SetCurrentPageIndex(int pageIndex)
         {
             try
             {
@@ -900,7 +900,7 @@ namespace CalvaFen.Functions
                 {
                     Globals.MainPdfViewer.Invoke(new Action(delegate ()
                     {
-                        Globals.MainPdfViewer.CurrentIndex = x;
+                        Globals.MainPdfViewer.CurrentIndex = pageIndex;
                     }));
                     Globals.MainPdfViewer.Invoke(new Action(delegate ()
                     {
@@ -908,14 +908,14 @@ namespace CalvaFen.Functions
                     }));
                     Globals.MainWindow.Invoke(new Action(delegate ()
                     {
-                        Globals.MainWindow.txtPageNumber.Text = (x + 1).ToString();
+                        Globals.MainWindow.txtPageNumber.Text = (pageIndex + 1).ToString();
                     }));
                 }
                 else
                 {
-                    Globals.MainPdfViewer.CurrentIndex = x;
+                    Globals.MainPdfViewer.CurrentIndex = pageIndex;
                     Globals.MainPdfViewer.ScrollToPage(Globals.MainPdfViewer.CurrentIndex);
-                    Globals.MainWindow.txtPageNumber.Text = (x + 1).ToString();
+                    Globals.MainWindow.txtPageNumber.Text = (pageIndex + 1).ToString();
                 }
             }
             catch (Exception ex)
@@ -1086,12 +1086,12 @@ namespace CalvaFen.Functions
         {
             if (Globals.MainPdfViewer.Document != null && !string.IsNullOrEmpty(Globals.sPath))
             {
-                bool flag = true;
+                bool severalPages = true;
                 if (Globals.MainPdfViewer.Document.Pages.Count == 1)
                 {
-                    flag = false;
+                    severalPages = false;
                 }
-                TogglePageButtons(flag, flag);
+                TogglePageButtons(severalPages, severalPages);
             }
         }
 
