@@ -56,8 +56,7 @@ namespace CalvaFen.Functions
             }
             else if (pdfType is PdfTypeIndirect)
             {
-                var t = (pdfType as PdfTypeIndirect).Direct;
-                return As<T>(t);
+                return As<T>((pdfType as PdfTypeIndirect).Direct);
             }
             return default(T);
         }
@@ -524,7 +523,7 @@ namespace CalvaFen.Functions
                         break;
                     case PageNavigationEnum.GotoPage:
                         {
-                            int page = CalvaFen.Functions.GoTo.Create(Globals.MainPdfViewer.Document.Pages.Count, GetCurrentPageIndex());
+                            int page = GoTo.Create(Globals.MainPdfViewer.Document.Pages.Count, GetCurrentPageIndex());
                             if (page > -1)
                             {
                                 Globals.MainPdfViewer.CurrentIndex = page - 1;
@@ -546,8 +545,7 @@ namespace CalvaFen.Functions
             Point autoScrollPosition = Globals.MainPdfViewer.AutoScrollPosition;
             float pagesHeight = 0f;
             float pageGap = 15f / Globals.MainPdfViewer.Zoom;
-            Keys keyCode = e.KeyCode;
-            switch (keyCode)
+            switch (e.KeyCode)
             {
                 case Keys.Up:
                     Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - arrowStep);
@@ -558,11 +556,11 @@ namespace CalvaFen.Functions
                     }
                     for (int j = 0; j < Globals.MainPdfViewer.CurrentIndex; j++)
                     {
-                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[j].Height + pageGap;
+                        pagesHeight += Globals.MainPdfViewer.Document.Pages[j].Height + pageGap;
                     }
                     pagesHeight /= 0.75f;
                     pagesHeight *= Globals.MainPdfViewer.Zoom;
-                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value < pagesHeight - Globals.MainPdfViewer.Height / 2)
+                    if (Globals.MainPdfViewer.VerticalScroll.Value < pagesHeight - Globals.MainPdfViewer.Height / 2)
                     {
                         Globals.MainPdfViewer.CurrentIndex--;
                     }
@@ -572,17 +570,17 @@ namespace CalvaFen.Functions
                     Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + arrowStep);
                     for (int k = 0; k < Globals.MainPdfViewer.CurrentIndex + 1; k++)
                     {
-                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[k].Height + pageGap;
+                        pagesHeight += Globals.MainPdfViewer.Document.Pages[k].Height + pageGap;
                     }
                     pagesHeight /= 0.75f;
                     pagesHeight *= Globals.MainPdfViewer.Zoom;
-                    if ((float)Globals.MainPdfViewer.VerticalScroll.Value > pagesHeight - Globals.MainPdfViewer.Height / 2)
+                    if (Globals.MainPdfViewer.VerticalScroll.Value > pagesHeight - Globals.MainPdfViewer.Height / 2)
                     {
                         Globals.MainPdfViewer.CurrentIndex++;
                     }
                     Globals.MainPdfViewer.PerformLayout();
                     return;
-                case Keys.Prior:
+                case Keys.PageUp:
                     Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y - Globals.MainPdfViewer.Height);
                     if (Globals.MainPdfViewer.VerticalScroll.Value == 0)
                     {
@@ -592,11 +590,11 @@ namespace CalvaFen.Functions
                     pagesHeight = 0f;
                     for (int l = 0; l < Globals.MainPdfViewer.CurrentIndex; l++)
                     {
-                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[l].Height + pageGap;
+                        pagesHeight += Globals.MainPdfViewer.Document.Pages[l].Height + pageGap;
                         float pageEnd = pagesHeight;
                         pageEnd /= 0.75f;
                         pageEnd *= Globals.MainPdfViewer.Zoom;
-                        if ((float)Globals.MainPdfViewer.VerticalScroll.Value < pageEnd - Globals.MainPdfViewer.Height / 2)
+                        if (Globals.MainPdfViewer.VerticalScroll.Value < pageEnd - Globals.MainPdfViewer.Height / 2)
                         {
                             Globals.MainPdfViewer.CurrentIndex = l;
                             break;
@@ -604,16 +602,16 @@ namespace CalvaFen.Functions
                     }
                     Globals.MainPdfViewer.PerformLayout();
                     return;
-                case Keys.Next:
+                case Keys.PageDown:
                     Globals.MainPdfViewer.AutoScrollPosition = new Point(-autoScrollPosition.X, -autoScrollPosition.Y + Globals.MainPdfViewer.Height);
                     pagesHeight = 0f;
                     for (int i = 0; i < Globals.MainPdfViewer.Document.Pages.Count; i++)
                     {
-                        pagesHeight += (float)Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
+                        pagesHeight += Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
                         float pageEnd = pagesHeight;
                         pageEnd /= 0.75f;
                         pageEnd *= Globals.MainPdfViewer.Zoom;
-                        float nextPageEnd = pagesHeight + (float)Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
+                        float nextPageEnd = pagesHeight + Globals.MainPdfViewer.Document.Pages[i].Height + pageGap;
                         nextPageEnd /= 0.75f;
                         nextPageEnd *= Globals.MainPdfViewer.Zoom;
                         if (i >= Globals.MainPdfViewer.CurrentIndex && (float)Globals.MainPdfViewer.VerticalScroll.Value > (float)((int)pageEnd - Globals.MainPdfViewer.Height / 2) && (float)Globals.MainPdfViewer.VerticalScroll.Value < (float)((int)nextPageEnd - Globals.MainPdfViewer.Height / 2))
@@ -635,18 +633,17 @@ namespace CalvaFen.Functions
             {
                 if (e.KeyCode == Keys.Return)
                 {
-                    int currentPageIndex;
-                    if (int.TryParse(Globals.MainWindow.txtPageNumber.Text, out currentPageIndex))
+                    int pageNumber;
+                    if (int.TryParse(Globals.MainWindow.txtPageNumber.Text, out pageNumber))
                     {
-                        int num = currentPageIndex;
-                        if (num >= 1 && num <= Globals.MainPdfViewer.Document.Pages.Count)
+                        if (pageNumber >= 1 && pageNumber <= Globals.MainPdfViewer.Document.Pages.Count)
                         {
-                            Globals.MainPdfViewer.CurrentIndex = currentPageIndex - 1;
+                            Globals.MainPdfViewer.CurrentIndex = pageNumber - 1;
                         }
                         else
                         {
                             Globals.MainWindow.txtPageNumber.Text = GetCurrentPageIndex().ToString();
-                            MessageBox.Show(Globals.MainWindow, "There is no page numbered '" + currentPageIndex.ToString() + "' in this document.", "CalvaFen Windows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            MessageBox.Show(Globals.MainWindow, "There is no page numbered '" + pageNumber.ToString() + "' in this document.", "CalvaFen Windows", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
                     else
