@@ -41,14 +41,14 @@ namespace CalvaFen.Functions
         /// first, so fit modes get a real starting point, and the zoom is applied only if the step
         /// changed.
         /// </summary>
-        private static void ZoomToolPDF(bool x)
+        private static void ZoomToolPDF(bool zoomIn)
         {
             try
             {
                 CalculateCurrentZoom();
 
                 int oldIndex = currentZoomIndex;
-                if (x)
+                if (zoomIn)
                 {
                     if (currentZoomIndex < (zoomLevels.Length - 1))
                     {
@@ -145,11 +145,11 @@ namespace CalvaFen.Functions
         /// <summary>
         /// Sets a fit mode, or Zoom mode, on the main viewer.
         /// </summary>
-        public static void ZoomPDF(SizeModes x)
+        public static void ZoomPDF(SizeModes sizeMode)
         {
             try
             {
-                Globals.MainPdfViewer.SizeMode = x;
+                Globals.MainPdfViewer.SizeMode = sizeMode;
             }
             catch (Exception ex)
             {
