@@ -12,7 +12,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using static CalvaFen.Functions.TalsatecColours;
 using static CalvaFen.Functions.PdfFunctions;
-using Helper = Jalnetro.Components.GoogleAnalytics4.Helper;
 
 namespace CalvaFen
 {
@@ -32,7 +31,7 @@ namespace CalvaFen
 
         private const uint SW_RESTORE = 0x09U; // 9
         [DllImport("user32.dll", EntryPoint = "ShowWindow")]
-        static extern int ShowWindow(IntPtr hWnd, uint Msg);
+        static extern int ShowWindow(IntPtr hWnd, uint nCmdShow);
 
 
 
@@ -57,7 +56,7 @@ namespace CalvaFen
                 Globals.MainPdfViewer = MainPdfViewer;
 
                 //Link the thumbnail viewer to a global value (easy accessability to the viewer)
-                Globals.ThumbnailPdfViewer = pdfViewer1;
+                Globals.ThumbnailPdfViewer = ThumbnailPdfViewer;
 
                 //Link functions to a global value (easy accessability to the functions)
                 Globals.functions = functions;
@@ -168,9 +167,6 @@ namespace CalvaFen
                 #region Position Window
 
                 //Location Offscreen
-                var curX = this.Left;
-                var curY = this.Top;
-
                 var monWidthRight = Screen.FromControl(this).Bounds.Right;
                 var monWidthLeft = Screen.FromControl(this).Bounds.Left;
                 var monHeightBottom = Screen.FromControl(this).Bounds.Bottom;
@@ -212,7 +208,7 @@ namespace CalvaFen
 
         private void StartAnalyticsSession()
         {
-            ((Helper)GoogleAnalytics4.GA4).PostEvent("ApplicationOpened", "Application", "NA");
+            GoogleAnalytics4.GA4.PostEvent("ApplicationOpened", "Application", "NA");
         }
 
         /// <summary>
@@ -220,7 +216,7 @@ namespace CalvaFen
         /// </summary>
         private void CalvaFen_FormClosing(object sender, FormClosingEventArgs e)
         {
-            ((Helper)GoogleAnalytics4.GA4).PostEvent("ApplicationClosed", "Application", "NA");
+            GoogleAnalytics4.GA4.PostEvent("ApplicationClosed", "Application", "NA");
             functions.CloseFile(true, e);
         }
 
@@ -375,7 +371,7 @@ namespace CalvaFen
         {
             if (sender is Button clickedButton)
             {
-                var highlightColors = new Dictionary<string, (Colours, Image Image)>
+                var highlightColors = new Dictionary<string, (Colours Colour, Image Image)>
                 {
                     // Row 1
                     { "yellowHighlightButton", (Colours.Yellow, Resources.HighYellow) },
@@ -401,8 +397,8 @@ namespace CalvaFen
 
                 if (highlightColors.TryGetValue(clickedButton.Name, out var colorInfo))
                 {
-                    Globals.HighlightColor = colorInfo.Item1;
-                    toolStripHigh.Image = colorInfo.Item2;
+                    Globals.HighlightColor = colorInfo.Colour;
+                    toolStripHigh.Image = colorInfo.Image;
                     toolStripHigh.DropDown.Close();
                     Highlighting.SetHighlightStatus(sender);
                 }
@@ -885,7 +881,7 @@ namespace CalvaFen
         /// <summary>
         /// Occurs when a keypress has been made within the Text Box which the page number.
         /// </summary>
-        private void TxtPageNumber_KeyDown(object sender, KeyPressEventArgs e)
+        private void TxtPageNumber_KeyPress(object sender, KeyPressEventArgs e)
         {
             functions.PageSelect(e);
         }
@@ -935,32 +931,32 @@ namespace CalvaFen
         #region New Viewer
 
         //set the page on the viewer based on the keyup on thumbnail image
-        private void PdfViewer1_KeyDown(object sender, KeyEventArgs e)
+        private void ThumbnailPdfViewer_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Down)
             {
-                pdfViewer1.CurrentIndex += 1;
-                pdfViewer1.ScrollToPage(pdfViewer1.CurrentIndex);
+                ThumbnailPdfViewer.CurrentIndex += 1;
+                ThumbnailPdfViewer.ScrollToPage(ThumbnailPdfViewer.CurrentIndex);
                 functions.UpdatePdfPages(false);
             }
             if (e.KeyCode == Keys.Up)
             {
-                pdfViewer1.CurrentIndex -= 1;
-                pdfViewer1.ScrollToPage(pdfViewer1.CurrentIndex);
+                ThumbnailPdfViewer.CurrentIndex -= 1;
+                ThumbnailPdfViewer.ScrollToPage(ThumbnailPdfViewer.CurrentIndex);
                 functions.UpdatePdfPages(false);
             }
         }
 
-        private void PdfViewer1_Click(object sender, EventArgs e)
+        private void ThumbnailPdfViewer_Click(object sender, EventArgs e)
         {
             functions.UpdatePdfPages(false);
 
         }
 
         //backup the viewer index whenever scrolling happens
-        private void PdfViewer1_Scroll(object sender, ScrollEventArgs e)
+        private void ThumbnailPdfViewer_Scroll(object sender, ScrollEventArgs e)
         {
-            pdfViewer1.CurrentIndex = MainPdfViewer.CurrentIndex;
+            ThumbnailPdfViewer.CurrentIndex = MainPdfViewer.CurrentIndex;
         }
 
         #endregion
