@@ -33,13 +33,13 @@ namespace CalvaFen.Forms
             MessageLabel = new System.Windows.Forms.Label();
             PasswordLabel = new System.Windows.Forms.Label();
             PasswordTextBox = new System.Windows.Forms.TextBox();
-            flowLayoutPanel2 = new System.Windows.Forms.FlowLayoutPanel();
+            ButtonsFlowPanel = new System.Windows.Forms.FlowLayoutPanel();
             PasswordCancelButton = new System.Windows.Forms.Button();
             OkButton = new System.Windows.Forms.Button();
             WarningPictureBox = new System.Windows.Forms.PictureBox();
             FlowPanel.SuspendLayout();
             ContentsFlowPanel.SuspendLayout();
-            flowLayoutPanel2.SuspendLayout();
+            ButtonsFlowPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)WarningPictureBox).BeginInit();
             SuspendLayout();
             // 
@@ -64,7 +64,7 @@ namespace CalvaFen.Forms
             ContentsFlowPanel.Controls.Add(MessageLabel);
             ContentsFlowPanel.Controls.Add(PasswordLabel);
             ContentsFlowPanel.Controls.Add(PasswordTextBox);
-            ContentsFlowPanel.Controls.Add(flowLayoutPanel2);
+            ContentsFlowPanel.Controls.Add(ButtonsFlowPanel);
             ContentsFlowPanel.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             ContentsFlowPanel.Location = new System.Drawing.Point(48, 16);
             ContentsFlowPanel.Margin = new System.Windows.Forms.Padding(0);
@@ -109,18 +109,18 @@ namespace CalvaFen.Forms
             PasswordTextBox.UseSystemPasswordChar = true;
             PasswordTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PasswordTextBox_KeyDown);
             // 
-            // flowLayoutPanel2
+            // ButtonsFlowPanel
             // 
-            flowLayoutPanel2.AutoSize = true;
-            flowLayoutPanel2.Controls.Add(PasswordCancelButton);
-            flowLayoutPanel2.Controls.Add(OkButton);
-            flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Top;
-            flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
-            flowLayoutPanel2.Location = new System.Drawing.Point(19, 63);
-            flowLayoutPanel2.Name = "flowLayoutPanel2";
-            flowLayoutPanel2.Padding = new System.Windows.Forms.Padding(0, 8, 0, 0);
-            flowLayoutPanel2.Size = new System.Drawing.Size(453, 31);
-            flowLayoutPanel2.TabIndex = 4;
+            ButtonsFlowPanel.AutoSize = true;
+            ButtonsFlowPanel.Controls.Add(PasswordCancelButton);
+            ButtonsFlowPanel.Controls.Add(OkButton);
+            ButtonsFlowPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            ButtonsFlowPanel.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
+            ButtonsFlowPanel.Location = new System.Drawing.Point(19, 63);
+            ButtonsFlowPanel.Name = "ButtonsFlowPanel";
+            ButtonsFlowPanel.Padding = new System.Windows.Forms.Padding(0, 8, 0, 0);
+            ButtonsFlowPanel.Size = new System.Drawing.Size(453, 31);
+            ButtonsFlowPanel.TabIndex = 4;
             // 
             // PasswordCancelButton
             // 
@@ -175,8 +175,8 @@ namespace CalvaFen.Forms
             FlowPanel.PerformLayout();
             ContentsFlowPanel.ResumeLayout(false);
             ContentsFlowPanel.PerformLayout();
-            flowLayoutPanel2.ResumeLayout(false);
-            flowLayoutPanel2.PerformLayout();
+            ButtonsFlowPanel.ResumeLayout(false);
+            ButtonsFlowPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)WarningPictureBox).EndInit();
             ResumeLayout(false);
             PerformLayout();
@@ -188,7 +188,7 @@ namespace CalvaFen.Forms
         internal System.Windows.Forms.Label MessageLabel;
         private System.Windows.Forms.Label PasswordLabel;
         internal System.Windows.Forms.TextBox PasswordTextBox;
-        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel2;
+        private System.Windows.Forms.FlowLayoutPanel ButtonsFlowPanel;
         private System.Windows.Forms.Button PasswordCancelButton;
         private System.Windows.Forms.Button OkButton;
         private System.Windows.Forms.FlowLayoutPanel FlowPanel;
