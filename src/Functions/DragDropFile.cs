@@ -11,8 +11,8 @@ namespace CalvaFen.Functions
         {
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
-                string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
-                string ext = Path.GetExtension(formats.GetValue(0).ToString());
+                string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+                string ext = Path.GetExtension(droppedFiles.GetValue(0).ToString());
                 if (ext.ToUpper() == ".PDF")
                 {
                     e.Effect = DragDropEffects.Copy;
@@ -28,11 +28,11 @@ namespace CalvaFen.Functions
         {
             try
             {
-                string[] formats = (string[])e.Data.GetData(DataFormats.FileDrop);
-                string ext = Path.GetExtension(formats.GetValue(0).ToString());
+                string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+                string ext = Path.GetExtension(droppedFiles.GetValue(0).ToString());
                 if (ext.ToUpper() == ".PDF")
                 {
-                    string filename = formats.GetValue(0).ToString();
+                    string filename = droppedFiles.GetValue(0).ToString();
                     SaveLoadFile.OpenFileWithChecks(filename, true, false, false);
                 }
             }
