@@ -12,7 +12,7 @@ namespace CalvaFen.Functions
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
-                string ext = Path.GetExtension(droppedFiles.GetValue(0).ToString());
+                string ext = Path.GetExtension(droppedFiles[0]);
                 if (ext.ToUpper() == ".PDF")
                 {
                     e.Effect = DragDropEffects.Copy;
@@ -29,10 +29,10 @@ namespace CalvaFen.Functions
             try
             {
                 string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
-                string ext = Path.GetExtension(droppedFiles.GetValue(0).ToString());
+                string ext = Path.GetExtension(droppedFiles[0]);
                 if (ext.ToUpper() == ".PDF")
                 {
-                    string filename = droppedFiles.GetValue(0).ToString();
+                    string filename = droppedFiles[0];
                     SaveLoadFile.OpenFileWithChecks(filename, true, false, false);
                 }
             }
