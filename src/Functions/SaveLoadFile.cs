@@ -178,11 +178,11 @@ namespace CalvaFen.Functions
         }
 
         //save flag toggle
-        public static void SaveFlagToggle(bool b)
+        public static void SaveFlagToggle(bool hasChanges)
         {
-            Globals.bSave = b;
-            Globals.MainWindow.ToolStripSave.Enabled = b;
-            Globals.MainWindow.ToolFileSave.Enabled = b;
+            Globals.bSave = hasChanges;
+            Globals.MainWindow.ToolStripSave.Enabled = hasChanges;
+            Globals.MainWindow.ToolFileSave.Enabled = hasChanges;
             Globals.MainWindow.ToolStrip.Refresh();
         }
 
