@@ -11,11 +11,11 @@ namespace CalvaFen.Functions
         public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
         //set file to open on startup of CalvaFen
-        public static void SetDefaultFilePath(string x)
+        public static void SetDefaultFilePath(string filePath)
         {
             try
             {
-                Properties.Settings.Default.FilePath = x;
+                Properties.Settings.Default.FilePath = filePath;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
@@ -48,11 +48,11 @@ namespace CalvaFen.Functions
 
 
         //set default file voume on startup of CalvaFen
-        public static void SetDefaultFileVolume(int x)
+        public static void SetDefaultFileVolume(int volume)
         {
             try
             {
-                Properties.Settings.Default.FileVolume = x;
+                Properties.Settings.Default.FileVolume = volume;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
@@ -84,11 +84,11 @@ namespace CalvaFen.Functions
         }
 
         //set default file page on startup of CalvaFen
-        public static void SetDefaultFilePage(int x)
+        public static void SetDefaultFilePage(int page)
         {
             try
             {
-                Properties.Settings.Default.FilePage = x;
+                Properties.Settings.Default.FilePage = page;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
@@ -120,12 +120,12 @@ namespace CalvaFen.Functions
         }
 
         //set highlight colour on startup
-        public static void SetDefaultHighlightColour(Color x)
+        public static void SetDefaultHighlightColour(Color colour)
         {
             try
             {
-                Globals.textColour = x;
-                Properties.Settings.Default.TextColour = x;
+                Globals.textColour = colour;
+                Properties.Settings.Default.TextColour = colour;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
@@ -194,11 +194,11 @@ namespace CalvaFen.Functions
         }
 
         //set vertical scroll
-        public static void SetDefaultVerticalScrollIndex(int x)
+        public static void SetDefaultVerticalScrollIndex(int scrollIndex)
         {
             try
             {
-                Properties.Settings.Default.VerticalScrollIndex = x;
+                Properties.Settings.Default.VerticalScrollIndex = scrollIndex;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
@@ -230,11 +230,11 @@ namespace CalvaFen.Functions
         }
 
         //set horizontal scroll
-        public static void SetDefaultHorizontalScrollIndex(int x)
+        public static void SetDefaultHorizontalScrollIndex(int scrollIndex)
         {
             try
             {
-                Properties.Settings.Default.HorizontalScrollIndex = x;
+                Properties.Settings.Default.HorizontalScrollIndex = scrollIndex;
                 Properties.Settings.Default.Save();
             }
             catch (Exception ex1)
