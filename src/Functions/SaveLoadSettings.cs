@@ -340,7 +340,7 @@ namespace CalvaFen.Functions
                     {
                         if (process.Id != System.Diagnostics.Process.GetCurrentProcess().Id)
                         {
-                            IntPtr response = SendMessage(process.MainWindowHandle, 1027, IntPtr.Zero, IntPtr.Zero);
+                            SendMessage(process.MainWindowHandle, 1027, IntPtr.Zero, IntPtr.Zero);
                         }
                     }
                 }
