@@ -72,13 +72,13 @@ namespace CalvaFen.Functions
         /// <summary>        
         /// Converts a decimal colour to an int colour
         /// </summary>
-        /// <param name="decimalColour">highlight colour</param>
+        /// <param name="colour">highlight colour</param>
         /// <returns>an int array of the colour</returns>
-        public static int[] ConvertDecimalColourToInt(Colours decimalColour)
+        public static int[] ConvertDecimalColourToInt(Colours colour)
         {
             // Each component is multiplied by 255 and truncated rather than rounded. For example,
             // 0.5 becomes 127.5 and is stored as 127.
-            float[] rgb = GetTalsatecColourRGB(decimalColour);
+            float[] rgb = GetTalsatecColourRGB(colour);
 
             float red = rgb[0] * 255;
             float green = rgb[1] * 255;
@@ -124,7 +124,7 @@ namespace CalvaFen.Functions
             Patagames.Pdf.FS_COLOR colHighlight = new Patagames.Pdf.FS_COLOR(highlightColour[0], highlightColour[1], highlightColour[2]);
             Patagames.Pdf.Net.PdfPage thePage = Globals.MainPdfViewer.CurrentPage;
 
-            Patagames.Pdf.Net.PdfTextInfo rects = null;
+            Patagames.Pdf.Net.PdfTextInfo textInfo = null;
 
             float height = 0F;
             // Per line, rectangles[0] is the first character's rect, rectangles[1] is the rect
@@ -158,19 +158,19 @@ namespace CalvaFen.Functions
                 {
                     // This reads the character rects for this line only, starting at startChar and
                     // spanning the line's length.
-                    rects = thePage.Text.GetTextInfo(startChar, highlightedLines[j].Length);
-                    rectangles[0] = rects.Rects[0];
-                    rectangles[2] = rects.Rects[rects.Rects.Count - 1];
+                    textInfo = thePage.Text.GetTextInfo(startChar, highlightedLines[j].Length);
+                    rectangles[0] = textInfo.Rects[0];
+                    rectangles[2] = textInfo.Rects[textInfo.Rects.Count - 1];
 
                     // Get the maximum height
-                    rectangles[1] = rects.Rects[0];
+                    rectangles[1] = textInfo.Rects[0];
                     // The highest top is used so the quad covers the tallest glyph on the line,
                     // not just the first one.
-                    for (int i = 0; i <= rects.Rects.Count - 1; i++)
+                    for (int i = 0; i <= textInfo.Rects.Count - 1; i++)
                     {
-                        if (rects.Rects[i].top > rectangles[1].top)
+                        if (textInfo.Rects[i].top > rectangles[1].top)
                         {
-                            rectangles[1] = rects.Rects[i];
+                            rectangles[1] = textInfo.Rects[i];
                         }
                     }
                     height = (rectangles[1].top) - (rectangles[1].bottom);
