@@ -108,22 +108,22 @@ namespace CalvaFen
             return null;
         }
 
-        public static float[] getTalsatecColourRGB(Colours a)
+        public static float[] getTalsatecColourRGB(Colours colour)
         {
             float[] rgb = new float[3];
-            if (a == Colours.Yellow)
+            if (colour == Colours.Yellow)
             {//255, 237, 0
                 rgb[0] = 255 / 255f;
                 // This value is close to 237/255.
                 rgb[1] = 0.92941207f;
                 rgb[2] = 0 / 255f;
-            } else if (a == Colours.Green)
+            } else if (colour == Colours.Green)
             {//133, 196, 64
                 rgb[0] = 133 / 255f;
                 rgb[1] = 196 / 255f;
                 rgb[2] = 64 / 255f;
             }
-            else if (a == Colours.Blue)
+            else if (colour == Colours.Blue)
             {//156, 189, 225
                 rgb[0] = 156 / 255f;
                 rgb[1] = 189 / 255f;
