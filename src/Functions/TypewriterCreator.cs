@@ -60,8 +60,7 @@ namespace CalvaFen.Functions
                         typeWidth = (Globals.MainWindow.Right - mousePosition.X) - SystemInformation.VerticalScrollBarWidth;
                     }
 
-                    PdfFunctions.STypeReturn nullSet = new PdfFunctions.STypeReturn();
-                    Globals.typewriterTypeReturn = nullSet;
+                    Globals.typewriterTypeReturn = new PdfFunctions.STypeReturn();
 
                     Globals.typewriterPosition = mousePosition;
                     Globals.typewriterWidth = typeWidth;
@@ -98,8 +97,7 @@ namespace CalvaFen.Functions
                         typeWidth = (Globals.MainWindow.Right - mousePosition.X) - SystemInformation.VerticalScrollBarWidth;
                     }
 
-                    PdfFunctions.STypeReturn nullSet = new PdfFunctions.STypeReturn();
-                    Globals.typewriterTypeReturn = nullSet;
+                    Globals.typewriterTypeReturn = new PdfFunctions.STypeReturn();
 
                     Globals.typewriterPosition = mousePosition;
                     Globals.typewriterWidth = typeWidth;
@@ -152,8 +150,8 @@ namespace CalvaFen.Functions
                 int bottomMargin = lineHeight / 2;
                 System.Drawing.Point bottomPoint = new System.Drawing.Point()
                 {
-                    X = (Globals.typewriterTypeReturn.MaxWidth > Globals.typewriterTypeReturn.Width) ? Globals.typewriterTypeReturn.Width + (int)Globals.typewriterPosition.X : Globals.typewriterTypeReturn.MaxWidth + Globals.typewriterPosition.X,
-                    Y = (int)Globals.typewriterPosition.Y + (lineHeight * lineCount) + bottomMargin
+                    X = (Globals.typewriterTypeReturn.MaxWidth > Globals.typewriterTypeReturn.Width) ? Globals.typewriterTypeReturn.Width + Globals.typewriterPosition.X : Globals.typewriterTypeReturn.MaxWidth + Globals.typewriterPosition.X,
+                    Y = Globals.typewriterPosition.Y + (lineHeight * lineCount) + bottomMargin
                 };
 
                 System.Drawing.PointF textStartPointPage = Globals.MainPdfViewer.ClientToPage(Globals.MainPdfViewer.CurrentIndex, Globals.MainPdfViewer.PointToClient(Globals.typewriterPosition));
