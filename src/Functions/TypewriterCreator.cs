@@ -260,11 +260,11 @@ namespace CalvaFen.Functions
 
                 annotation.CreateEmptyAppearance(Patagames.Pdf.Enums.AppearanceStreamModes.Normal);
 
-                int count = 1;
+                int lineNumber = 1;
                 //For each line, create a PdfTextObject from the line string at the required offset
                 foreach (string line in lineStrings)
                 {
-                    Patagames.Pdf.Net.PdfTextObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, rect.left, rect.top - (size * count),
+                    Patagames.Pdf.Net.PdfTextObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, rect.left, rect.top - (size * lineNumber),
                         Patagames.Pdf.Net.PdfFont.CreateFont(Globals.MainPdfViewer.Document, "Arial",
                             Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false),
                         size);
@@ -273,7 +273,7 @@ namespace CalvaFen.Functions
                     textObject.RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
 
                     annotation.NormalAppearance.Add(textObject);
-                    count++;
+                    lineNumber++;
                 }
 
                 //Generate appearance
