@@ -58,15 +58,15 @@ namespace CalvaFen.Utilities
                 {
                     // Scales a 12-point base by the viewer's zoom percentage, so typed text
                     // matches the on-screen size; at 150% zoom, 150 / 100 * 12 = 18.
-                    float zoom = (Globals.functions.GetCurrentZoom() / 100f) * 12f;
-                    Rectangle pictureBoxBounds = Globals.PdfViewer.CalcActualRect(Globals.PdfViewer.CurrentIndex);
+                    float fontSize = (Globals.functions.GetCurrentZoom() / 100f) * 12f;
+                    Rectangle pageBounds = Globals.PdfViewer.CalcActualRect(Globals.PdfViewer.CurrentIndex);
                     // A fresh result object means ApplyTypewriter sees no text from an earlier
                     // typing session unless new text is captured.
                     Globals.typewriterTypeReturn = new CalvaFenFunctions.STypeReturn();
                     Globals.typewriterPosition = mousePosition;
 
                     // limit the width of the textbox to the right side of first/second page 
-                    int maxWidth = pictureBoxBounds.Width - (Globals.MainWindow.PointToClient(mousePosition).X - pictureBoxBounds.Left);
+                    int maxWidth = pageBounds.Width - (Globals.MainWindow.PointToClient(mousePosition).X - pageBounds.Left);
 
                     // mousePosition is in screen coordinates. Example: page Left 100 and Width 600
                     // with a click at client X 400 give 600 - 300 = 300; if the screen X is 1500
@@ -77,9 +77,9 @@ namespace CalvaFen.Utilities
 
                     Globals.typewriterWidth = maxWidth;
 
-                    Globals.typewriterFontSize = zoom;
-                    Functions.Typewriter tw = new Functions.Typewriter();
-                    tw.Create(mousePosition, maxWidth, zoom);
+                    Globals.typewriterFontSize = fontSize;
+                    Functions.Typewriter typewriter = new Functions.Typewriter();
+                    typewriter.Create(mousePosition, maxWidth, fontSize);
                 }
             }
             catch (System.Exception) { }
@@ -99,22 +99,22 @@ namespace CalvaFen.Utilities
             {
                 if (Globals.PdfViewer.Document != null)
                 {
-                    float zoom = (Globals.functions.GetCurrentZoom() / 100f) * 12f;
-                    Rectangle pictureBoxBounds = Globals.PdfViewer.CalcActualRect(Globals.PdfViewer.CurrentIndex);
+                    float fontSize = (Globals.functions.GetCurrentZoom() / 100f) * 12f;
+                    Rectangle pageBounds = Globals.PdfViewer.CalcActualRect(Globals.PdfViewer.CurrentIndex);
                     Globals.typewriterTypeReturn = new CalvaFenFunctions.STypeReturn();
                     Globals.typewriterPosition = mousePosition;
 
                     // limit the width of the textbox to the right side of first/second page 
-                    int maxWidth = pictureBoxBounds.Width - (Globals.MainWindow.PointToClient(mousePosition).X - pictureBoxBounds.Left);
+                    int maxWidth = pageBounds.Width - (Globals.MainWindow.PointToClient(mousePosition).X - pageBounds.Left);
 
                     if (mousePosition.X + maxWidth > Globals.MainWindow.Right)
                         maxWidth = Globals.MainWindow.Right - mousePosition.X - SystemInformation.VerticalScrollBarWidth;
 
                     Globals.typewriterWidth = maxWidth;
 
-                    Globals.typewriterFontSize = zoom;
-                    Functions.Typewriter tw = new Functions.Typewriter();
-                    tw.Create(mousePosition, maxWidth, zoom, textData);
+                    Globals.typewriterFontSize = fontSize;
+                    Functions.Typewriter typewriter = new Functions.Typewriter();
+                    typewriter.Create(mousePosition, maxWidth, fontSize, textData);
                 }
             }
             catch (System.Exception) { }
@@ -140,7 +140,7 @@ namespace CalvaFen.Utilities
                 Globals.typewriterTypeReturn.Point = Globals.MainWindow.PointToClient(Globals.typewriterPosition);
                 Globals.typewriterTypeReturn.Width = Globals.typewriterTextbox.Width;
 
-                List<int> stringList = new List<int>();
+                List<int> lineWidths = new List<int>();
 
                 // MaxWidth is the widest logical line measured in Arial at the zoomed size; Lines
                 // splits only at line breaks, and an empty box gives 0.
@@ -148,11 +148,11 @@ namespace CalvaFen.Utilities
                 {
                     using (Font lineFont = new Font(new FontFamily("Arial"), Globals.typewriterFontSize))
                     {
-                        stringList.Add(TextRenderer.MeasureText(line, lineFont).Width);
+                        lineWidths.Add(TextRenderer.MeasureText(line, lineFont).Width);
                     }
                 }
 
-                Globals.typewriterTypeReturn.MaxWidth = stringList.Count > 0 ? stringList.Max() : 0;
+                Globals.typewriterTypeReturn.MaxWidth = lineWidths.Count > 0 ? lineWidths.Max() : 0;
 
             }
 
@@ -167,56 +167,56 @@ namespace CalvaFen.Utilities
                 }
                 int half = height / 2;
 
-                // pt is the lower-right screen corner. X uses whichever is smaller, the box width
-                // or the widest line. Y adds one line height per displayed line plus half a line;
-                // for height 20, 3 lines and a click at Y 300, that gives 300 + 60 + 10 = 370.
-                Point pt = new Point()
+                // bottomRight is the lower-right screen corner. X uses whichever is smaller, the box
+                // width or the widest line. Y adds one line height per displayed line plus half a
+                // line; for height 20, 3 lines and a click at Y 300, that gives 300 + 60 + 10 = 370.
+                Point bottomRight = new Point()
                 {
                     X = (Globals.typewriterTypeReturn.MaxWidth > Globals.typewriterTypeReturn.Width) ? Globals.typewriterTypeReturn.Width + Globals.typewriterPosition.X : Globals.typewriterTypeReturn.MaxWidth + Globals.typewriterPosition.X,
                     Y = Globals.typewriterPosition.Y + ((height * textBoxLines) + half)
                 };
 
                 // Both corners go from screen to viewer client to page coordinates, where Y grows
-                // upward, so the click point becomes the top and pt the bottom.
-                PointF p1 = Globals.PdfViewer.ClientToPage(Globals.PdfViewer.CurrentIndex, Globals.PdfViewer.PointToClient(Globals.typewriterPosition));
-                PointF p2 = Globals.PdfViewer.ClientToPage(Globals.PdfViewer.CurrentIndex, Globals.PdfViewer.PointToClient(pt));
+                // upward, so the click point becomes the top and bottomRight the bottom.
+                PointF topLeftOnPage = Globals.PdfViewer.ClientToPage(Globals.PdfViewer.CurrentIndex, Globals.PdfViewer.PointToClient(Globals.typewriterPosition));
+                PointF bottomRightOnPage = Globals.PdfViewer.ClientToPage(Globals.PdfViewer.CurrentIndex, Globals.PdfViewer.PointToClient(bottomRight));
 
-                float right = Globals.PdfViewer.CurrentPage.Width;
-                float bottom = Globals.PdfViewer.CurrentPage.Height;
+                float pageWidth = Globals.PdfViewer.CurrentPage.Width;
+                float pageHeight = Globals.PdfViewer.CurrentPage.Height;
 
                 // Both corners are clamped to the page box, from 0 to the page width and from 0 to
                 // the page height, so the rectangle never extends past the page.
-                if (p1.X < 0)
+                if (topLeftOnPage.X < 0)
                 {
-                    p1.X = 0;
+                    topLeftOnPage.X = 0;
                 }
-                if (p1.X > right)
+                if (topLeftOnPage.X > pageWidth)
                 {
-                    p1.X = right;
+                    topLeftOnPage.X = pageWidth;
                 }
-                if (p1.Y < 0)
+                if (topLeftOnPage.Y < 0)
                 {
-                    p1.Y = 0;
+                    topLeftOnPage.Y = 0;
                 }
-                if (p1.Y > bottom)
+                if (topLeftOnPage.Y > pageHeight)
                 {
-                    p1.Y = bottom;
+                    topLeftOnPage.Y = pageHeight;
                 }
-                if (p2.X < 0)
+                if (bottomRightOnPage.X < 0)
                 {
-                    p2.X = 0;
+                    bottomRightOnPage.X = 0;
                 }
-                if (p2.X > right)
+                if (bottomRightOnPage.X > pageWidth)
                 {
-                    p2.X = right;
+                    bottomRightOnPage.X = pageWidth;
                 }
-                if (p2.Y < 0)
+                if (bottomRightOnPage.Y < 0)
                 {
-                    p2.Y = 0;
+                    bottomRightOnPage.Y = 0;
                 }
-                if (p2.Y > bottom)
+                if (bottomRightOnPage.Y > pageHeight)
                 {
-                    p2.Y = bottom;
+                    bottomRightOnPage.Y = pageHeight;
                 }
 
                 // A page without an annotation list gets one; if it still has none, the method
@@ -227,12 +227,12 @@ namespace CalvaFen.Utilities
                 if(Globals.PdfViewer.CurrentPage.Annots == null)
                 { return; }
             
-                Patagames.Pdf.FS_RECTF FS_RECF = new Patagames.Pdf.FS_RECTF()
+                Patagames.Pdf.FS_RECTF noteRect = new Patagames.Pdf.FS_RECTF()
                 {
-                    top = p1.Y,
-                    left = p1.X,
-                    bottom = p2.Y,
-                    right = p2.X
+                    top = topLeftOnPage.Y,
+                    left = topLeftOnPage.X,
+                    bottom = bottomRightOnPage.Y,
+                    right = bottomRightOnPage.X
                 };
 
                 
@@ -258,67 +258,67 @@ namespace CalvaFen.Utilities
 
                 // A zero-width border and no border effect make the note borderless; the intent
                 // marks it as typewriter text, and Contents holds the full text.
-                PdfFreeTextAnnotation fs = new PdfFreeTextAnnotation(Globals.PdfViewer.CurrentPage);
+                PdfFreeTextAnnotation annotation = new PdfFreeTextAnnotation(Globals.PdfViewer.CurrentPage);
 
-                fs.BorderStyle = new Patagames.Pdf.Net.Wrappers.PdfBorderStyle();
-                fs.BorderStyle.Width = 0;
-                fs.BorderEffect = new Patagames.Pdf.Net.Wrappers.PdfBorderEffect();
-                fs.BorderEffect.Effect = Patagames.Pdf.Enums.BorderEffects.None;
-                fs.BorderEffect.Intensity = 0;
-                fs.Intent = Patagames.Pdf.Enums.AnnotationIntent.FreeTextTypeWriter;
-                fs.Color = Patagames.Pdf.FS_COLOR.White;
-                fs.Contents = Globals.typewriterTextbox.Text;
+                annotation.BorderStyle = new Patagames.Pdf.Net.Wrappers.PdfBorderStyle();
+                annotation.BorderStyle.Width = 0;
+                annotation.BorderEffect = new Patagames.Pdf.Net.Wrappers.PdfBorderEffect();
+                annotation.BorderEffect.Effect = Patagames.Pdf.Enums.BorderEffects.None;
+                annotation.BorderEffect.Intensity = 0;
+                annotation.Intent = Patagames.Pdf.Enums.AnnotationIntent.FreeTextTypeWriter;
+                annotation.Color = Patagames.Pdf.FS_COLOR.White;
+                annotation.Contents = Globals.typewriterTextbox.Text;
                 // The empty appearance must exist before text objects are added to
                 // NormalAppearance.
-                fs.CreateEmptyAppearance();
-                int intCounter = 1;
+                annotation.CreateEmptyAppearance();
+                int lineNumber = 1;
 
                 // Each line becomes its own Arial text object at the left edge, with its baseline
                 // 12 points lower per line: the first at top - 12, the second at top - 24.
-                foreach (string str in textBoxStrings)
+                foreach (string line in textBoxStrings)
                 {
-                    Patagames.Pdf.Net.PdfPageObject addanotherline = Patagames.Pdf.Net.PdfTextObject.Create(str, FS_RECF.left, FS_RECF.top - (12 * intCounter), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), 12);
-                    addanotherline.FillColor = Patagames.Pdf.FS_COLOR.Black;
-                    ((Patagames.Pdf.Net.PdfTextObject)(addanotherline)).RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
-                    fs.NormalAppearance.Add(addanotherline);
-                    intCounter += 1;
+                    Patagames.Pdf.Net.PdfPageObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, noteRect.left, noteRect.top - (12 * lineNumber), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), 12);
+                    textObject.FillColor = Patagames.Pdf.FS_COLOR.Black;
+                    ((Patagames.Pdf.Net.PdfTextObject)(textObject)).RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
+                    annotation.NormalAppearance.Add(textObject);
+                    lineNumber += 1;
                 }
 
                 // With these arguments the string reads "/Arial 12 Tf 1 0 0 rg 1 0 0 1 0 0 Tm".
-                fs.DefaultAppearance = string.Format("/Arial {0} Tf {1} {2} {3} rg {4} {5} {6} {7} {8} {9} Tm", fontSize, 1, 0, 0, 1, 0, 0, 1, 0, 0);
-                fs.Opacity = System.Convert.ToSingle(1);
-                fs.TextAlignment = Patagames.Pdf.Enums.JustifyTypes.AlignLeft;
-                fs.GenerateAppearance();
+                annotation.DefaultAppearance = string.Format("/Arial {0} Tf {1} {2} {3} rg {4} {5} {6} {7} {8} {9} Tm", fontSize, 1, 0, 0, 1, 0, 0, 1, 0, 0);
+                annotation.Opacity = System.Convert.ToSingle(1);
+                annotation.TextAlignment = Patagames.Pdf.Enums.JustifyTypes.AlignLeft;
+                annotation.GenerateAppearance();
 
                 // When an existing note is being re-applied, its stored Position array supplies
                 // top at index 0 and left at index 1, which replace the new rectangle's top and
                 // left; the generated right and bottom are kept.
                 if (Globals.originalPositions != null)
                 {
-                    Patagames.Pdf.FS_RECTF FS_RECF2 = new Patagames.Pdf.FS_RECTF()
+                    Patagames.Pdf.FS_RECTF originalRect = new Patagames.Pdf.FS_RECTF()
                     {
                         top = Globals.originalPositions.GetIntegerAt(0),
                         left = Globals.originalPositions.GetIntegerAt(1),
-                        right = fs.Rectangle.right,
-                        bottom = fs.Rectangle.bottom
+                        right = annotation.Rectangle.right,
+                        bottom = annotation.Rectangle.bottom
 
                     };
-                    fs.Rectangle = FS_RECF2;
+                    annotation.Rectangle = originalRect;
                 }
 
 
                 // The truncated integer top and left are stored under "Position" in the annotation
                 // dictionary, in the same layout the branch above reads.
-                var Positions2 = PdfTypeArray.Create();
+                var positions = PdfTypeArray.Create();
                 int top, left;
-                top = (int)fs.Rectangle.top;
-                left = (int)fs.Rectangle.left;
-                Positions2.AddInteger(top);
-                Positions2.AddInteger(left);
+                top = (int)annotation.Rectangle.top;
+                left = (int)annotation.Rectangle.left;
+                positions.AddInteger(top);
+                positions.AddInteger(left);
 
-                fs.Dictionary.Add("Position", Positions2);
+                annotation.Dictionary.Add("Position", positions);
 
-                Globals.PdfViewer.CurrentPage.Annots.Add(fs);
+                Globals.PdfViewer.CurrentPage.Annots.Add(annotation);
                 // Clearing originalPositions keeps the next new note from being moved to an older
                 // note's spot.
                 Globals.originalPositions = null;
