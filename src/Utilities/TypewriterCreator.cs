@@ -277,16 +277,16 @@ namespace CalvaFen.Utilities
                 // 12 points lower per line: the first at top - 12, the second at top - 24.
                 foreach (string line in textBoxStrings)
                 {
-                    Patagames.Pdf.Net.PdfPageObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, noteRect.left, noteRect.top - (12 * lineNumber), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), 12);
+                    Patagames.Pdf.Net.PdfTextObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, noteRect.left, noteRect.top - (12 * lineNumber), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), 12);
                     textObject.FillColor = Patagames.Pdf.FS_COLOR.Black;
-                    ((Patagames.Pdf.Net.PdfTextObject)(textObject)).RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
+                    textObject.RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
                     annotation.NormalAppearance.Add(textObject);
                     lineNumber += 1;
                 }
 
                 // With these arguments the string reads "/Arial 12 Tf 1 0 0 rg 1 0 0 1 0 0 Tm".
                 annotation.DefaultAppearance = string.Format("/Arial {0} Tf {1} {2} {3} rg {4} {5} {6} {7} {8} {9} Tm", fontSize, 1, 0, 0, 1, 0, 0, 1, 0, 0);
-                annotation.Opacity = System.Convert.ToSingle(1);
+                annotation.Opacity = 1;
                 annotation.TextAlignment = Patagames.Pdf.Enums.JustifyTypes.AlignLeft;
                 annotation.GenerateAppearance();
 
@@ -310,11 +310,8 @@ namespace CalvaFen.Utilities
                 // The truncated integer top and left are stored under "Position" in the annotation
                 // dictionary, in the same layout the branch above reads.
                 var positions = PdfTypeArray.Create();
-                int top, left;
-                top = (int)annotation.Rectangle.top;
-                left = (int)annotation.Rectangle.left;
-                positions.AddInteger(top);
-                positions.AddInteger(left);
+                positions.AddInteger((int)annotation.Rectangle.top);
+                positions.AddInteger((int)annotation.Rectangle.left);
 
                 annotation.Dictionary.Add("Position", positions);
 
