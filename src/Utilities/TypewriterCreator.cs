@@ -236,7 +236,7 @@ namespace CalvaFen.Utilities
                 };
 
                 
-                // The default appearance uses this size, and the text objects below also use 12,
+                // The default appearance and the text objects below use this size, 12 points,
                 // independent of zoom.
                 float fontSize = 12;
 
@@ -277,7 +277,7 @@ namespace CalvaFen.Utilities
                 // 12 points lower per line: the first at top - 12, the second at top - 24.
                 foreach (string line in textBoxStrings)
                 {
-                    Patagames.Pdf.Net.PdfTextObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, noteRect.left, noteRect.top - (12 * lineNumber), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), 12);
+                    Patagames.Pdf.Net.PdfTextObject textObject = Patagames.Pdf.Net.PdfTextObject.Create(line, noteRect.left, noteRect.top - (fontSize * lineNumber), Patagames.Pdf.Net.PdfFont.CreateFont(Globals.PdfViewer.Document, "Arial", Patagames.Pdf.Enums.FontCharSet.DEFAULT_CHARSET, false, false, false), fontSize);
                     textObject.FillColor = Patagames.Pdf.FS_COLOR.Black;
                     textObject.RenderMode = Patagames.Pdf.Enums.TextRenderingModes.Fill;
                     annotation.NormalAppearance.Add(textObject);
