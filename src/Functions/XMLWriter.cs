@@ -107,32 +107,32 @@ namespace CalvaFen.Functions
                 {
                     if (page.Annots != null)
                     {
-                        List<PdfAnnotation> SortedAnnotation = new List<PdfAnnotation>();
+                        List<PdfAnnotation> sortedAnnotations = new List<PdfAnnotation>();
                         foreach (PdfAnnotation annotation in page.Annots)
                         {
                             //Only extract highlights
                             if (annotation.Dictionary.GetStringBy("Subtype") == "Highlight")
                             {
                                 //First add, as there are no other annotations present.
-                                if (SortedAnnotation.Count == 0)
+                                if (sortedAnnotations.Count == 0)
                                 {
-                                    SortedAnnotation.Add(annotation);
+                                    sortedAnnotations.Add(annotation);
                                 }
                                 //Second item and on
                                 else
                                 {
-                                    for (int j = 0; j < SortedAnnotation.Count; j++)
+                                    for (int j = 0; j < sortedAnnotations.Count; j++)
                                     {
                                         //If the annotation is higher on the Y axis it belongs above the added annotation
-                                        if (annotation.Rectangle.top > SortedAnnotation[j].Rectangle.top)
+                                        if (annotation.Rectangle.top > sortedAnnotations[j].Rectangle.top)
                                         {
-                                            SortedAnnotation.Insert(j, annotation);
+                                            sortedAnnotations.Insert(j, annotation);
                                             break;
                                         }
                                         //If the annotation is lower on the Y axis and we can't find a high set, add it to the end of all other annotations
-                                        else if (j == SortedAnnotation.Count - 1)
+                                        else if (j == sortedAnnotations.Count - 1)
                                         {
-                                            SortedAnnotation.Add(annotation);
+                                            sortedAnnotations.Add(annotation);
                                             break;
                                         }
                                     }
@@ -141,7 +141,7 @@ namespace CalvaFen.Functions
                         }
 
                         //Extract the highlights based on colour and insert into collection
-                        GetColourAndTextOfHighlights(SortedAnnotation, page);
+                        GetColourAndTextOfHighlights(sortedAnnotations, page);
                     }
                 }
 
@@ -250,18 +250,18 @@ namespace CalvaFen.Functions
                     writer.WriteEndAttribute();
 
                     //Write out all colour sections with the text that was highlighted
-                    foreach (var values in xmlData)
+                    foreach (var section in xmlData)
                     {
                         //Only write if the count is greater then zero (meaning there were highlights with that colour)
-                        if (values.Value.Count > 0)
+                        if (section.Value.Count > 0)
                         {
                             writer.WriteStartElement("Section");
                             writer.WriteStartAttribute("colour");
-                            writer.WriteString(values.Key);
+                            writer.WriteString(section.Key);
                             writer.WriteEndAttribute();
 
                             //Write out all lines with the text that was highlighted.
-                            foreach (var line in values.Value)
+                            foreach (var line in section.Value)
                             {
                                 try
                                 {
