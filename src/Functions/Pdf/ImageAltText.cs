@@ -33,7 +33,7 @@ namespace CalvaFen.Functions.Pdf
                 {
                     //We've got the MCID
                     // now search the StructTreeRoot for the StructElemntys with this MCID in ["K"] array
-                    mcid = (int)((PdfTypeNumber)pdfMarkedContent.Parameters["MCID"]).IntValue;
+                    mcid = ((PdfTypeNumber)pdfMarkedContent.Parameters["MCID"]).IntValue;
 
                     PdfTypeArray StuctureTreeRootKidsArray = (PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)((PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)Globals.MainPdfViewer.Document.Root["StructTreeRoot"]).Direct)["K"])[0]).Direct)["K"];
 
@@ -84,7 +84,7 @@ namespace CalvaFen.Functions.Pdf
                 {
                     //We've got the MCID
                     // now search the StructTreeRoot Kids for the Dictionaries to see if ["K"] array contains this MCID
-                    mcid = (int)((PdfTypeNumber)pdfMarkedContent.Parameters["MCID"]).IntValue;
+                    mcid = ((PdfTypeNumber)pdfMarkedContent.Parameters["MCID"]).IntValue;
                     PdfTypeArray StuctureTreeRootKidsArray = (PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)((PdfTypeArray)((PdfTypeDictionary)((PdfTypeIndirect)Globals.MainPdfViewer.Document.Root["StructTreeRoot"]).Direct)["K"])[0]).Direct)["K"];
                     //"K" can have more than one of the dictionaries / MCIDs we need to find the K array where the first element has same MCID.
                     PdfTypeDictionary structTreeRootDictionaryKidsK = StuctureTreeRootKidsArray.Select(kid => (PdfTypeDictionary)((PdfTypeIndirect)kid).Direct)
