@@ -90,14 +90,14 @@ namespace CalvaFen
 
 
             // Copy to the Clipboard:
-            var d = new DataObject();
+            var dataObject = new DataObject();
             // One data object carries both formats, so a paste target can take the HTML and
             // otherwise falls back to the unwrapped fragment string.
-            d.SetText(clipboard.ToString(), TextDataFormat.Html);
-            d.SetText(htmlFragment, TextDataFormat.Text);
+            dataObject.SetText(clipboard.ToString(), TextDataFormat.Html);
+            dataObject.SetText(htmlFragment, TextDataFormat.Text);
             // Clipboard access needs the calling thread to be in single-threaded apartment mode,
             // as Windows Forms UI threads are.
-            Clipboard.SetDataObject(d);
+            Clipboard.SetDataObject(dataObject);
 
 
         }
