@@ -1,6 +1,6 @@
 /*
  * Drives the reader's user interface and reading aloud from one controller. It holds the main form
- * (MainWindow), a main page viewer (PdfViewer) and a thumbnail viewer (PdfViewer1), and the form's
+ * (MainWindow), a main page viewer (PdfViewer) and a thumbnail viewer (ThumbnailViewer), and the form's
  * event handlers call into it for keys, clicks, find, zoom, page moves, file open, save, print and
  * close, and for persisted settings. Reading aloud uses shared fields on the current page: iCount
  * is the start of the next sentence, iSelected grows one character at a time until TextCompare
@@ -65,7 +65,7 @@ namespace CalvaFen
         /// Thumbnail strip. It is loaded with the same file as PdfViewer and closed with it, and
         /// UpdatePdfPages keeps its page index in step with the main viewer.
         /// </summary>
-        public Patagames.Pdf.Net.Controls.WinForms.PdfViewer PdfViewer1;
+        public Patagames.Pdf.Net.Controls.WinForms.PdfViewer ThumbnailViewer;
 
         // For selecting positions in doc
         public string sPath = string.Empty;
@@ -1372,7 +1372,7 @@ namespace CalvaFen
 
                     // Close documents
                     PdfViewer.CloseDocument();
-                    PdfViewer1.CloseDocument();
+                    ThumbnailViewer.CloseDocument();
 
                     //Overwrite temp file with originally chosen file
                     File.Copy(sFile, filePath, true);
@@ -1402,11 +1402,11 @@ namespace CalvaFen
                 // On failure both viewers reload whatever is at filePath and go back to the saved
                 // page index before the message is shown.
                 PdfViewer.LoadDocument(filePath, null);
-                PdfViewer1.LoadDocument(filePath, null);
+                ThumbnailViewer.LoadDocument(filePath, null);
 
                 if (null != PdfViewer.Document)
                 {
-                    PdfViewer1.CurrentIndex = index;
+                    ThumbnailViewer.CurrentIndex = index;
                     PdfViewer.CurrentIndex = index;
 
                     if (PdfViewer.Document.Pages.Count > 1)
@@ -1939,7 +1939,7 @@ namespace CalvaFen
         /// </summary>
         public void ToggleThumbnailView()
         {
-            PdfViewer1.Visible = !PdfViewer1.Visible;
+            ThumbnailViewer.Visible = !ThumbnailViewer.Visible;
             MainWindow.ToolViewShowThumbnail.Checked = !MainWindow.ToolViewShowThumbnail.Checked;
         }
 
@@ -2449,21 +2449,21 @@ namespace CalvaFen
         /// Copies the page index between viewers: true from main to thumbnail, false from thumbnail
         /// to main. Nothing happens when they already match.
         /// </summary>
-        public void UpdatePdfPages(bool UpdateViewer1)
+        public void UpdatePdfPages(bool updateThumbnailViewer)
         {
             try
             {
-                if (PdfViewer1.CurrentIndex != PdfViewer.CurrentIndex) // When scrolling current index gets set out of line, normal behaviour
+                if (ThumbnailViewer.CurrentIndex != PdfViewer.CurrentIndex) // When scrolling current index gets set out of line, normal behaviour
                 {
-                    if (UpdateViewer1)
+                    if (updateThumbnailViewer)
                     {
-                        PdfViewer1.CurrentIndex = PdfViewer.CurrentIndex; //bug fix
-                        PdfViewer1.ScrollToPage(PdfViewer.CurrentIndex);
+                        ThumbnailViewer.CurrentIndex = PdfViewer.CurrentIndex; //bug fix
+                        ThumbnailViewer.ScrollToPage(PdfViewer.CurrentIndex);
                     }
-                    else if (!UpdateViewer1)
+                    else if (!updateThumbnailViewer)
                     {
-                        PdfViewer.CurrentIndex = PdfViewer1.CurrentIndex; //bug fix
-                        this.PdfViewer.ScrollToPage(PdfViewer1.CurrentIndex); //Update Viewer
+                        PdfViewer.CurrentIndex = ThumbnailViewer.CurrentIndex; //bug fix
+                        this.PdfViewer.ScrollToPage(ThumbnailViewer.CurrentIndex); //Update Viewer
                     }
                 }
             }
@@ -2616,22 +2616,22 @@ namespace CalvaFen
                     PdfViewer.RenderFlags = default(RenderFlags);
                     // Thumbnail render flags for the side strip. The main viewer uses default
                     // rendering.
-                    PdfViewer1.RenderFlags = RenderFlags.FPDF_THUMBNAIL;
+                    ThumbnailViewer.RenderFlags = RenderFlags.FPDF_THUMBNAIL;
 
                     //Close opened documents
                     this.PdfViewer.CloseDocument();
 
                     // On the first open the thumbnail viewer has no document, so it is closed only
                     // when one exists and is not disposed.
-                    if ((this.PdfViewer1.Document != null) && !this.PdfViewer1.Document.IsDisposed)
+                    if ((this.ThumbnailViewer.Document != null) && !this.ThumbnailViewer.Document.IsDisposed)
                     {
-                        this.PdfViewer1.CloseDocument();
+                        this.ThumbnailViewer.CloseDocument();
                     }
 
                     this.StopTextPDF();
 
                     // Load in PDF
-                    this.PdfViewer1.LoadDocument(p_sPath, null); //Load thumbnail of PDF
+                    this.ThumbnailViewer.LoadDocument(p_sPath, null); //Load thumbnail of PDF
                     // The thumbnail copy is loaded first, then the main viewer.
                     this.PdfViewer.LoadDocument(p_sPath, null);
 
@@ -2794,9 +2794,9 @@ namespace CalvaFen
 
                     // close documents
                     this.PdfViewer.CloseDocument();
-                    if (!this.PdfViewer1.Document.IsDisposed)
+                    if (!this.ThumbnailViewer.Document.IsDisposed)
                     {
-                        this.PdfViewer1.CloseDocument();
+                        this.ThumbnailViewer.CloseDocument();
                     }
 
                     this.sPath = string.Empty;

@@ -103,7 +103,7 @@ namespace CalvaFen
                 // only be used once they are set here.
                 functions.MainWindow = this;
                 functions.PdfViewer = this.MainPdfViewer;
-                functions.PdfViewer1 = this.pdfViewer1;
+                functions.ThumbnailViewer = this.pdfViewer1;
                 // Gives the custom viewer the same functions object, so its own event code shares
                 // state with the form's handlers.
                 MainPdfViewer.functions = functions;
