@@ -1659,7 +1659,7 @@ namespace CalvaFen
             int sizeChange = this.PdfViewer.AutoScrollMinSize.Height / this.PdfViewer.Document.Pages.Count / 30; // scroll step
             Point pnt = PdfViewer.AutoScrollPosition;
 
-            float pageRotation = 0;
+            float pageEdge = 0;
             float iOffsetHeight = 20f * this.zoomLevels[7] / this.zoomLevels[this.currentZoomIndex]; // Distance between pages
 
             switch (e.KeyCode)
@@ -1680,13 +1680,13 @@ namespace CalvaFen
                     // page becomes current.
                     for (int i = 0; i < PdfViewer.CurrentIndex; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
                     }   
 
-                    pageRotation = pageRotation / this.zoomLevels[7];
-                    pageRotation = pageRotation * this.zoomLevels[this.currentZoomIndex];
+                    pageEdge = pageEdge / this.zoomLevels[7];
+                    pageEdge = pageEdge * this.zoomLevels[this.currentZoomIndex];
 
-                    if (PdfViewer.VerticalScroll.Value < pageRotation - this.PdfViewer.Height / 2)
+                    if (PdfViewer.VerticalScroll.Value < pageEdge - this.PdfViewer.Height / 2)
                     {
                         PdfViewer.CurrentIndex -= 1;
                     }
@@ -1702,13 +1702,13 @@ namespace CalvaFen
                     // that edge minus half a viewport, the next page becomes current.
                     for (int i = 0; i < PdfViewer.CurrentIndex + 1; i++) // only count up to the next post
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
                     }
 
-                    pageRotation = pageRotation / this.zoomLevels[7];
-                    pageRotation = pageRotation * this.zoomLevels[this.currentZoomIndex];
+                    pageEdge = pageEdge / this.zoomLevels[7];
+                    pageEdge = pageEdge * this.zoomLevels[this.currentZoomIndex];
 
-                    if (PdfViewer.VerticalScroll.Value > pageRotation - this.PdfViewer.Height / 2)
+                    if (PdfViewer.VerticalScroll.Value > pageEdge - this.PdfViewer.Height / 2)
                     {
                         PdfViewer.CurrentIndex += 1;
                     }
@@ -1727,19 +1727,19 @@ namespace CalvaFen
                         return;
                     }
 
-                    pageRotation = 0;
+                    pageEdge = 0;
 
                     // After jumping a viewport up, picks the first page whose running end, minus
                     // half a viewport, lies below the scroll value.
                     for (int i = 0; i < PdfViewer.CurrentIndex; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
 
-                        float pageRotation2 = pageRotation;
-                        pageRotation2 = pageRotation2 / this.zoomLevels[7];
-                        pageRotation2 = pageRotation2 * this.zoomLevels[this.currentZoomIndex];
+                        float pageEdgePixels = pageEdge;
+                        pageEdgePixels = pageEdgePixels / this.zoomLevels[7];
+                        pageEdgePixels = pageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        if (PdfViewer.VerticalScroll.Value < pageRotation2 - this.PdfViewer.Height / 2)
+                        if (PdfViewer.VerticalScroll.Value < pageEdgePixels - this.PdfViewer.Height / 2)
                         {
                             PdfViewer.CurrentIndex = i;
                             break;
@@ -1753,27 +1753,27 @@ namespace CalvaFen
 
                     PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + this.PdfViewer.Height);
 
-                    pageRotation = 0;
+                    pageEdge = 0;
 
                     // After jumping a viewport down, looks for a page at or after the current one
-                    // whose end (pageRotation2) lies below the scroll value while the end plus one
-                    // more height of page i (pageRotation3) lies above it. The page after it
+                    // whose end (pageEdgePixels) lies below the scroll value while the end plus one
+                    // more height of page i (nextPageEdgePixels) lies above it. The page after it
                     // becomes current.
                     for (int i = 0; i < PdfViewer.Document.Pages.Count; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
 
-                        float pageRotation2 = pageRotation;
+                        float pageEdgePixels = pageEdge;
 
-                        pageRotation2 = pageRotation2 / this.zoomLevels[7];
-                        pageRotation2 = pageRotation2 * this.zoomLevels[this.currentZoomIndex];
+                        pageEdgePixels = pageEdgePixels / this.zoomLevels[7];
+                        pageEdgePixels = pageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        float pageRotation3 = pageRotation + PdfViewer.Document.Pages[i].Height + iOffsetHeight;
+                        float nextPageEdgePixels = pageEdge + PdfViewer.Document.Pages[i].Height + iOffsetHeight;
 
-                        pageRotation3 = pageRotation3 / this.zoomLevels[7];
-                        pageRotation3 = pageRotation3 * this.zoomLevels[this.currentZoomIndex];
+                        nextPageEdgePixels = nextPageEdgePixels / this.zoomLevels[7];
+                        nextPageEdgePixels = nextPageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        if (i >= PdfViewer.CurrentIndex && PdfViewer.VerticalScroll.Value > (int)pageRotation2 - this.PdfViewer.Height / 2 && PdfViewer.VerticalScroll.Value < (int)pageRotation3 - this.PdfViewer.Height / 2)
+                        if (i >= PdfViewer.CurrentIndex && PdfViewer.VerticalScroll.Value > (int)pageEdgePixels - this.PdfViewer.Height / 2 && PdfViewer.VerticalScroll.Value < (int)nextPageEdgePixels - this.PdfViewer.Height / 2)
                         {
                             PdfViewer.CurrentIndex = i + 1;
                             break;
