@@ -2116,15 +2116,15 @@ namespace CalvaFen
                         int middleOfScreen = (((ScrollableControl)PdfViewer).Height) / 2;
 
                         //Prevents drag at the end of a page where middle of scren is at end
-                        float distanceFromEnd = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + ((ScrollableControl)PdfViewer).Height;
+                        float virtualHeight = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + ((ScrollableControl)PdfViewer).Height;
                         // Portion of the scroll range one screen takes up. With maximum 10000,
                         // minimum 0 and height 800 this is 800 / 10800 × 10000 ≈ 740. The view is
                         // adjusted only while the value is at most 10000 - 740 - 285 = 8975, so it
                         // is left alone near the end of the document.
-                        float minutes1 = (float)((ScrollableControl)PdfViewer).Height / distanceFromEnd * (float)PdfViewer.VerticalScroll.Maximum;
+                        float realHeight = (float)((ScrollableControl)PdfViewer).Height / virtualHeight * (float)PdfViewer.VerticalScroll.Maximum;
 
                         Point pnt = PdfViewer.AutoScrollPosition;
-                        if (((ScrollableControl)PdfViewer).VerticalScroll.Value <= ((ScrollableControl)PdfViewer).VerticalScroll.Maximum - (int)minutes1 - 285)
+                        if (((ScrollableControl)PdfViewer).VerticalScroll.Value <= ((ScrollableControl)PdfViewer).VerticalScroll.Maximum - (int)realHeight - 285)
                         {
                             // ScrollToChar brings the sentence start to the top. Moving the view
                             // back up by half its height puts it near mid-screen, and near the top
