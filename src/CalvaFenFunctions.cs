@@ -2113,23 +2113,23 @@ namespace CalvaFen
                     {
                         PdfViewer.ScrollToChar(PdfViewer.CurrentIndex, iCount);
 
-                        int middleOfScreen = (((ScrollableControl)PdfViewer).Height) / 2;
+                        int middleOfScreen = PdfViewer.Height / 2;
 
                         //Prevents drag at the end of a page where middle of scren is at end
-                        float virtualHeight = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + ((ScrollableControl)PdfViewer).Height;
+                        float virtualHeight = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + PdfViewer.Height;
                         // Portion of the scroll range one screen takes up. With maximum 10000,
                         // minimum 0 and height 800 this is 800 / 10800 × 10000 ≈ 740. The view is
                         // adjusted only while the value is at most 10000 - 740 - 285 = 8975, so it
                         // is left alone near the end of the document.
-                        float realHeight = (float)((ScrollableControl)PdfViewer).Height / virtualHeight * (float)PdfViewer.VerticalScroll.Maximum;
+                        float realHeight = PdfViewer.Height / virtualHeight * PdfViewer.VerticalScroll.Maximum;
 
                         Point pnt = PdfViewer.AutoScrollPosition;
-                        if (((ScrollableControl)PdfViewer).VerticalScroll.Value <= ((ScrollableControl)PdfViewer).VerticalScroll.Maximum - (int)realHeight - 285)
+                        if (PdfViewer.VerticalScroll.Value <= PdfViewer.VerticalScroll.Maximum - (int)realHeight - 285)
                         {
                             // ScrollToChar brings the sentence start to the top. Moving the view
                             // back up by half its height puts it near mid-screen, and near the top
                             // the view goes to 0.
-                            if (((ScrollableControl)PdfViewer).VerticalScroll.Value >= middleOfScreen)
+                            if (PdfViewer.VerticalScroll.Value >= middleOfScreen)
                             {
                                 //Scrolling down
                                 PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - middleOfScreen);
