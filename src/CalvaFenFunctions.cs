@@ -2227,13 +2227,13 @@ namespace CalvaFen
                     {
                         if (PdfViewer.SelectedText.Length > 2) //This is to prevent an error
                         {
-                            char charAfterDot = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 1, 1));
-                            char charBeforeI = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 2, 1));
+                            char extendedLastChar = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 1, 1));
+                            char extendedSecondLastChar = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 2, 1));
 
                             // The extended selection's last two characters must be "e." after "i."
                             // or "g." after "e.". Then the abbreviation is skipped by moving
                             // iSelected three characters on and not ending here.
-                            if (lastFiveChars[1] == 'i' && lastFiveChars[0] == '.' && charBeforeI == 'e' && charAfterDot == '.' || lastFiveChars[1] == 'e' && lastFiveChars[0] == '.' && charBeforeI == 'g' && charAfterDot == '.')
+                            if (lastFiveChars[1] == 'i' && lastFiveChars[0] == '.' && extendedSecondLastChar == 'e' && extendedLastChar == '.' || lastFiveChars[1] == 'e' && lastFiveChars[0] == '.' && extendedSecondLastChar == 'g' && extendedLastChar == '.')
                             {
                                 checkResult = false;
                                 iSelected += 3;
