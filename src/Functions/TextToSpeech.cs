@@ -373,10 +373,10 @@ namespace CalvaFen.Functions
 
                     if (!string.IsNullOrEmpty(Globals.MainPdfViewer.SelectedText) && Globals.MainPdfViewer.SelectedText.Length > 2)
                     {
-                        char cCompare5 = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 1), 1));
-                        char cCompare6 = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 2), 1));
+                        char cExtendedLast = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 1), 1));
+                        char cExtendedSecondLast = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 2), 1));
 
-                        if ((cCompare[1] == 'i' && cCompare[0] == '.' && cCompare6 == 'e' && cCompare5 == '.') || (cCompare[1] == 'e' && cCompare[0] == '.' && cCompare6 == 'g' && cCompare5 == '.'))
+                        if ((cCompare[1] == 'i' && cCompare[0] == '.' && cExtendedSecondLast == 'e' && cExtendedLast == '.') || (cCompare[1] == 'e' && cCompare[0] == '.' && cExtendedSecondLast == 'g' && cExtendedLast == '.'))
                         {
                             bCont = false;
                             Globals.iSelected = Globals.iSelected + 3; // 3 = number of dots and letters between i and . after
