@@ -261,7 +261,7 @@ namespace CalvaFen.Functions
                     if (TextCompare())
                     {
                         Globals.MainPdfViewer.ScrollToChar(Globals.MainPdfViewer.CurrentIndex, SecondaryHighilghtIndex);
-                        int numLines = Globals.MainPdfViewer.Height / 2;
+                        int middleOfScreen = Globals.MainPdfViewer.Height / 2;
 
                         float virtualHeight = Globals.MainPdfViewer.VerticalScroll.Maximum - Globals.MainPdfViewer.VerticalScroll.Minimum + Globals.MainPdfViewer.Height;
 
@@ -271,9 +271,9 @@ namespace CalvaFen.Functions
 
                         if (Globals.MainPdfViewer.VerticalScroll.Value <= Globals.MainPdfViewer.VerticalScroll.Maximum - (int)realHeight - 285)
                         {
-                            if (Globals.MainPdfViewer.VerticalScroll.Value >= numLines)
+                            if (Globals.MainPdfViewer.VerticalScroll.Value >= middleOfScreen)
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - numLines);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - middleOfScreen);
                             }
                             else
                             {
