@@ -24,7 +24,7 @@ namespace CalvaFen.Functions
 
         public static BackgroundWorker VoiceMonitor = null;
         
-        public static Regex regex = new Regex(@"\([^\(\)\[\]]*\d[^\(\)\[\]]*\)|\[[^\(\)\[\]]*\d[^\(\)\[\]]*\]");
+        public static Regex ReferencePattern = new Regex(@"\([^\(\)\[\]]*\d[^\(\)\[\]]*\)|\[[^\(\)\[\]]*\d[^\(\)\[\]]*\]");
 
         // Set start point for reader to automatically start from
         public void SetStart()
@@ -83,7 +83,7 @@ namespace CalvaFen.Functions
                 // Speech trigged via selecting word(s) + ctrl + e
                 if (text != "" && speechType == TextSpeechTypes.Selection)
                 {
-                    text = regex.Replace(text, "");
+                    text = ReferencePattern.Replace(text, "");
 
                     GenerateVoiceObject(TextSpeechTypes.Selection);
                     
@@ -287,7 +287,7 @@ namespace CalvaFen.Functions
                         String textToRead = Globals.MainPdfViewer.SelectedText;
 
                         //Strip out references from parsed text
-                        textToRead = regex.Replace(textToRead, "");
+                        textToRead = ReferencePattern.Replace(textToRead, "");
                         
                         // Ensures no misfire during reading
                         Globals.functions.DisableHighlightTimer();
