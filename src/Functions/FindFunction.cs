@@ -126,7 +126,7 @@ namespace CalvaFen.Functions
                             }));
 
                             UserInput = false;
-                            GetListOfMatches(textToFind.ToString());
+                            GetListOfMatches(textToFind);
 
                             if (UserInput)
                             {
@@ -160,7 +160,7 @@ namespace CalvaFen.Functions
                                 }));
                                 Globals.MainPdfViewer.Invoke(new Action(() =>
                                 {
-                                    Globals.MainPdfViewer.HighlightText(Int32.Parse(itemData[0]), Int32.Parse(itemData[1]), textToFind.ToString().Length, Color.Green);
+                                    Globals.MainPdfViewer.HighlightText(Int32.Parse(itemData[0]), Int32.Parse(itemData[1]), textToFind.Length, Color.Green);
                                 }));
 
                                 Point asp = (Point)Globals.MainPdfViewer.Invoke(new Func<Point>(() => Globals.MainPdfViewer.AutoScrollPosition));
