@@ -879,10 +879,10 @@ namespace CalvaFen
                             string contents = PdfViewer.CurrentPage.Annots[i].Contents;
 
                             // find top left position
-                            System.Drawing.Point b = this.PdfViewer.PageToClient(PdfViewer.CurrentIndex, new PointF(PdfViewer.CurrentPage.Annots[i].Rectangle.left, PdfViewer.CurrentPage.Annots[i].Rectangle.top));
+                            System.Drawing.Point pClient = this.PdfViewer.PageToClient(PdfViewer.CurrentIndex, new PointF(PdfViewer.CurrentPage.Annots[i].Rectangle.left, PdfViewer.CurrentPage.Annots[i].Rectangle.top));
                             // Top-left corner of the note converted from page space to client and
                             // then screen coordinates, where the editor will be placed.
-                            Point pScreen = this.PdfViewer.PointToScreen(b);
+                            Point pScreen = this.PdfViewer.PointToScreen(pClient);
 
                             // get original position
                             try
@@ -1079,19 +1079,19 @@ namespace CalvaFen
                 matchingTextLocations.Clear();
 
                 // For every page in the loaded document, search for the searchvalue
-                foreach (Patagames.Pdf.Net.PdfPage Page in PdfViewer.Document.Pages)
+                foreach (Patagames.Pdf.Net.PdfPage page in PdfViewer.Document.Pages)
                 {
                     // get ths page text
-                    string pagetext = Page.Text.GetText(0, Page.Text.CountChars).ToLower();
+                    string pagetext = page.Text.GetText(0, page.Text.CountChars).ToLower();
 
                     // ge the index of all indexes where our search term appears within the page
                     foreach (var textLocation in AllIndexesOf(pagetext, searchValue))
                     {
                         // highlight the text
-                        this.PdfViewer.HighlightText(Page.PageIndex, Int32.Parse(textLocation), searchValue.Length, Color.Yellow);
+                        this.PdfViewer.HighlightText(page.PageIndex, Int32.Parse(textLocation), searchValue.Length, Color.Yellow);
 
                         // store it for later navigation
-                        matchingTextLocations.Add(Page.PageIndex + "-" + textLocation);
+                        matchingTextLocations.Add(page.PageIndex + "-" + textLocation);
                     }
                 }
 
@@ -1344,8 +1344,8 @@ namespace CalvaFen
             // Store the index incase of error
             int index = 0;
             int zoomIndex = 0;
-            int x = 0;
-            int y = 0;
+            int horizontalScroll = 0;
+            int verticalScroll = 0;
             string sFile = "";
             // Writing to the temp file happens while the document is still open, because closing
             // the viewers below releases it. The target may be the very file the viewers hold
@@ -1366,7 +1366,7 @@ namespace CalvaFen
                     // Maps the viewer's client origin (top-left) to a point on the page, so
                     // ScrollToPoint can bring the same part of the page back into view after
                     // reopening.
-                    PointF a = PdfViewer.ClientToPage(index, new System.Drawing.Point(0, 0));
+                    PointF topLeftOnPage = PdfViewer.ClientToPage(index, new System.Drawing.Point(0, 0));
 
                     MainWindow.SuspendLayout();
 
@@ -1385,7 +1385,7 @@ namespace CalvaFen
                     this.PdfViewer.CurrentIndex = index;
                     this.currentZoomIndex = zoomIndex;
                     this.PdfViewer.Zoom = this.zoomLevels[this.currentZoomIndex]/100;
-                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
+                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, topLeftOnPage);
 
                     // Resume layout update
                     MainWindow.ResumeLayout();
@@ -1411,8 +1411,8 @@ namespace CalvaFen
 
                     if (PdfViewer.Document.Pages.Count > 1)
                     {
-                        PdfViewer.HorizontalScroll.Value = x;
-                        PdfViewer.VerticalScroll.Value = y;
+                        PdfViewer.HorizontalScroll.Value = horizontalScroll;
+                        PdfViewer.VerticalScroll.Value = verticalScroll;
                     }
                 }
 
@@ -1461,14 +1461,14 @@ namespace CalvaFen
         {
             try
             {
-                string s = ((string[])e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
+                string droppedFile = ((string[])e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
 
-                if (Path.GetExtension(s) == ".pdf")
+                if (Path.GetExtension(droppedFile) == ".pdf")
                 {
                     this.CloseFile(true);
                     if (!bSave)
                     {
-                        this.OpenFile(s, true);
+                        this.OpenFile(droppedFile, true);
                     }
                 }
             }
@@ -1487,7 +1487,7 @@ namespace CalvaFen
             {
                 this.SaveFile(true); //Save file first incase of unsaved work
 
-                PrintDialog PrintDialog1 = new PrintDialog();
+                PrintDialog printDialog = new PrintDialog();
 
                 // ActualSize prints at the page's own dimensions instead of scaling to the paper.
                 PdfPrintDocument printDoc = new PdfPrintDocument(PdfViewer.Document);
@@ -1499,18 +1499,18 @@ namespace CalvaFen
                     pdfpage.FlattenPage();
                 }
                 // Allow printing the current page
-                PrintDialog1.AllowCurrentPage = true;
+                printDialog.AllowCurrentPage = true;
 
                 // Allow printing a page range
-                PrintDialog1.AllowSomePages = true;
+                printDialog.AllowSomePages = true;
 
                 // Use the newer style of print dialog
-                PrintDialog1.UseEXDialog = true;
+                printDialog.UseEXDialog = true;
 
                 // Print the loaded document
-                PrintDialog1.Document = printDoc;
+                printDialog.Document = printDoc;
 
-                if (PrintDialog1.ShowDialog() == DialogResult.OK)
+                if (printDialog.ShowDialog() == DialogResult.OK)
                 {
                     printDoc.Print();
                 }
@@ -1565,32 +1565,32 @@ namespace CalvaFen
         {
             try
             {
-                int z = (int)PdfViewer.CurrentPage.Rotation;
+                int quarterTurns = (int)PdfViewer.CurrentPage.Rotation;
 
                 //Rotate by 90 degrees
                 if (x == true)
                 {
-                    z += 1;
+                    quarterTurns += 1;
 
-                    if (z == 4)
+                    if (quarterTurns == 4)
                     {
-                        z = 0;
+                        quarterTurns = 0;
                     }
                 }
                 //Anti Rotate by 90 degrees
                 else if (x == false)
                 {
-                    z -= 1;
+                    quarterTurns -= 1;
 
-                    if (z == -1)
+                    if (quarterTurns == -1)
                     {
-                        z = 3;
+                        quarterTurns = 3;
                     }
                 }
 
                 for (int i = 0; i < PdfViewer.Document.Pages.Count; i++)
                 {
-                    PdfViewer.RotatePage(i, (PageRotate)z);
+                    PdfViewer.RotatePage(i, (PageRotate)quarterTurns);
                 }
             }
             catch (Exception error) { }
