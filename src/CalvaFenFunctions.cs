@@ -562,9 +562,9 @@ namespace CalvaFen
         /// options panel, and clears the tool flags so that no annotation action runs while
         /// panning.
         /// </summary>
-        public void SetPDFMouseMode(bool x)
+        public void SetPDFMouseMode(bool selectTool)
         {
-            if (x)
+            if (selectTool)
             {
                 MainWindow.ToolStripMouseHand.CheckState = CheckState.Unchecked;
                 MainWindow.ToolStripMouseSelect.CheckState = CheckState.Checked;
@@ -1423,12 +1423,12 @@ namespace CalvaFen
         }
 
         // Funvtion to enable or disable the visual representation that a save has been laid
-        public void SaveToggle(bool b)
+        public void SaveToggle(bool unsaved)
         {
             // Keeps the flag and both Save controls in step. The tool strip is repainted at once.
-            bSave = b;
-            MainWindow.ToolStripSave.Enabled = b;
-            MainWindow.ToolFileSave.Enabled = b;
+            bSave = unsaved;
+            MainWindow.ToolStripSave.Enabled = unsaved;
+            MainWindow.ToolFileSave.Enabled = unsaved;
             MainWindow.ToolStrip.Refresh();
         }
 
@@ -1561,14 +1561,14 @@ namespace CalvaFen
         /// wrapping 3 → 0 and 0 → 3. Example: current page at 3 with true gives 0, and all pages
         /// are set to 0, so pages that were rotated differently end up matching the current page.
         /// </summary>
-        public void RotatePDF(bool x)
+        public void RotatePDF(bool clockwise)
         {
             try
             {
                 int quarterTurns = (int)PdfViewer.CurrentPage.Rotation;
 
                 //Rotate by 90 degrees
-                if (x == true)
+                if (clockwise == true)
                 {
                     quarterTurns += 1;
 
@@ -1578,7 +1578,7 @@ namespace CalvaFen
                     }
                 }
                 //Anti Rotate by 90 degrees
-                else if (x == false)
+                else if (clockwise == false)
                 {
                     quarterTurns -= 1;
 
@@ -1600,36 +1600,36 @@ namespace CalvaFen
         /// Page jumps by code: 1 next, 2 previous, 3 first, 4 last, 5 dialog. Each sets
         /// CurrentIndex and then scrolls so the page is shown. Any exception is ignored.
         /// </summary>
-        public void PageChangePDF(int x)
+        public void PageChangePDF(int pageChange)
         {
             try
             {
                 //Nav to next page
-                if (x == 1)
+                if (pageChange == 1)
                 {
                     PdfViewer.CurrentIndex += 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Nav back to previous page
-                else if (x == 2)
+                else if (pageChange == 2)
                 {
                     PdfViewer.CurrentIndex -= 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Goto first page
-                else if (x == 3)
+                else if (pageChange == 3)
                 {
                     PdfViewer.CurrentIndex = 0;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Last Page 
-                else if (x == 4)
+                else if (pageChange == 4)
                 {
                     PdfViewer.CurrentIndex = PdfViewer.Document.Pages.Count - 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Goto pdf page
-                else if (x == 5)
+                else if (pageChange == 5)
                 {
                     // GoTo.Create gets the page count and the 1-based current page and returns a
                     // 1-based page, or -1 when nothing was chosen. Subtracting 1 gives the index.
@@ -1824,11 +1824,11 @@ namespace CalvaFen
             catch (Exception error) { }
         }
 
-        public void ViewPDF(ViewModes x)
+        public void ViewPDF(ViewModes viewMode)
         {
             try
             {
-                PdfViewer.ViewMode = x;
+                PdfViewer.ViewMode = viewMode;
             }
             catch (Exception error) { }
         }
@@ -1839,14 +1839,14 @@ namespace CalvaFen
         /// and the zoom is applied only if the step changed. Example: fit-to-width at 117 % snaps
         /// to 125 (index 9), and zoom in then shows 150 %.
         /// </summary>
-        public void ZoomToolPDF(bool x)
+        public void ZoomToolPDF(bool zoomIn)
         {
             try
             {
                 this.CalculateCurrentZoom();
 
                 int oldIndex = this.currentZoomIndex;
-                if (x)
+                if (zoomIn)
                 {
                     if (this.currentZoomIndex < (this.zoomLevels.Length - 1))
                     {
@@ -1924,11 +1924,11 @@ namespace CalvaFen
             }
         }
 
-        public void ZoomPDF(SizeModes x)
+        public void ZoomPDF(SizeModes sizeMode)
         {
             try
             {
-                PdfViewer.SizeMode = x;
+                PdfViewer.SizeMode = sizeMode;
             }
             catch (Exception error) { }
         }
@@ -1950,11 +1950,11 @@ namespace CalvaFen
 
         }
 
-        public void BookmarkViewerClick(TreeNode e)
+        public void BookmarkViewerClick(TreeNode node)
         {
             // A bookmark node's destination gives a 0-based page index, which SetCurrentPageIndex
             // expects.
-            SetCurrentPageIndex(((BookmarksViewerNode)e).Bookmark.Destination.PageIndex);
+            SetCurrentPageIndex(((BookmarksViewerNode)node).Bookmark.Destination.PageIndex);
         }
 
         /// <summary>
@@ -2406,16 +2406,16 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Sets the reading start to character x after a full page reset. bStop is cleared so the
-        /// next Play is not cancelled at once.
+        /// Sets the reading start to character charIndex after a full page reset. bStop is cleared
+        /// so the next Play is not cancelled at once.
         /// </summary>
-        public void SetStart(int x)
+        public void SetStart(int charIndex)
         {
             try
             {
                 this.ResetPagePDF();
                 bStop = false; //Incase it was on, would stop directly
-                iCount = x;
+                iCount = charIndex;
             }
             catch (Exception error) { }
         }
@@ -2886,13 +2886,13 @@ namespace CalvaFen
         #endregion
 
         #region Other
-        public void ChangeFormTitle(string x)
+        public void ChangeFormTitle(string fileName)
         {
             try
             {
                 // An empty or null name shows only the application name. Otherwise it is "name - "
                 // followed by the application name.
-                MainWindow.Text = string.IsNullOrEmpty(x) ? "CalvaFen" : x + " - CalvaFen";
+                MainWindow.Text = string.IsNullOrEmpty(fileName) ? "CalvaFen" : fileName + " - CalvaFen";
             }
             catch (Exception error) { }
         }
@@ -2914,29 +2914,29 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Takes a 0-based index, moves and scrolls to it, and shows x + 1 in the page box.
+        /// Takes a 0-based index, moves and scrolls to it, and shows pageIndex + 1 in the page box.
         /// </summary>
-        public void SetCurrentPageIndex(int x)
+        public void SetCurrentPageIndex(int pageIndex)
         {
             try
             {
-                this.PdfViewer.CurrentIndex = x;
+                this.PdfViewer.CurrentIndex = pageIndex;
                 this.PdfViewer.ScrollToPage(this.PdfViewer.CurrentIndex);
-                MainWindow.txtPageNumber.Text = (x + 1).ToString();
+                MainWindow.txtPageNumber.Text = (pageIndex + 1).ToString();
             }
             catch (Exception error) { }
         }
 
-        public void SetReaderVolume(int x)
+        public void SetReaderVolume(int volume)
         {
             try
             {
                 // Clamps to 1..100 (0 becomes 1, 130 becomes 100) and applies the value to both
                 // synthesizers and the volume slider.
-                x = x < 1 ? 1 : x > 100 ? 100 : x;
-                Globals.textReader.Volume = x;
-                Globals.textSelect.Volume = x;
-                MainWindow.trkVolume.Value = x;
+                volume = volume < 1 ? 1 : volume > 100 ? 100 : volume;
+                Globals.textReader.Volume = volume;
+                Globals.textSelect.Volume = volume;
+                MainWindow.trkVolume.Value = volume;
             }
             catch (Exception error) { }
         }
@@ -3027,11 +3027,11 @@ namespace CalvaFen
         /// Each SetDefault method writes one setting and saves at once. If that fails, it falls
         /// back to a default value in memory without saving.
         /// </summary>
-        public void SetDefaultFilePath(string x)
+        public void SetDefaultFilePath(string filePath)
         {
             try
             {
-                Settings.Default.FilePath = x;
+                Settings.Default.FilePath = filePath;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3060,11 +3060,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultFileVolume(int x)
+        public void SetDefaultFileVolume(int volume)
         {
             try
             {
-                Settings.Default.FileVolume = x;
+                Settings.Default.FileVolume = volume;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3089,11 +3089,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultFilePage(int x)
+        public void SetDefaultFilePage(int page)
         {
             try
             {
-                Settings.Default.FilePage = x;
+                Settings.Default.FilePage = page;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3119,12 +3119,12 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultHighlightColour(System.Drawing.Color x)
+        public void SetDefaultHighlightColour(System.Drawing.Color colour)
         {
             try
             {
-                textColour = x;
-                Settings.Default.TextColour = x;
+                textColour = colour;
+                Settings.Default.TextColour = colour;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3201,11 +3201,11 @@ namespace CalvaFen
             catch (Exception error) { }
         }
 
-        public void SetDefaultZoomIndex(int x)
+        public void SetDefaultZoomIndex(int zoomIndex)
         {
             try
             {
-                Settings.Default.ZoomIndex = x;
+                Settings.Default.ZoomIndex = zoomIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3230,11 +3230,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultVerticalScrollIndex(int x)
+        public void SetDefaultVerticalScrollIndex(int scrollIndex)
         {
             try
             {
-                Settings.Default.VerticalScrollIndex = x;
+                Settings.Default.VerticalScrollIndex = scrollIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3259,11 +3259,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultHorizontalScrollIndex(int x)
+        public void SetDefaultHorizontalScrollIndex(int scrollIndex)
         {
             try
             {
-                Settings.Default.HorizontalScrollIndex = x;
+                Settings.Default.HorizontalScrollIndex = scrollIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3330,47 +3330,47 @@ namespace CalvaFen
         /// off, so callers such as OpenFile re-enable them afterwards through DoesPDFHavePages,
         /// ChangeNavButtons and DoesPDFHaveText.
         /// </summary>
-        public void ToggleToolBar(bool b)
+        public void ToggleToolBar(bool enabled)
         {
-            MainWindow.ToolStripZoomIn.Enabled = b;
-            MainWindow.ToolStripZoomOut.Enabled = b;
-            MainWindow.ToolFilePrint.Enabled = b;
-            MainWindow.ToolFileClose.Enabled = b;
-            MainWindow.ToolFileSave.Enabled = b;
-            MainWindow.ToolFileSaveAs.Enabled = b;
-            MainWindow.ToolEditCopy.Enabled = b;
-            MainWindow.ToolEditCopy.Enabled = b;
-            MainWindow.ToolEditSelectAll.Enabled = b;
-            MainWindow.ToolViewC.Enabled = b;
-            MainWindow.ToolViewCC.Enabled = b;
-            MainWindow.ToolPageNavFirst.Enabled = b;
-            MainWindow.ToolPageNavGoTo.Enabled = b;
-            MainWindow.ToolPageNavLast.Enabled = b;
-            MainWindow.ToolPageNavNext.Enabled = b;
-            MainWindow.ToolPageNavPrevious.Enabled = b;
-            MainWindow.ToolViewPageDisSingle.Enabled = b;
-            MainWindow.ToolViewPageDisTwo.Enabled = b;
-            MainWindow.ToolViewZoomHeight.Enabled = b;
-            MainWindow.ToolViewZoomWidth.Enabled = b;
-            MainWindow.ToolViewZoomSize.Enabled = b;
-            MainWindow.ToolViewShowBookmarks.Enabled = b;
-            MainWindow.ToolViewShowThumbnail.Enabled = b;
-            MainWindow.ToolStripPrint.Enabled = b;
-            MainWindow.ToolStripCopy.Enabled = b;
-            MainWindow.ToolStripSave.Enabled = b;
-            MainWindow.ToolStripMouseHand.Enabled = b;
-            MainWindow.ToolStripMouseSelect.Enabled = b;
-            MainWindow.ToolStripType.Enabled = b;
-            MainWindow.ToolStripHighBlue.Enabled = b;
-            MainWindow.ToolStripHighGreen.Enabled = b;
-            MainWindow.ToolStripHighYellow.Enabled = b;
-            MainWindow.btnNextPage.Enabled = b;
-            MainWindow.btnPreviousPage.Enabled = b;
-            MainWindow.btnPlay.Enabled = b;
-            MainWindow.btnStop.Enabled = b;
-            MainWindow.trkVolume.Enabled = b;
-            MainWindow.picVolume.Enabled = b;
-            MainWindow.txtPageNumber.Enabled = b;
+            MainWindow.ToolStripZoomIn.Enabled = enabled;
+            MainWindow.ToolStripZoomOut.Enabled = enabled;
+            MainWindow.ToolFilePrint.Enabled = enabled;
+            MainWindow.ToolFileClose.Enabled = enabled;
+            MainWindow.ToolFileSave.Enabled = enabled;
+            MainWindow.ToolFileSaveAs.Enabled = enabled;
+            MainWindow.ToolEditCopy.Enabled = enabled;
+            MainWindow.ToolEditCopy.Enabled = enabled;
+            MainWindow.ToolEditSelectAll.Enabled = enabled;
+            MainWindow.ToolViewC.Enabled = enabled;
+            MainWindow.ToolViewCC.Enabled = enabled;
+            MainWindow.ToolPageNavFirst.Enabled = enabled;
+            MainWindow.ToolPageNavGoTo.Enabled = enabled;
+            MainWindow.ToolPageNavLast.Enabled = enabled;
+            MainWindow.ToolPageNavNext.Enabled = enabled;
+            MainWindow.ToolPageNavPrevious.Enabled = enabled;
+            MainWindow.ToolViewPageDisSingle.Enabled = enabled;
+            MainWindow.ToolViewPageDisTwo.Enabled = enabled;
+            MainWindow.ToolViewZoomHeight.Enabled = enabled;
+            MainWindow.ToolViewZoomWidth.Enabled = enabled;
+            MainWindow.ToolViewZoomSize.Enabled = enabled;
+            MainWindow.ToolViewShowBookmarks.Enabled = enabled;
+            MainWindow.ToolViewShowThumbnail.Enabled = enabled;
+            MainWindow.ToolStripPrint.Enabled = enabled;
+            MainWindow.ToolStripCopy.Enabled = enabled;
+            MainWindow.ToolStripSave.Enabled = enabled;
+            MainWindow.ToolStripMouseHand.Enabled = enabled;
+            MainWindow.ToolStripMouseSelect.Enabled = enabled;
+            MainWindow.ToolStripType.Enabled = enabled;
+            MainWindow.ToolStripHighBlue.Enabled = enabled;
+            MainWindow.ToolStripHighGreen.Enabled = enabled;
+            MainWindow.ToolStripHighYellow.Enabled = enabled;
+            MainWindow.btnNextPage.Enabled = enabled;
+            MainWindow.btnPreviousPage.Enabled = enabled;
+            MainWindow.btnPlay.Enabled = enabled;
+            MainWindow.btnStop.Enabled = enabled;
+            MainWindow.trkVolume.Enabled = enabled;
+            MainWindow.picVolume.Enabled = enabled;
+            MainWindow.txtPageNumber.Enabled = enabled;
 
             //Page buttons
             TogglePageButtons(false, false);
