@@ -621,14 +621,14 @@ namespace CalvaFen.Functions
         }
 
         // Set start point for reader to start from the given character index
-        public static void SetStart(int x)
+        public static void SetStart(int charIndex)
         {
             try
             {
 
                 Globals.functions.ResetPagePDF();
                 Globals.bStop = false;
-                Globals.iCount = x;
+                Globals.iCount = charIndex;
                 
             }
             catch (Exception ex)
