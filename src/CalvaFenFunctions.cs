@@ -401,8 +401,8 @@ namespace CalvaFen
 
             if (pdfType is PdfTypeIndirect)
             {
-                var type = (pdfType as PdfTypeIndirect).Direct;
-                return As<T>(type);
+                var direct = (pdfType as PdfTypeIndirect).Direct;
+                return As<T>(direct);
             }
 
             return null;
