@@ -1,6 +1,6 @@
 /*
  * Drives the reader's user interface and reading aloud from one controller. It holds the main form
- * (MainWindow), a main page viewer (PdfViewer) and a thumbnail viewer (PdfViewer1), and the form's
+ * (MainWindow), a main page viewer (PdfViewer) and thumbnails (ThumbnailPdfViewer), and the form's
  * event handlers call into it for keys, clicks, find, zoom, page moves, file open, save, print and
  * close, and for persisted settings. Reading aloud uses shared fields on the current page: iCount
  * is the start of the next sentence, iSelected grows one character at a time until TextCompare
@@ -65,7 +65,7 @@ namespace CalvaFen
         /// Thumbnail strip. It is loaded with the same file as PdfViewer and closed with it, and
         /// UpdatePdfPages keeps its page index in step with the main viewer.
         /// </summary>
-        public Patagames.Pdf.Net.Controls.WinForms.PdfViewer PdfViewer1;
+        public Patagames.Pdf.Net.Controls.WinForms.PdfViewer ThumbnailPdfViewer;
 
         // For selecting positions in doc
         public string sPath = string.Empty;
@@ -401,8 +401,8 @@ namespace CalvaFen
 
             if (pdfType is PdfTypeIndirect)
             {
-                var type = (pdfType as PdfTypeIndirect).Direct;
-                return As<T>(type);
+                var direct = (pdfType as PdfTypeIndirect).Direct;
+                return As<T>(direct);
             }
 
             return null;
@@ -562,9 +562,9 @@ namespace CalvaFen
         /// options panel, and clears the tool flags so that no annotation action runs while
         /// panning.
         /// </summary>
-        public void SetPDFMouseMode(bool x)
+        public void SetPDFMouseMode(bool selectTool)
         {
-            if (x)
+            if (selectTool)
             {
                 MainWindow.ToolStripMouseHand.CheckState = CheckState.Unchecked;
                 MainWindow.ToolStripMouseSelect.CheckState = CheckState.Checked;
@@ -879,10 +879,10 @@ namespace CalvaFen
                             string contents = PdfViewer.CurrentPage.Annots[i].Contents;
 
                             // find top left position
-                            System.Drawing.Point b = this.PdfViewer.PageToClient(PdfViewer.CurrentIndex, new PointF(PdfViewer.CurrentPage.Annots[i].Rectangle.left, PdfViewer.CurrentPage.Annots[i].Rectangle.top));
+                            System.Drawing.Point pClient = this.PdfViewer.PageToClient(PdfViewer.CurrentIndex, new PointF(PdfViewer.CurrentPage.Annots[i].Rectangle.left, PdfViewer.CurrentPage.Annots[i].Rectangle.top));
                             // Top-left corner of the note converted from page space to client and
                             // then screen coordinates, where the editor will be placed.
-                            Point pScreen = this.PdfViewer.PointToScreen(b);
+                            Point pScreen = this.PdfViewer.PointToScreen(pClient);
 
                             // get original position
                             try
@@ -1079,19 +1079,19 @@ namespace CalvaFen
                 matchingTextLocations.Clear();
 
                 // For every page in the loaded document, search for the searchvalue
-                foreach (Patagames.Pdf.Net.PdfPage Page in PdfViewer.Document.Pages)
+                foreach (Patagames.Pdf.Net.PdfPage page in PdfViewer.Document.Pages)
                 {
                     // get ths page text
-                    string pagetext = Page.Text.GetText(0, Page.Text.CountChars).ToLower();
+                    string pagetext = page.Text.GetText(0, page.Text.CountChars).ToLower();
 
                     // ge the index of all indexes where our search term appears within the page
                     foreach (var textLocation in AllIndexesOf(pagetext, searchValue))
                     {
                         // highlight the text
-                        this.PdfViewer.HighlightText(Page.PageIndex, Int32.Parse(textLocation), searchValue.Length, Color.Yellow);
+                        this.PdfViewer.HighlightText(page.PageIndex, Int32.Parse(textLocation), searchValue.Length, Color.Yellow);
 
                         // store it for later navigation
-                        matchingTextLocations.Add(Page.PageIndex + "-" + textLocation);
+                        matchingTextLocations.Add(page.PageIndex + "-" + textLocation);
                     }
                 }
 
@@ -1344,8 +1344,8 @@ namespace CalvaFen
             // Store the index incase of error
             int index = 0;
             int zoomIndex = 0;
-            int x = 0;
-            int y = 0;
+            int horizontalScroll = 0;
+            int verticalScroll = 0;
             string sFile = "";
             // Writing to the temp file happens while the document is still open, because closing
             // the viewers below releases it. The target may be the very file the viewers hold
@@ -1366,13 +1366,13 @@ namespace CalvaFen
                     // Maps the viewer's client origin (top-left) to a point on the page, so
                     // ScrollToPoint can bring the same part of the page back into view after
                     // reopening.
-                    PointF a = PdfViewer.ClientToPage(index, new System.Drawing.Point(0, 0));
+                    PointF topLeftOnPage = PdfViewer.ClientToPage(index, new System.Drawing.Point(0, 0));
 
                     MainWindow.SuspendLayout();
 
                     // Close documents
                     PdfViewer.CloseDocument();
-                    PdfViewer1.CloseDocument();
+                    ThumbnailPdfViewer.CloseDocument();
 
                     //Overwrite temp file with originally chosen file
                     File.Copy(sFile, filePath, true);
@@ -1385,7 +1385,7 @@ namespace CalvaFen
                     this.PdfViewer.CurrentIndex = index;
                     this.currentZoomIndex = zoomIndex;
                     this.PdfViewer.Zoom = this.zoomLevels[this.currentZoomIndex]/100;
-                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, a);
+                    PdfViewer.ScrollToPoint(this.PdfViewer.CurrentIndex, topLeftOnPage);
 
                     // Resume layout update
                     MainWindow.ResumeLayout();
@@ -1402,17 +1402,17 @@ namespace CalvaFen
                 // On failure both viewers reload whatever is at filePath and go back to the saved
                 // page index before the message is shown.
                 PdfViewer.LoadDocument(filePath, null);
-                PdfViewer1.LoadDocument(filePath, null);
+                ThumbnailPdfViewer.LoadDocument(filePath, null);
 
                 if (null != PdfViewer.Document)
                 {
-                    PdfViewer1.CurrentIndex = index;
+                    ThumbnailPdfViewer.CurrentIndex = index;
                     PdfViewer.CurrentIndex = index;
 
                     if (PdfViewer.Document.Pages.Count > 1)
                     {
-                        PdfViewer.HorizontalScroll.Value = x;
-                        PdfViewer.VerticalScroll.Value = y;
+                        PdfViewer.HorizontalScroll.Value = horizontalScroll;
+                        PdfViewer.VerticalScroll.Value = verticalScroll;
                     }
                 }
 
@@ -1423,12 +1423,12 @@ namespace CalvaFen
         }
 
         // Funvtion to enable or disable the visual representation that a save has been laid
-        public void SaveToggle(bool b)
+        public void SaveToggle(bool unsaved)
         {
             // Keeps the flag and both Save controls in step. The tool strip is repainted at once.
-            bSave = b;
-            MainWindow.ToolStripSave.Enabled = b;
-            MainWindow.ToolFileSave.Enabled = b;
+            bSave = unsaved;
+            MainWindow.ToolStripSave.Enabled = unsaved;
+            MainWindow.ToolFileSave.Enabled = unsaved;
             MainWindow.ToolStrip.Refresh();
         }
 
@@ -1461,14 +1461,14 @@ namespace CalvaFen
         {
             try
             {
-                string s = ((string[])e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
+                string droppedFile = ((string[])e.Data.GetData(DataFormats.FileDrop)).GetValue(0).ToString();
 
-                if (Path.GetExtension(s) == ".pdf")
+                if (Path.GetExtension(droppedFile) == ".pdf")
                 {
                     this.CloseFile(true);
                     if (!bSave)
                     {
-                        this.OpenFile(s, true);
+                        this.OpenFile(droppedFile, true);
                     }
                 }
             }
@@ -1487,7 +1487,7 @@ namespace CalvaFen
             {
                 this.SaveFile(true); //Save file first incase of unsaved work
 
-                PrintDialog PrintDialog1 = new PrintDialog();
+                PrintDialog printDialog = new PrintDialog();
 
                 // ActualSize prints at the page's own dimensions instead of scaling to the paper.
                 PdfPrintDocument printDoc = new PdfPrintDocument(PdfViewer.Document);
@@ -1499,18 +1499,18 @@ namespace CalvaFen
                     pdfpage.FlattenPage();
                 }
                 // Allow printing the current page
-                PrintDialog1.AllowCurrentPage = true;
+                printDialog.AllowCurrentPage = true;
 
                 // Allow printing a page range
-                PrintDialog1.AllowSomePages = true;
+                printDialog.AllowSomePages = true;
 
                 // Use the newer style of print dialog
-                PrintDialog1.UseEXDialog = true;
+                printDialog.UseEXDialog = true;
 
                 // Print the loaded document
-                PrintDialog1.Document = printDoc;
+                printDialog.Document = printDoc;
 
-                if (PrintDialog1.ShowDialog() == DialogResult.OK)
+                if (printDialog.ShowDialog() == DialogResult.OK)
                 {
                     printDoc.Print();
                 }
@@ -1561,36 +1561,36 @@ namespace CalvaFen
         /// wrapping 3 → 0 and 0 → 3. Example: current page at 3 with true gives 0, and all pages
         /// are set to 0, so pages that were rotated differently end up matching the current page.
         /// </summary>
-        public void RotatePDF(bool x)
+        public void RotatePDF(bool clockwise)
         {
             try
             {
-                int z = (int)PdfViewer.CurrentPage.Rotation;
+                int quarterTurns = (int)PdfViewer.CurrentPage.Rotation;
 
                 //Rotate by 90 degrees
-                if (x == true)
+                if (clockwise == true)
                 {
-                    z += 1;
+                    quarterTurns += 1;
 
-                    if (z == 4)
+                    if (quarterTurns == 4)
                     {
-                        z = 0;
+                        quarterTurns = 0;
                     }
                 }
                 //Anti Rotate by 90 degrees
-                else if (x == false)
+                else if (clockwise == false)
                 {
-                    z -= 1;
+                    quarterTurns -= 1;
 
-                    if (z == -1)
+                    if (quarterTurns == -1)
                     {
-                        z = 3;
+                        quarterTurns = 3;
                     }
                 }
 
                 for (int i = 0; i < PdfViewer.Document.Pages.Count; i++)
                 {
-                    PdfViewer.RotatePage(i, (PageRotate)z);
+                    PdfViewer.RotatePage(i, (PageRotate)quarterTurns);
                 }
             }
             catch (Exception error) { }
@@ -1600,36 +1600,36 @@ namespace CalvaFen
         /// Page jumps by code: 1 next, 2 previous, 3 first, 4 last, 5 dialog. Each sets
         /// CurrentIndex and then scrolls so the page is shown. Any exception is ignored.
         /// </summary>
-        public void PageChangePDF(int x)
+        public void PageChangePDF(int pageChange)
         {
             try
             {
                 //Nav to next page
-                if (x == 1)
+                if (pageChange == 1)
                 {
                     PdfViewer.CurrentIndex += 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Nav back to previous page
-                else if (x == 2)
+                else if (pageChange == 2)
                 {
                     PdfViewer.CurrentIndex -= 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Goto first page
-                else if (x == 3)
+                else if (pageChange == 3)
                 {
                     PdfViewer.CurrentIndex = 0;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Last Page 
-                else if (x == 4)
+                else if (pageChange == 4)
                 {
                     PdfViewer.CurrentIndex = PdfViewer.Document.Pages.Count - 1;
                     PdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                 }
                 //Goto pdf page
-                else if (x == 5)
+                else if (pageChange == 5)
                 {
                     // GoTo.Create gets the page count and the 1-based current page and returns a
                     // 1-based page, or -1 when nothing was chosen. Subtracting 1 gives the index.
@@ -1659,7 +1659,7 @@ namespace CalvaFen
             int sizeChange = this.PdfViewer.AutoScrollMinSize.Height / this.PdfViewer.Document.Pages.Count / 30; // scroll step
             Point pnt = PdfViewer.AutoScrollPosition;
 
-            float pageRotation = 0;
+            float pageEdge = 0;
             float iOffsetHeight = 20f * this.zoomLevels[7] / this.zoomLevels[this.currentZoomIndex]; // Distance between pages
 
             switch (e.KeyCode)
@@ -1680,13 +1680,13 @@ namespace CalvaFen
                     // page becomes current.
                     for (int i = 0; i < PdfViewer.CurrentIndex; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
                     }   
 
-                    pageRotation = pageRotation / this.zoomLevels[7];
-                    pageRotation = pageRotation * this.zoomLevels[this.currentZoomIndex];
+                    pageEdge = pageEdge / this.zoomLevels[7];
+                    pageEdge = pageEdge * this.zoomLevels[this.currentZoomIndex];
 
-                    if (PdfViewer.VerticalScroll.Value < pageRotation - this.PdfViewer.Height / 2)
+                    if (PdfViewer.VerticalScroll.Value < pageEdge - this.PdfViewer.Height / 2)
                     {
                         PdfViewer.CurrentIndex -= 1;
                     }
@@ -1702,13 +1702,13 @@ namespace CalvaFen
                     // that edge minus half a viewport, the next page becomes current.
                     for (int i = 0; i < PdfViewer.CurrentIndex + 1; i++) // only count up to the next post
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
                     }
 
-                    pageRotation = pageRotation / this.zoomLevels[7];
-                    pageRotation = pageRotation * this.zoomLevels[this.currentZoomIndex];
+                    pageEdge = pageEdge / this.zoomLevels[7];
+                    pageEdge = pageEdge * this.zoomLevels[this.currentZoomIndex];
 
-                    if (PdfViewer.VerticalScroll.Value > pageRotation - this.PdfViewer.Height / 2)
+                    if (PdfViewer.VerticalScroll.Value > pageEdge - this.PdfViewer.Height / 2)
                     {
                         PdfViewer.CurrentIndex += 1;
                     }
@@ -1727,19 +1727,19 @@ namespace CalvaFen
                         return;
                     }
 
-                    pageRotation = 0;
+                    pageEdge = 0;
 
                     // After jumping a viewport up, picks the first page whose running end, minus
                     // half a viewport, lies below the scroll value.
                     for (int i = 0; i < PdfViewer.CurrentIndex; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
 
-                        float pageRotation2 = pageRotation;
-                        pageRotation2 = pageRotation2 / this.zoomLevels[7];
-                        pageRotation2 = pageRotation2 * this.zoomLevels[this.currentZoomIndex];
+                        float pageEdgePixels = pageEdge;
+                        pageEdgePixels = pageEdgePixels / this.zoomLevels[7];
+                        pageEdgePixels = pageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        if (PdfViewer.VerticalScroll.Value < pageRotation2 - this.PdfViewer.Height / 2)
+                        if (PdfViewer.VerticalScroll.Value < pageEdgePixels - this.PdfViewer.Height / 2)
                         {
                             PdfViewer.CurrentIndex = i;
                             break;
@@ -1753,27 +1753,27 @@ namespace CalvaFen
 
                     PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y + this.PdfViewer.Height);
 
-                    pageRotation = 0;
+                    pageEdge = 0;
 
                     // After jumping a viewport down, looks for a page at or after the current one
-                    // whose end (pageRotation2) lies below the scroll value while the end plus one
-                    // more height of page i (pageRotation3) lies above it. The page after it
+                    // whose end (pageEdgePixels) lies below the scroll value while the end plus one
+                    // more height of page i (nextPageEdgePixels) lies above it. The page after it
                     // becomes current.
                     for (int i = 0; i < PdfViewer.Document.Pages.Count; i++)
                     {
-                        pageRotation += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
+                        pageEdge += (PdfViewer.Document.Pages[i].Height + iOffsetHeight);
 
-                        float pageRotation2 = pageRotation;
+                        float pageEdgePixels = pageEdge;
 
-                        pageRotation2 = pageRotation2 / this.zoomLevels[7];
-                        pageRotation2 = pageRotation2 * this.zoomLevels[this.currentZoomIndex];
+                        pageEdgePixels = pageEdgePixels / this.zoomLevels[7];
+                        pageEdgePixels = pageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        float pageRotation3 = pageRotation + PdfViewer.Document.Pages[i].Height + iOffsetHeight;
+                        float nextPageEdgePixels = pageEdge + PdfViewer.Document.Pages[i].Height + iOffsetHeight;
 
-                        pageRotation3 = pageRotation3 / this.zoomLevels[7];
-                        pageRotation3 = pageRotation3 * this.zoomLevels[this.currentZoomIndex];
+                        nextPageEdgePixels = nextPageEdgePixels / this.zoomLevels[7];
+                        nextPageEdgePixels = nextPageEdgePixels * this.zoomLevels[this.currentZoomIndex];
 
-                        if (i >= PdfViewer.CurrentIndex && PdfViewer.VerticalScroll.Value > (int)pageRotation2 - this.PdfViewer.Height / 2 && PdfViewer.VerticalScroll.Value < (int)pageRotation3 - this.PdfViewer.Height / 2)
+                        if (i >= PdfViewer.CurrentIndex && PdfViewer.VerticalScroll.Value > (int)pageEdgePixels - this.PdfViewer.Height / 2 && PdfViewer.VerticalScroll.Value < (int)nextPageEdgePixels - this.PdfViewer.Height / 2)
                         {
                             PdfViewer.CurrentIndex = i + 1;
                             break;
@@ -1824,11 +1824,11 @@ namespace CalvaFen
             catch (Exception error) { }
         }
 
-        public void ViewPDF(ViewModes x)
+        public void ViewPDF(ViewModes viewMode)
         {
             try
             {
-                PdfViewer.ViewMode = x;
+                PdfViewer.ViewMode = viewMode;
             }
             catch (Exception error) { }
         }
@@ -1839,14 +1839,14 @@ namespace CalvaFen
         /// and the zoom is applied only if the step changed. Example: fit-to-width at 117 % snaps
         /// to 125 (index 9), and zoom in then shows 150 %.
         /// </summary>
-        public void ZoomToolPDF(bool x)
+        public void ZoomToolPDF(bool zoomIn)
         {
             try
             {
                 this.CalculateCurrentZoom();
 
                 int oldIndex = this.currentZoomIndex;
-                if (x)
+                if (zoomIn)
                 {
                     if (this.currentZoomIndex < (this.zoomLevels.Length - 1))
                     {
@@ -1924,11 +1924,11 @@ namespace CalvaFen
             }
         }
 
-        public void ZoomPDF(SizeModes x)
+        public void ZoomPDF(SizeModes sizeMode)
         {
             try
             {
-                PdfViewer.SizeMode = x;
+                PdfViewer.SizeMode = sizeMode;
             }
             catch (Exception error) { }
         }
@@ -1939,7 +1939,7 @@ namespace CalvaFen
         /// </summary>
         public void ToggleThumbnailView()
         {
-            PdfViewer1.Visible = !PdfViewer1.Visible;
+            ThumbnailPdfViewer.Visible = !ThumbnailPdfViewer.Visible;
             MainWindow.ToolViewShowThumbnail.Checked = !MainWindow.ToolViewShowThumbnail.Checked;
         }
 
@@ -1950,11 +1950,11 @@ namespace CalvaFen
 
         }
 
-        public void BookmarkViewerClick(TreeNode e)
+        public void BookmarkViewerClick(TreeNode node)
         {
             // A bookmark node's destination gives a 0-based page index, which SetCurrentPageIndex
             // expects.
-            SetCurrentPageIndex(((BookmarksViewerNode)e).Bookmark.Destination.PageIndex);
+            SetCurrentPageIndex(((BookmarksViewerNode)node).Bookmark.Destination.PageIndex);
         }
 
         /// <summary>
@@ -2113,23 +2113,23 @@ namespace CalvaFen
                     {
                         PdfViewer.ScrollToChar(PdfViewer.CurrentIndex, iCount);
 
-                        int middleOfScreen = (((ScrollableControl)PdfViewer).Height) / 2;
+                        int middleOfScreen = PdfViewer.Height / 2;
 
                         //Prevents drag at the end of a page where middle of scren is at end
-                        float distanceFromEnd = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + ((ScrollableControl)PdfViewer).Height;
+                        float virtualHeight = (float)PdfViewer.VerticalScroll.Maximum - (float)PdfViewer.VerticalScroll.Minimum + PdfViewer.Height;
                         // Portion of the scroll range one screen takes up. With maximum 10000,
                         // minimum 0 and height 800 this is 800 / 10800 × 10000 ≈ 740. The view is
                         // adjusted only while the value is at most 10000 - 740 - 285 = 8975, so it
                         // is left alone near the end of the document.
-                        float minutes1 = (float)((ScrollableControl)PdfViewer).Height / distanceFromEnd * (float)PdfViewer.VerticalScroll.Maximum;
+                        float realHeight = PdfViewer.Height / virtualHeight * PdfViewer.VerticalScroll.Maximum;
 
                         Point pnt = PdfViewer.AutoScrollPosition;
-                        if (((ScrollableControl)PdfViewer).VerticalScroll.Value <= ((ScrollableControl)PdfViewer).VerticalScroll.Maximum - (int)minutes1 - 285)
+                        if (PdfViewer.VerticalScroll.Value <= PdfViewer.VerticalScroll.Maximum - (int)realHeight - 285)
                         {
                             // ScrollToChar brings the sentence start to the top. Moving the view
                             // back up by half its height puts it near mid-screen, and near the top
                             // the view goes to 0.
-                            if (((ScrollableControl)PdfViewer).VerticalScroll.Value >= middleOfScreen)
+                            if (PdfViewer.VerticalScroll.Value >= middleOfScreen)
                             {
                                 //Scrolling down
                                 PdfViewer.AutoScrollPosition = new System.Drawing.Point(-pnt.X, -pnt.Y - middleOfScreen);
@@ -2227,13 +2227,13 @@ namespace CalvaFen
                     {
                         if (PdfViewer.SelectedText.Length > 2) //This is to prevent an error
                         {
-                            char charAfterDot = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 1, 1));
-                            char charBeforeI = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 2, 1));
+                            char extendedLastChar = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 1, 1));
+                            char extendedSecondLastChar = Convert.ToChar(PdfViewer.SelectedText.Substring(PdfViewer.SelectedText.Length - 2, 1));
 
                             // The extended selection's last two characters must be "e." after "i."
                             // or "g." after "e.". Then the abbreviation is skipped by moving
                             // iSelected three characters on and not ending here.
-                            if (lastFiveChars[1] == 'i' && lastFiveChars[0] == '.' && charBeforeI == 'e' && charAfterDot == '.' || lastFiveChars[1] == 'e' && lastFiveChars[0] == '.' && charBeforeI == 'g' && charAfterDot == '.')
+                            if (lastFiveChars[1] == 'i' && lastFiveChars[0] == '.' && extendedSecondLastChar == 'e' && extendedLastChar == '.' || lastFiveChars[1] == 'e' && lastFiveChars[0] == '.' && extendedSecondLastChar == 'g' && extendedLastChar == '.')
                             {
                                 checkResult = false;
                                 iSelected += 3;
@@ -2406,16 +2406,16 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Sets the reading start to character x after a full page reset. bStop is cleared so the
-        /// next Play is not cancelled at once.
+        /// Sets the reading start to character charIndex after a full page reset. bStop is cleared
+        /// so the next Play is not cancelled at once.
         /// </summary>
-        public void SetStart(int x)
+        public void SetStart(int charIndex)
         {
             try
             {
                 this.ResetPagePDF();
                 bStop = false; //Incase it was on, would stop directly
-                iCount = x;
+                iCount = charIndex;
             }
             catch (Exception error) { }
         }
@@ -2449,21 +2449,21 @@ namespace CalvaFen
         /// Copies the page index between viewers: true from main to thumbnail, false from thumbnail
         /// to main. Nothing happens when they already match.
         /// </summary>
-        public void UpdatePdfPages(bool UpdateViewer1)
+        public void UpdatePdfPages(bool updateThumbnails)
         {
             try
             {
-                if (PdfViewer1.CurrentIndex != PdfViewer.CurrentIndex) // When scrolling current index gets set out of line, normal behaviour
+                if (ThumbnailPdfViewer.CurrentIndex != PdfViewer.CurrentIndex) // When scrolling current index gets set out of line, normal behaviour
                 {
-                    if (UpdateViewer1)
+                    if (updateThumbnails)
                     {
-                        PdfViewer1.CurrentIndex = PdfViewer.CurrentIndex; //bug fix
-                        PdfViewer1.ScrollToPage(PdfViewer.CurrentIndex);
+                        ThumbnailPdfViewer.CurrentIndex = PdfViewer.CurrentIndex; //bug fix
+                        ThumbnailPdfViewer.ScrollToPage(PdfViewer.CurrentIndex);
                     }
-                    else if (!UpdateViewer1)
+                    else if (!updateThumbnails)
                     {
-                        PdfViewer.CurrentIndex = PdfViewer1.CurrentIndex; //bug fix
-                        this.PdfViewer.ScrollToPage(PdfViewer1.CurrentIndex); //Update Viewer
+                        PdfViewer.CurrentIndex = ThumbnailPdfViewer.CurrentIndex; //bug fix
+                        this.PdfViewer.ScrollToPage(ThumbnailPdfViewer.CurrentIndex); //Update Viewer
                     }
                 }
             }
@@ -2616,22 +2616,22 @@ namespace CalvaFen
                     PdfViewer.RenderFlags = default(RenderFlags);
                     // Thumbnail render flags for the side strip. The main viewer uses default
                     // rendering.
-                    PdfViewer1.RenderFlags = RenderFlags.FPDF_THUMBNAIL;
+                    ThumbnailPdfViewer.RenderFlags = RenderFlags.FPDF_THUMBNAIL;
 
                     //Close opened documents
                     this.PdfViewer.CloseDocument();
 
                     // On the first open the thumbnail viewer has no document, so it is closed only
                     // when one exists and is not disposed.
-                    if ((this.PdfViewer1.Document != null) && !this.PdfViewer1.Document.IsDisposed)
+                    if ((this.ThumbnailPdfViewer.Document != null) && !this.ThumbnailPdfViewer.Document.IsDisposed)
                     {
-                        this.PdfViewer1.CloseDocument();
+                        this.ThumbnailPdfViewer.CloseDocument();
                     }
 
                     this.StopTextPDF();
 
                     // Load in PDF
-                    this.PdfViewer1.LoadDocument(p_sPath, null); //Load thumbnail of PDF
+                    this.ThumbnailPdfViewer.LoadDocument(p_sPath, null); //Load thumbnail of PDF
                     // The thumbnail copy is loaded first, then the main viewer.
                     this.PdfViewer.LoadDocument(p_sPath, null);
 
@@ -2794,9 +2794,9 @@ namespace CalvaFen
 
                     // close documents
                     this.PdfViewer.CloseDocument();
-                    if (!this.PdfViewer1.Document.IsDisposed)
+                    if (!this.ThumbnailPdfViewer.Document.IsDisposed)
                     {
-                        this.PdfViewer1.CloseDocument();
+                        this.ThumbnailPdfViewer.CloseDocument();
                     }
 
                     this.sPath = string.Empty;
@@ -2886,13 +2886,13 @@ namespace CalvaFen
         #endregion
 
         #region Other
-        public void ChangeFormTitle(string x)
+        public void ChangeFormTitle(string fileName)
         {
             try
             {
                 // An empty or null name shows only the application name. Otherwise it is "name - "
                 // followed by the application name.
-                MainWindow.Text = string.IsNullOrEmpty(x) ? "CalvaFen" : x + " - CalvaFen";
+                MainWindow.Text = string.IsNullOrEmpty(fileName) ? "CalvaFen" : fileName + " - CalvaFen";
             }
             catch (Exception error) { }
         }
@@ -2914,29 +2914,29 @@ namespace CalvaFen
         }
 
         /// <summary>
-        /// Takes a 0-based index, moves and scrolls to it, and shows x + 1 in the page box.
+        /// Takes a 0-based index, moves and scrolls to it, and shows pageIndex + 1 in the page box.
         /// </summary>
-        public void SetCurrentPageIndex(int x)
+        public void SetCurrentPageIndex(int pageIndex)
         {
             try
             {
-                this.PdfViewer.CurrentIndex = x;
+                this.PdfViewer.CurrentIndex = pageIndex;
                 this.PdfViewer.ScrollToPage(this.PdfViewer.CurrentIndex);
-                MainWindow.txtPageNumber.Text = (x + 1).ToString();
+                MainWindow.txtPageNumber.Text = (pageIndex + 1).ToString();
             }
             catch (Exception error) { }
         }
 
-        public void SetReaderVolume(int x)
+        public void SetReaderVolume(int volume)
         {
             try
             {
                 // Clamps to 1..100 (0 becomes 1, 130 becomes 100) and applies the value to both
                 // synthesizers and the volume slider.
-                x = x < 1 ? 1 : x > 100 ? 100 : x;
-                Globals.textReader.Volume = x;
-                Globals.textSelect.Volume = x;
-                MainWindow.trkVolume.Value = x;
+                volume = volume < 1 ? 1 : volume > 100 ? 100 : volume;
+                Globals.textReader.Volume = volume;
+                Globals.textSelect.Volume = volume;
+                MainWindow.trkVolume.Value = volume;
             }
             catch (Exception error) { }
         }
@@ -3027,11 +3027,11 @@ namespace CalvaFen
         /// Each SetDefault method writes one setting and saves at once. If that fails, it falls
         /// back to a default value in memory without saving.
         /// </summary>
-        public void SetDefaultFilePath(string x)
+        public void SetDefaultFilePath(string filePath)
         {
             try
             {
-                Settings.Default.FilePath = x;
+                Settings.Default.FilePath = filePath;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3060,11 +3060,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultFileVolume(int x)
+        public void SetDefaultFileVolume(int volume)
         {
             try
             {
-                Settings.Default.FileVolume = x;
+                Settings.Default.FileVolume = volume;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3089,11 +3089,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultFilePage(int x)
+        public void SetDefaultFilePage(int page)
         {
             try
             {
-                Settings.Default.FilePage = x;
+                Settings.Default.FilePage = page;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3119,12 +3119,12 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultHighlightColour(System.Drawing.Color x)
+        public void SetDefaultHighlightColour(System.Drawing.Color colour)
         {
             try
             {
-                textColour = x;
-                Settings.Default.TextColour = x;
+                textColour = colour;
+                Settings.Default.TextColour = colour;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3201,11 +3201,11 @@ namespace CalvaFen
             catch (Exception error) { }
         }
 
-        public void SetDefaultZoomIndex(int x)
+        public void SetDefaultZoomIndex(int zoomIndex)
         {
             try
             {
-                Settings.Default.ZoomIndex = x;
+                Settings.Default.ZoomIndex = zoomIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3230,11 +3230,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultVerticalScrollIndex(int x)
+        public void SetDefaultVerticalScrollIndex(int scrollIndex)
         {
             try
             {
-                Settings.Default.VerticalScrollIndex = x;
+                Settings.Default.VerticalScrollIndex = scrollIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3259,11 +3259,11 @@ namespace CalvaFen
             }
         }
 
-        public void SetDefaultHorizontalScrollIndex(int x)
+        public void SetDefaultHorizontalScrollIndex(int scrollIndex)
         {
             try
             {
-                Settings.Default.HorizontalScrollIndex = x;
+                Settings.Default.HorizontalScrollIndex = scrollIndex;
                 Settings.Default.Save();
             }
             catch (Exception error)
@@ -3330,47 +3330,47 @@ namespace CalvaFen
         /// off, so callers such as OpenFile re-enable them afterwards through DoesPDFHavePages,
         /// ChangeNavButtons and DoesPDFHaveText.
         /// </summary>
-        public void ToggleToolBar(bool b)
+        public void ToggleToolBar(bool enabled)
         {
-            MainWindow.ToolStripZoomIn.Enabled = b;
-            MainWindow.ToolStripZoomOut.Enabled = b;
-            MainWindow.ToolFilePrint.Enabled = b;
-            MainWindow.ToolFileClose.Enabled = b;
-            MainWindow.ToolFileSave.Enabled = b;
-            MainWindow.ToolFileSaveAs.Enabled = b;
-            MainWindow.ToolEditCopy.Enabled = b;
-            MainWindow.ToolEditCopy.Enabled = b;
-            MainWindow.ToolEditSelectAll.Enabled = b;
-            MainWindow.ToolViewC.Enabled = b;
-            MainWindow.ToolViewCC.Enabled = b;
-            MainWindow.ToolPageNavFirst.Enabled = b;
-            MainWindow.ToolPageNavGoTo.Enabled = b;
-            MainWindow.ToolPageNavLast.Enabled = b;
-            MainWindow.ToolPageNavNext.Enabled = b;
-            MainWindow.ToolPageNavPrevious.Enabled = b;
-            MainWindow.ToolViewPageDisSingle.Enabled = b;
-            MainWindow.ToolViewPageDisTwo.Enabled = b;
-            MainWindow.ToolViewZoomHeight.Enabled = b;
-            MainWindow.ToolViewZoomWidth.Enabled = b;
-            MainWindow.ToolViewZoomSize.Enabled = b;
-            MainWindow.ToolViewShowBookmarks.Enabled = b;
-            MainWindow.ToolViewShowThumbnail.Enabled = b;
-            MainWindow.ToolStripPrint.Enabled = b;
-            MainWindow.ToolStripCopy.Enabled = b;
-            MainWindow.ToolStripSave.Enabled = b;
-            MainWindow.ToolStripMouseHand.Enabled = b;
-            MainWindow.ToolStripMouseSelect.Enabled = b;
-            MainWindow.ToolStripType.Enabled = b;
-            MainWindow.ToolStripHighBlue.Enabled = b;
-            MainWindow.ToolStripHighGreen.Enabled = b;
-            MainWindow.ToolStripHighYellow.Enabled = b;
-            MainWindow.btnNextPage.Enabled = b;
-            MainWindow.btnPreviousPage.Enabled = b;
-            MainWindow.btnPlay.Enabled = b;
-            MainWindow.btnStop.Enabled = b;
-            MainWindow.trkVolume.Enabled = b;
-            MainWindow.picVolume.Enabled = b;
-            MainWindow.txtPageNumber.Enabled = b;
+            MainWindow.ToolStripZoomIn.Enabled = enabled;
+            MainWindow.ToolStripZoomOut.Enabled = enabled;
+            MainWindow.ToolFilePrint.Enabled = enabled;
+            MainWindow.ToolFileClose.Enabled = enabled;
+            MainWindow.ToolFileSave.Enabled = enabled;
+            MainWindow.ToolFileSaveAs.Enabled = enabled;
+            MainWindow.ToolEditCopy.Enabled = enabled;
+            MainWindow.ToolEditCopy.Enabled = enabled;
+            MainWindow.ToolEditSelectAll.Enabled = enabled;
+            MainWindow.ToolViewC.Enabled = enabled;
+            MainWindow.ToolViewCC.Enabled = enabled;
+            MainWindow.ToolPageNavFirst.Enabled = enabled;
+            MainWindow.ToolPageNavGoTo.Enabled = enabled;
+            MainWindow.ToolPageNavLast.Enabled = enabled;
+            MainWindow.ToolPageNavNext.Enabled = enabled;
+            MainWindow.ToolPageNavPrevious.Enabled = enabled;
+            MainWindow.ToolViewPageDisSingle.Enabled = enabled;
+            MainWindow.ToolViewPageDisTwo.Enabled = enabled;
+            MainWindow.ToolViewZoomHeight.Enabled = enabled;
+            MainWindow.ToolViewZoomWidth.Enabled = enabled;
+            MainWindow.ToolViewZoomSize.Enabled = enabled;
+            MainWindow.ToolViewShowBookmarks.Enabled = enabled;
+            MainWindow.ToolViewShowThumbnail.Enabled = enabled;
+            MainWindow.ToolStripPrint.Enabled = enabled;
+            MainWindow.ToolStripCopy.Enabled = enabled;
+            MainWindow.ToolStripSave.Enabled = enabled;
+            MainWindow.ToolStripMouseHand.Enabled = enabled;
+            MainWindow.ToolStripMouseSelect.Enabled = enabled;
+            MainWindow.ToolStripType.Enabled = enabled;
+            MainWindow.ToolStripHighBlue.Enabled = enabled;
+            MainWindow.ToolStripHighGreen.Enabled = enabled;
+            MainWindow.ToolStripHighYellow.Enabled = enabled;
+            MainWindow.btnNextPage.Enabled = enabled;
+            MainWindow.btnPreviousPage.Enabled = enabled;
+            MainWindow.btnPlay.Enabled = enabled;
+            MainWindow.btnStop.Enabled = enabled;
+            MainWindow.trkVolume.Enabled = enabled;
+            MainWindow.picVolume.Enabled = enabled;
+            MainWindow.txtPageNumber.Enabled = enabled;
 
             //Page buttons
             TogglePageButtons(false, false);

@@ -103,7 +103,7 @@ namespace CalvaFen
                 // only be used once they are set here.
                 functions.MainWindow = this;
                 functions.PdfViewer = this.MainPdfViewer;
-                functions.PdfViewer1 = this.ThumbnailPdfViewer;
+                functions.ThumbnailPdfViewer = this.ThumbnailPdfViewer;
                 // Gives the custom viewer the same functions object, so its own event code shares
                 // state with the form's handlers.
                 MainPdfViewer.functions = functions;

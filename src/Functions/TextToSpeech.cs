@@ -24,7 +24,7 @@ namespace CalvaFen.Functions
 
         public static BackgroundWorker VoiceMonitor = null;
         
-        public static Regex regex = new Regex(@"\([^\(\)\[\]]*\d[^\(\)\[\]]*\)|\[[^\(\)\[\]]*\d[^\(\)\[\]]*\]");
+        public static Regex ReferencePattern = new Regex(@"\([^\(\)\[\]]*\d[^\(\)\[\]]*\)|\[[^\(\)\[\]]*\d[^\(\)\[\]]*\]");
 
         // Set start point for reader to automatically start from
         public void SetStart()
@@ -83,7 +83,7 @@ namespace CalvaFen.Functions
                 // Speech trigged via selecting word(s) + ctrl + e
                 if (text != "" && speechType == TextSpeechTypes.Selection)
                 {
-                    text = regex.Replace(text, "");
+                    text = ReferencePattern.Replace(text, "");
 
                     GenerateVoiceObject(TextSpeechTypes.Selection);
                     
@@ -261,7 +261,7 @@ namespace CalvaFen.Functions
                     if (TextCompare())
                     {
                         Globals.MainPdfViewer.ScrollToChar(Globals.MainPdfViewer.CurrentIndex, SecondaryHighilghtIndex);
-                        int numLines = Globals.MainPdfViewer.Height / 2;
+                        int middleOfScreen = Globals.MainPdfViewer.Height / 2;
 
                         float virtualHeight = Globals.MainPdfViewer.VerticalScroll.Maximum - Globals.MainPdfViewer.VerticalScroll.Minimum + Globals.MainPdfViewer.Height;
 
@@ -271,9 +271,9 @@ namespace CalvaFen.Functions
 
                         if (Globals.MainPdfViewer.VerticalScroll.Value <= Globals.MainPdfViewer.VerticalScroll.Maximum - (int)realHeight - 285)
                         {
-                            if (Globals.MainPdfViewer.VerticalScroll.Value >= numLines)
+                            if (Globals.MainPdfViewer.VerticalScroll.Value >= middleOfScreen)
                             {
-                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - numLines);
+                                Globals.MainPdfViewer.AutoScrollPosition = new System.Drawing.Point(-position.X, -position.Y - middleOfScreen);
                             }
                             else
                             {
@@ -287,7 +287,7 @@ namespace CalvaFen.Functions
                         String textToRead = Globals.MainPdfViewer.SelectedText;
 
                         //Strip out references from parsed text
-                        textToRead = regex.Replace(textToRead, "");
+                        textToRead = ReferencePattern.Replace(textToRead, "");
                         
                         // Ensures no misfire during reading
                         Globals.functions.DisableHighlightTimer();
@@ -373,10 +373,10 @@ namespace CalvaFen.Functions
 
                     if (!string.IsNullOrEmpty(Globals.MainPdfViewer.SelectedText) && Globals.MainPdfViewer.SelectedText.Length > 2)
                     {
-                        char cCompare5 = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 1), 1));
-                        char cCompare6 = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 2), 1));
+                        char cExtendedLast = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 1), 1));
+                        char cExtendedSecondLast = Convert.ToChar(Globals.MainPdfViewer.SelectedText.Substring((Globals.MainPdfViewer.SelectedText.Length - 2), 1));
 
-                        if ((cCompare[1] == 'i' && cCompare[0] == '.' && cCompare6 == 'e' && cCompare5 == '.') || (cCompare[1] == 'e' && cCompare[0] == '.' && cCompare6 == 'g' && cCompare5 == '.'))
+                        if ((cCompare[1] == 'i' && cCompare[0] == '.' && cExtendedSecondLast == 'e' && cExtendedLast == '.') || (cCompare[1] == 'e' && cCompare[0] == '.' && cExtendedSecondLast == 'g' && cExtendedLast == '.'))
                         {
                             bCont = false;
                             Globals.iSelected = Globals.iSelected + 3; // 3 = number of dots and letters between i and . after
@@ -621,14 +621,14 @@ namespace CalvaFen.Functions
         }
 
         // Set start point for reader to start from the given character index
-        public static void SetStart(int x)
+        public static void SetStart(int charIndex)
         {
             try
             {
 
                 Globals.functions.ResetPagePDF();
                 Globals.bStop = false;
-                Globals.iCount = x;
+                Globals.iCount = charIndex;
                 
             }
             catch (Exception ex)
